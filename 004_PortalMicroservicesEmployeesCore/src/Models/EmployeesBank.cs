@@ -1,0 +1,18 @@
+using Portal.Shared.Core.Models;
+
+namespace Portal.Microservices.Employees.Core.Models
+{
+    /// <summary>
+    /// Bank account row owned by an employee through EmployeeId.
+    /// </summary>
+    public class EmployeesBank : Banks
+    {
+        public int EmployeeId { get; set; }
+
+        /// <summary>
+        /// The entity id is the owning EmployeeId, not a separate bank key.
+        /// </summary>
+        protected override int _EntityId { get { return EmployeeId; } set { EmployeeId = value; } }
+
+    }
+}

@@ -1,0 +1,17 @@
+using Portal.Shared.Core.Models;
+
+namespace Portal.Microservices.Employees.Core.Models
+{
+    /// <summary>
+    /// Education row owned by an employee through EmployeeId.
+    /// </summary>
+    public class EmployeesEducation : Educations
+    {
+        public int EmployeeId { get; set; }
+
+        /// <summary>
+        /// The entity id is the owning EmployeeId, not a separate education key.
+        /// </summary>
+        protected override int _EntityId { get { return EmployeeId; } set { EmployeeId = value; } }
+    }
+}

@@ -1,0 +1,1 @@
+using Portal.Microservices.Accounts.Core.Models;using Portal.Shared.Core.Models;using System.Threading.Tasks;namespace Portal.Presentation.Users.Business.Services{    public interface IOAuthService    {        Task<bool> LDAPAuthentication(string domain, string userName, string password);        Task<User> GetUserDetails(string domain, string userName);    }}
