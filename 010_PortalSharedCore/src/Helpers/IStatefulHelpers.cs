@@ -156,11 +156,10 @@ namespace Portal.Shared.Core.Helpers
                                     }
                                     else if (IStatefulHelpers.IsStatefulObject(obj1) && !(obj1 is IEntity<Guid>))
                                     {
-                                        // For other entity items the item is converted and the
-                                        // result is written to the parent entity's state, not the
-                                        // item's.
-                                        int int32 = ((IConvertible) obj1).ToInt32((IFormatProvider) new System.Globalization.NumberFormatInfo());
-                                        entity.ObjectState = int32 > 0 ? ObjectState.Modified : ObjectState.Added;
+                                        // Int-keyed entity items get their state from their own
+                                        // id, like the Guid-keyed ones above.
+                                        int int32 = IEntityHelpers.GetEntityId<int>((IEntity) obj1);
+                                        (obj1 as BaseEntity).ObjectState = int32 > 0 ? ObjectState.Modified : ObjectState.Added;
                                         (obj1 as BaseEntity).PopulateMetadata(username);
                                     }
                                 }

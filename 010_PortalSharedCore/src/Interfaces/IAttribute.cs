@@ -3,6 +3,13 @@ using System;
 namespace Portal.Shared.Core.Interfaces
 {
     /// <summary>
+    /// An int-keyed attribute.
+    /// </summary>
+    public interface IAttribute : IAttribute<int>
+    {
+    }
+
+    /// <summary>
     /// A typed attribute that holds either a code value or free text.
     /// </summary>
     public interface IAttribute<TKey> where TKey : IEquatable<TKey>

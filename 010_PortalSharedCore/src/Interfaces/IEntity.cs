@@ -3,6 +3,13 @@ using System;
 namespace Portal.Shared.Core.Interfaces
 {
     /// <summary>
+    /// An int-keyed Portal Entity object
+    /// </summary>
+    public interface IEntity : IEntity<int>
+    {
+    }
+
+    /// <summary>
     /// Identifies a Portal Entity object
     /// </summary>
     public interface IEntity<TKey> where TKey : IEquatable<TKey>

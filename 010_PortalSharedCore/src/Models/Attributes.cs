@@ -2,7 +2,7 @@ namespace Portal.Shared.Core.Models
 {
     using System;
     using Portal.Shared.Core.Interfaces;
-    public abstract class Attributes : Attributes<int>
+    public abstract class Attributes : Attributes<int>, IAttribute
     {
 
     }

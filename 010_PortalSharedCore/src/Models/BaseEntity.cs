@@ -9,7 +9,7 @@ namespace Portal.Shared.Core.Models
     /// The BaseEntity is used to classify all of the
     /// base abstract Model extensions and implementations.
     /// </summary>
-    public abstract class BaseEntity : BaseEntity<int>
+    public abstract class BaseEntity : BaseEntity<int>, IEntity
     {
     }
 

@@ -73,7 +73,7 @@ namespace Portal.Shared.Domain.Services
         {
             try
             {
-                model.SetObjectState(username, true);
+                model.SetObjectState<Address<TKey>, TKey>(username, true);
 
                 _addressRepository.Attach(model);
 

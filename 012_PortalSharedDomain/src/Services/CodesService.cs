@@ -86,7 +86,7 @@ namespace Portal.Shared.Domain.Services
         {
             try
             {
-                model.SetObjectState(username, true);
+                model.SetObjectState<Code, Guid>(username, true);
 
                 _codeRepository.Attach(model);
 

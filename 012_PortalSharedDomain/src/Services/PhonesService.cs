@@ -63,7 +63,7 @@ namespace Portal.Shared.Domain.Services
             {
                 // Object state must be set before Attach and ApplyStateChanges, or the save would
                 // not know whether to insert or update.
-                model.SetObjectState(username, true);
+                model.SetObjectState<Phone<TKey>, TKey>(username, true);
 
                 _phoneRepository.Attach(model);
 

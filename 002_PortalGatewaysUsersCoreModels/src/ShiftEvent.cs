@@ -1,0 +1,9 @@
+namespace Portal.Gateways.Users.Core.Models
+{
+    /// <summary>
+    /// Calendar entry for one shift of the shift page.
+    /// </summary>
+    public class ShiftEvent
+    {
+    }
+}
