@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Portal.Gateways.Users.Core.Models;
 using Portal.Presentation.Users.Business.Services;
 using Portal.Shared.Core.Models;
-using Portal.Shared.Core.ViewModels.Generic;
 
 namespace ZalbeVex.Shared.Helper
 {

@@ -671,7 +671,142 @@ namespace ZalbeVex.Shared.Helper
             return null;
         }
     }
+    /// <summary>
+    /// A timesheet's Submitted flag as text: "Submitted", or "Saved" for a draft not yet sent for
+    /// approval.
+    /// </summary>
+    internal class SubmittedConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            return (bool)value ? "Submitted" : "Saved";
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return null;
+        }
+    }
+    /// <summary>
+    /// Picker index for a day's HoursCollection: the item whose Hours equal the day's
+    /// EnteredHours, so 1.5 entered hours selects the "1.5" item. Nothing entered (0, which no item
+    /// holds) gives -1, an empty picker.
+    /// </summary>
+    internal class TimeSheetPickerConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            IList<ViewModels.Register.HoursCollection> collection = value as IList<ViewModels.Register.HoursCollection>;
+            if (collection == null)
+            {
+                return -1;
+            }
+
+            for (int i = 0; i < collection.Count; i++)
+            {
+                if (collection[i].Hours == collection[i].EnteredHours)
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // SelectedIndex binds two-way by default; the page reads the pick in
+            // TimePickerSelectedIndexChanged, so the hours list itself is left alone.
+            return Binding.DoNothing;
+        }
+    }
+    /// <summary>
+    /// Number as text with zero shown as an empty field. Back from the Entry, empty text is 0 and
+    /// other text is parsed into the bound property's type (decimal Score, Int64 phone number);
+    /// text that is no number leaves the property unchanged.
+    /// </summary>
+    internal class ZeroConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            if (System.Convert.ToDecimal(value, culture) == 0)
+            {
+                return string.Empty;
+            }
+            return System.Convert.ToString(value, culture);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            Type type = Nullable.GetUnderlyingType(targetType) ?? targetType;
+            string text = value as string;
+            decimal number = 0;
+
+            if (!string.IsNullOrWhiteSpace(text) && !decimal.TryParse(text, NumberStyles.Number, culture, out number))
+            {
+                return Binding.DoNothing;
+            }
+            try
+            {
+                return System.Convert.ChangeType(number, type, culture);
+            }
+            catch (OverflowException)
+            {
+                return Binding.DoNothing;
+            }
+        }
+    }
 
 
 
+}
+
+namespace ZalbeVex.Shared.Helper.Converters
+{
+    /// <summary>
+    /// Month as its abbreviated name: 3, "3" or "March" give "Mar". Names are matched in the
+    /// current culture, as the pages build them, then in the invariant one (code titles). Other
+    /// text is returned unchanged.
+    /// </summary>
+    internal class AbbreviatedMonthConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            string text = value.ToString().Trim();
+            DateTimeFormatInfo format = CultureInfo.CurrentCulture.DateTimeFormat;
+            int month;
+            if (!int.TryParse(text, out month))
+            {
+                month = Array.FindIndex(format.MonthNames, m => string.Equals(m, text, StringComparison.OrdinalIgnoreCase)) + 1;
+                if (month == 0)
+                {
+                    month = Array.FindIndex(CultureInfo.InvariantCulture.DateTimeFormat.MonthNames,
+                        m => string.Equals(m, text, StringComparison.OrdinalIgnoreCase)) + 1;
+                }
+            }
+
+            if (month < 1 || month > 12)
+            {
+                return text;
+            }
+            return format.GetAbbreviatedMonthName(month);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return null;
+        }
+    }
 }

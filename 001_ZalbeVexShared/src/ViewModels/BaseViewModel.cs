@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using ZalbeVex.Shared.ViewModels;
-using Portal.Gateways.Users.Core.Interfaces;
 using Portal.Gateways.Users.Core.Models;
 using Portal.Shared.Core.Models;
 
@@ -10,9 +9,13 @@ namespace ZalbeVex.Shared.ViewModels
 	/// <summary>
 	/// Base for the view models; raises PropertyChanged so bound views can refresh.
 	/// </summary>
-	public abstract class BaseViewModel : INotifyPropertyChanged
+	public class BaseViewModel : INotifyPropertyChanged
 	{
-        bool IsBusy { get; set; } = true;
+        public bool IsBusy { get; set; } = true;
+
+        public int PageNumber { get; set; }
+        public bool HasNext { get; set; }
+        public bool HasPrevious { get; set; }
 
         public event PropertyChangedEventHandler PropertyChanged;
         /// <summary>

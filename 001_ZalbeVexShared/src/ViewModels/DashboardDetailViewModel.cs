@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Portal.Gateways.Users.Core.Interfaces;
 using Portal.Gateways.Users.Core.Models;
 using Portal.Microservices.Employees.Core.Models;
 using Portal.Microservices.Register.Core.Models;

@@ -30,13 +30,13 @@ namespace ZalbeVex.Shared.Views
             BindingContext = viewModel;
         }
 
-        async void ApprovalDetails_Clicked(object sender, TappedEventArgs e)
+        async void ApprovalDetails_Clicked(object sender, EventArgs e)
         {
             MarkPageBusy();
             // The parameter is the tile's CommandParameter from the XAML, so it must match these
             // strings exactly. An unmatched value navigates nowhere and only toggles the busy
             // state.
-            string type = e.Parameter as string;
+            string type = ((TappedEventArgs)e).Parameter as string;
 
             if(type == "Leaves")
             {

@@ -18,6 +18,7 @@ using Portal.Microservices.Register.Core.Models;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using BaseViewModel = ZalbeVex.Shared.ViewModels.BaseViewModel;
 
 namespace ZalbeVex.Shared.Views
 {
@@ -217,11 +218,25 @@ namespace ZalbeVex.Shared.Views
             this.ApplyFilterBtn.IsEnabled = false;
         }
 
+        private async void ApplyFilterClicked(object sender, EventArgs e)
+        {
+            await ApplyFilterTapped(sender, e);
+        }
+
+        private async void ClearFilterClicked(object sender, EventArgs e)
+        {
+            await ClearFilterTapped(sender, e);
+        }
+
+        protected virtual void RefreshOnAppearing()
+        {
+        }
+
         /// <summary>
         /// Fires for every picker in the template; selections with no Name leave the filter and
         /// Apply button unchanged.
         /// </summary>
-        public void FilterSelectedIndexChanged(object sender, int e)
+        public void FilterSelectedIndexChanged(object sender, EventArgs e)
         {
             var picker = sender as Picker;
             if (picker == null || picker.SelectedItem == null)

@@ -12,6 +12,7 @@ using ZalbeVex.Shared.ViewModels;
 using ZalbeVex.Shared.Views.Coupons;
 
 using Portal.Gateways.Users.Core.Models;
+using CouponViewModel = ZalbeVex.Shared.ViewModels.CouponViewModel;
 
 namespace ZalbeVex.Shared.Views
 {

@@ -1,17 +1,12 @@
-using ZalbeVex.Shared.Dependencies;
-using Portal.Gateways.Users.LMS.Contracts;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ZalbeVex.Shared.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LeaveDetailsPage : BasePage
     {
-        public LeaveDetailsPage()
-        {
-            InitializeComponent();
-        }
+        private Label leaveType, isLeaveType, isLeaveSummary, enaableEdit;
+        private ListView CodesList, DetailsListView;
 
         /// <summary>
         /// Builds the page in code; the empty-state frame binds to the list's item count.
@@ -80,6 +75,11 @@ namespace ZalbeVex.Shared.Views
             /// </summary>
             internal object[] parentValues;
             internal LeaveDetailsPage root;
+
+            internal object LoadDataTemplate()
+            {
+                return root.CreateLeaveCell();
+            }
         }
     }
 }

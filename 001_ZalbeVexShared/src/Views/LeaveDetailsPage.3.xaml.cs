@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalbeVex.Shared.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LeaveDetailsPage : BasePage
     {
         /// <summary>

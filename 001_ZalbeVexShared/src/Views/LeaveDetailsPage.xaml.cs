@@ -1,11 +1,9 @@
-using ZalbeVex.Shared.Enums;
 using ZalbeVex.Shared.Helper;
 using ZalbeVex.Shared.Managers;
 using ZalbeVex.Shared.ViewModels;
 using Microsoft.Extensions.Configuration;
 using Portal.Gateways.Users.Core.Models;
 using Portal.Microservices.Register.Core.Models;
-using Portal.Shared.Core.Common;
 using Portal.Shared.Core.Responses;
 using System;
 using System.Collections.Generic;

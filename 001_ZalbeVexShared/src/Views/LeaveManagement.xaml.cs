@@ -152,7 +152,7 @@ namespace ZalbeVex.Shared.Views
         /// Loads the pending leave requests and opens them in LeaveDetailsPage; the page stays busy
         /// until the push completes.
         /// </summary>
-        public async Task OnPendingLeaveTapped(object sender, EventArgs e)
+        public async void OnPendingLeaveTapped(object sender, EventArgs e)
         {
             MarkPageBusy();
             var _helper = new HomePageHelper();

@@ -3,15 +3,14 @@ using ZalbeVex.Shared.Managers;
 using ZalbeVex.Shared.ViewModels;
 using Newtonsoft.Json;
 using Portal.Microservices.Employees.Core.Models;
-using Portal.Microservices.FoodCoupon.Core.Resources;
 using Portal.Presentation.Users.Business.Services;
 using Plugin.Connectivity;
 using System;
 using System.Text.RegularExpressions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using LoginPageViewModel = Portal.Gateways.Users.Core.Models.AccountViewModels.LoginViewModel;
 using ZalbeVex.Shared.Views.Account;
-using Portal.Microservices.Evaluation.Core.Resources;
 
 namespace ZalbeVex.Shared.Views
 {

@@ -80,7 +80,7 @@ namespace ZalbeVex.Shared.Views
             MyProfileItemsListView.SelectedItem = null;
             MarkPageFree();
         }
-            async void MainMenu_Clicked(object sender, TappedEventArgs e)
+            async void MainMenu_Clicked(object sender, EventArgs e)
         {
             Application.Current.MainPage = new MainPage(new HomePage());
         }

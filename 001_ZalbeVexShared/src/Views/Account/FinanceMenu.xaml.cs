@@ -54,7 +54,7 @@ namespace ZalbeVex.Shared.Views.Account
             MarkPageFree();
         }
 
-        async void MainMenu_Clicked(object sender, TappedEventArgs e)
+        async void MainMenu_Clicked(object sender, EventArgs e)
         {
             var mainPage = new MainPageMaster();
             ((MainPage)Application.Current.MainPage).Master = mainPage;

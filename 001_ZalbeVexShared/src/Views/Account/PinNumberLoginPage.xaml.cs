@@ -19,7 +19,7 @@ namespace ZalbeVex.Shared.Views.Account
         /// The hidden PinEntry sits under the white digit row at the same layout bounds, so a tap
         /// on the row has to focus it to bring up the numeric keyboard.
         /// </summary>
-        public  void PinEntryTapped(object sender, TappedEventArgs e)
+        public  void PinEntryTapped(object sender, EventArgs e)
         {
             var entry = this.PinEntry;
             entry.Focus();
@@ -80,7 +80,7 @@ namespace ZalbeVex.Shared.Views.Account
             MarkPageFree();
         }
 
-        public void ForgotPinTapped(object sender, TappedEventArgs e)
+        public void ForgotPinTapped(object sender, EventArgs e)
         {
             // The stored PIN is removed before returning to sign-in, so this screen no longer
             // matches any entry.

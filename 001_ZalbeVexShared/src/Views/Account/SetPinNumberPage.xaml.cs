@@ -21,7 +21,7 @@ namespace ZalbeVex.Shared.Views.Account
         /// <summary>
         /// Wired to the Set Pin button's Clicked event in the XAML.
         /// </summary>
-        public void OnSetPinClicked(object sender ,ClickedEventArgs e)
+        public void OnSetPinClicked(object sender, System.EventArgs e)
         {
             MarkPageBusy();
             string pin = Pin.Text;

@@ -98,7 +98,7 @@ namespace ZalbeVex.Shared.Views.Coupons
         #endregion
 
         #region Events
-        public void ApplySelectedIndexChanged(object sender, int e)
+        public void ApplySelectedIndexChanged(object sender, EventArgs e)
         {
             Picker picker = sender as Picker;
             if (picker == null || picker.SelectedItem == null)

@@ -57,15 +57,15 @@ namespace ZalbeVex.Shared.Views.Employees
             HideApplyNow();
         }
 
-        async void Edit_Clicked(object sender, TappedEventArgs e)
+        async void Edit_Clicked(object sender, EventArgs e)
         {
             this.MarkPageBusy();
             DataStack.IsVisible = false;
             EditStack.IsVisible = true;
             AddButton.IsVisible = false;
-            if (e.Parameter != null)
+            if (((TappedEventArgs)e).Parameter != null)
             {
-                var addressId = Convert.ToInt32(e.Parameter);
+                var addressId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                 employeesAddress = vm.BaseEmployee.EmployeesAddress.Where(a => a.AddressId == addressId).FirstOrDefault();
                 // States and types are matched by CodeId within their category, so the pickers
                 // show the stored values when editing.
@@ -238,7 +238,7 @@ namespace ZalbeVex.Shared.Views.Employees
             EditStack.BindingContext = employeesAddress = new EmployeesAddress();
         }
 
-        async void Delete_Clicked(object sender, TappedEventArgs e)
+        async void Delete_Clicked(object sender, EventArgs e)
         {
             if (await DisplayAlert("Delete", "Are you sure, you want to Delete?", "Yes", "No"))
             {
@@ -246,9 +246,9 @@ namespace ZalbeVex.Shared.Views.Employees
                 {
                     int employeeId = App.UserId;
                     int addressId = 0;
-                    if (e.Parameter != null)
+                    if (((TappedEventArgs)e).Parameter != null)
                     {
-                        addressId = Convert.ToInt32(e.Parameter);
+                        addressId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                     }
                     // A missing or zero id is skipped, so nothing is deleted, but the page is
                     // still freed.

@@ -54,15 +54,15 @@ namespace ZalbeVex.Shared.Views.Employees
             HideApplyNow();
         }
 
-        async void Edit_Clicked(object sender, TappedEventArgs e)
+        async void Edit_Clicked(object sender, EventArgs e)
         {
             MarkPageBusy();
             DataStack.IsVisible = false;
             EditStack.IsVisible = true;
             AddButton.IsVisible = false;
-            if (e.Parameter != null)
+            if (((TappedEventArgs)e).Parameter != null)
             {
-                var contactId = Convert.ToInt32((e.Parameter));
+                var contactId = Convert.ToInt32((((TappedEventArgs)e).Parameter));
                 // The edit form is bound to the contact object held in the list, so typed changes
                 // land on that item directly, before Save is pressed.
                 employeesContact = vm.BaseEmployee.EmployeesContact.Where(a => a.ContactId == contactId).FirstOrDefault();
@@ -194,7 +194,7 @@ namespace ZalbeVex.Shared.Views.Employees
             AddButton.IsVisible = true;
         }
 
-        async void Delete_Clicked(object sender, TappedEventArgs e)
+        async void Delete_Clicked(object sender, EventArgs e)
         {
             if (await DisplayAlert("Delete", "Are you sure, you want to Delete?", "Yes", "No") && MarkPageBusy())
             {
@@ -202,9 +202,9 @@ namespace ZalbeVex.Shared.Views.Employees
                 // A missing parameter leaves contactId at 0, which skips the delete but still
                 // frees the page.
                 var contactId = 0;
-                if (e.Parameter != null)
+                if (((TappedEventArgs)e).Parameter != null)
                 {
-                    contactId = Convert.ToInt32((e.Parameter));
+                    contactId = Convert.ToInt32((((TappedEventArgs)e).Parameter));
                 }
                 if (contactId != 0)
                 {

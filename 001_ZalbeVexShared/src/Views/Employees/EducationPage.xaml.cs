@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using ZalbeVex.Shared.ViewModels;
 using System.Threading.Tasks;
 using Portal.Microservices.Employees.Core.Models;
@@ -64,15 +65,15 @@ namespace ZalbeVex.Shared.Views.Employees
         /// <summary>
         /// This Event is Triggered on Clicking the Edit Pencil Button. It displays the Editing Controls for the Item Selected.
         /// </summary>
-        async void Edit_Clicked(object sender, TappedEventArgs e)
+        async void Edit_Clicked(object sender, EventArgs e)
         {
             MarkPageBusy();
             DataStack.IsVisible = false;
             EditStack.IsVisible = true;
             AddButton.IsVisible = false;
-            if (e.Parameter != null)
+            if (((TappedEventArgs)e).Parameter != null)
             {
-                int educationId = Convert.ToInt32(e.Parameter);
+                int educationId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                 employeesEducation = vm.BaseEmployee.EmployeesEducation.Where(a => a.EducationId == educationId).FirstOrDefault();
                 // The picker is preselected with the Education code that matches the record's
                 // TypeCodeId.
@@ -218,7 +219,7 @@ namespace ZalbeVex.Shared.Views.Employees
         /// <summary>
         /// This Event is Triggered on Clicking the Delete Icon. It Deletes the Education Details for an Employee.
         /// </summary>
-        async void Delete_Clicked(object sender, TappedEventArgs e)
+        async void Delete_Clicked(object sender, EventArgs e)
         {
             bool response = await DisplayAlert("Delete", "Are you sure, you want to Delete?", "Yes", "No");
             if (response)
@@ -229,9 +230,9 @@ namespace ZalbeVex.Shared.Views.Employees
                 {
                     int employeeId = App.UserId;
                     int educationId = 0;
-                    if (e.Parameter != null)
+                    if (((TappedEventArgs)e).Parameter != null)
                     {
-                        educationId = Convert.ToInt32(e.Parameter);
+                        educationId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                     }
                     // An id of 0, or a missing parameter, means there is nothing to delete. The
                     // page is still released below.

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using ZalbeVex.Shared.Helper;
 using ZalbeVex.Shared.ViewModels;
 using Portal.Gateways.Users.Core.Models;
@@ -90,7 +91,7 @@ namespace ZalbeVex.Shared.Views.Employees
 
 
         // Data Stack InVisible and Edit Stack Controls Visible and AddButton InVisible
-        private async void Edit_Clicked(object sender, TappedEventArgs e)
+        private async void Edit_Clicked(object sender, EventArgs e)
         {
             // The entry form replaces the list, and the add button is hidden so a new record
             // cannot be started while another is being edited.
@@ -100,9 +101,9 @@ namespace ZalbeVex.Shared.Views.Employees
             EditStack.IsVisible = true;
             AddButton.IsVisible = false;
 
-            if (e.Parameter != null)
+            if (((TappedEventArgs)e).Parameter != null)
             {
-                int experienceId = Convert.ToInt32(e.Parameter);
+                int experienceId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                 // EditStack is bound to the instance held in the list, so the entries write
                 // straight into that object while the user types.
                 employeesExperience = vm.BaseEmployee.EmployeesExperience.Where(a => a.ExperienceId == experienceId).FirstOrDefault();
@@ -334,7 +335,7 @@ namespace ZalbeVex.Shared.Views.Employees
 
         }
 
-        private async void Delete_Clicked(object sender, TappedEventArgs e)
+        private async void Delete_Clicked(object sender, EventArgs e)
         {
             if (await DisplayAlert("Delete", "Are you sure, you want to Delete?", "Yes", "No"))
                 if (MarkPageBusy())
@@ -343,9 +344,9 @@ namespace ZalbeVex.Shared.Views.Employees
                     // A missing tap parameter leaves the id at 0, which skips the delete but still
                     // frees the page.
                     int experienceId = 0; ;
-                    if (e.Parameter != null)
+                    if (((TappedEventArgs)e).Parameter != null)
                     {
-                        experienceId = Convert.ToInt32(e.Parameter);
+                        experienceId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                     }
                     if (experienceId != 0)
                     {

@@ -57,7 +57,7 @@ namespace ZalbeVex.Shared.Views.Employees
             HideApplyNow();
         }
 
-        private async void Edit_Clicked(object sender, TappedEventArgs e)
+        private async void Edit_Clicked(object sender, EventArgs e)
         {
             MarkPageBusy();
 
@@ -65,9 +65,9 @@ namespace ZalbeVex.Shared.Views.Employees
             EditStack.IsVisible = true;
             AddButton.IsVisible = false;
 
-            if(e.Parameter != null)
+            if(((TappedEventArgs)e).Parameter != null)
             {
-                int attributeId = Convert.ToInt32(e.Parameter);
+                int attributeId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                 // The edit form is bound to the record held in the view model's list, so typing in
                 // the number field changes that record before Save is pressed.
                 employeesAttribute = vm.BaseEmployee.EmployeesAttributes.Where(a => a.AttributeId == attributeId).FirstOrDefault();
@@ -208,7 +208,7 @@ namespace ZalbeVex.Shared.Views.Employees
             AddButton.IsVisible = true;
         }
 
-        private async void Delete_Clicked(object sender, TappedEventArgs e)
+        private async void Delete_Clicked(object sender, EventArgs e)
         {
             if (await DisplayAlert("Delete", "Are you sure, you want to Delete?", "Yes", "No"))
             {
@@ -217,9 +217,9 @@ namespace ZalbeVex.Shared.Views.Employees
                     int employeeId = App.UserId;
                     int attributeId = 0;
 
-                    if (e.Parameter != null)
+                    if (((TappedEventArgs)e).Parameter != null)
                     {
-                        attributeId = Convert.ToInt32(e.Parameter);
+                        attributeId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                     }
                     // A tap without a parameter leaves attributeId at 0, and then nothing is
                     // deleted or reloaded.

@@ -163,7 +163,7 @@ namespace ZalbeVex.Shared.Views.Employees
         /// Deletes the visa whose id comes from the tap gesture's command parameter. A null or zero
         /// parameter skips the delete but still frees the page.
         /// </summary>
-        async void DeleteVisa_Clicked(object sender, TappedEventArgs e)
+        async void DeleteVisa_Clicked(object sender, EventArgs e)
         {
             if (await DisplayAlert("Delete", "Are you sure, you want to Delete?", "Yes", "No"))
             {
@@ -171,10 +171,10 @@ namespace ZalbeVex.Shared.Views.Employees
                 {
                     int employeeId = App.UserId;
                     int visaId = 0;
-                    if (e.Parameter != null)
+                    if (((TappedEventArgs)e).Parameter != null)
                     {
                         // Convert.ToInt32 throws if the parameter cannot be converted to an int.
-                        visaId = Convert.ToInt32(e.Parameter);
+                        visaId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                     }
                     if (visaId != 0)
                     {

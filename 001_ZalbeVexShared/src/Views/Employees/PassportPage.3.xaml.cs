@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ZalbeVex.Shared.Views.Employees
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PassportPage : BasePage
     {
     }// class ..

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Portal.Shared.Core.Enums.Enums;
 
 namespace ZalbeVex.Shared.Views.Employees
 {
@@ -102,17 +101,17 @@ namespace ZalbeVex.Shared.Views.Employees
 				AddVisa_Clicked();
 			}
 		}
-		private async void EditPassport_Clicked(Object sender, TappedEventArgs e)
+		private async void EditPassport_Clicked(Object sender, EventArgs e)
 		{
 			MarkPageBusy();
 			DataStack.IsVisible = false;
 			AddPassportVisaButton.IsVisible = false;
 			EditPassportStack.IsVisible = true;
-			if (e.Parameter != null)
+			if (((TappedEventArgs)e).Parameter != null)
 			{
 				// The tap parameter carries the passport id; if no passport has that id,
 				// FirstOrDefault returns null and the date reads below fail.
-				int passportId = Convert.ToInt32(e.Parameter);
+				int passportId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
 				employeesPassport = Enumerable.FirstOrDefault(Enumerable.Where(vm.BaseEmployee.EmployeesPassport, (EmployeesPassport a) => a.PassportId == passportId));
 				EditPassportStack.BindingContext = employeesPassport;
 				FromDatePicker.Date = employeesPassport.PassportIssueDate;
@@ -247,7 +246,7 @@ namespace ZalbeVex.Shared.Views.Employees
 			EditPassportStack.IsVisible = false;
 			AddPassportVisaButton.IsVisible = true;
 		}
-		private async void DeletePassport_Clicked(Object sender, TappedEventArgs e)
+		private async void DeletePassport_Clicked(Object sender, EventArgs e)
 		{
 			var response = await DisplayAlert("Delete", "Are you sure, you want to Delete?", "Yes", "No");
 			if (response && MarkPageBusy())
@@ -256,9 +255,9 @@ namespace ZalbeVex.Shared.Views.Employees
 				// A missing parameter leaves the id at 0, which skips the delete but still frees
 				// the page.
 				int passportId = 0;
-				if (e.Parameter != null)
+				if (((TappedEventArgs)e).Parameter != null)
 				{
-					passportId = Convert.ToInt32(e.Parameter);
+					passportId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
 				}
 				if (passportId != 0)
 				{
@@ -294,15 +293,15 @@ namespace ZalbeVex.Shared.Views.Employees
 				MarkPageFree();
 			}
 		}
-		private async void EditVisa_Clicked(Object sender, TappedEventArgs e)
+		private async void EditVisa_Clicked(Object sender, EventArgs e)
 		{
 			MarkPageBusy();
 			DataStack.IsVisible = false;
 			AddPassportVisaButton.IsVisible = false;
 			EditVisaStack.IsVisible = true;
-			if (e.Parameter != null)
+			if (((TappedEventArgs)e).Parameter != null)
 			{
-				int visaId = Convert.ToInt32(e.Parameter);
+				int visaId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
 				// Visas are kept only under their passports, so all of them are flattened to find
 				// one by id.
 				List<EmployeesVisa> visas = Enumerable.ToList(Enumerable.SelectMany(vm.BaseEmployee.EmployeesPassport, (EmployeesPassport p) => p.EmployeesVisa));

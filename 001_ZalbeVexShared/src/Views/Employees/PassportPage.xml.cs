@@ -1,5 +1,4 @@
 using ZalbeVex.Shared.Helper;
-using ZalbeVex.Shared.Resources;
 using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

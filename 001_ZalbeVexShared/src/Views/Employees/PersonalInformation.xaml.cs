@@ -1,5 +1,4 @@
 using ZalbeVex.Shared.Helper;
-using ZalbeVex.Shared.Models;
 using ZalbeVex.Shared.ViewModels;
 using Portal.Gateways.Users.Core.Models;
 using Portal.Microservices.Employees.Core.Models;

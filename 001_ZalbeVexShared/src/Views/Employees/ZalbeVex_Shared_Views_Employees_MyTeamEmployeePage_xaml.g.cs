@@ -21,7 +21,7 @@ namespace ZalbeVex.Shared.Views.Employees {
             this.BindingContext = vm;
         }
         
-        private async void MainMenu_Clicked(object sender, Xamarin.Forms.TappedEventArgs e) {
+        private async void MainMenu_Clicked(object sender, EventArgs e) {
             await (Xamarin.Forms.Application.Current.MainPage as MainPage).Detail.Navigation.PopAsync();
         }
     }

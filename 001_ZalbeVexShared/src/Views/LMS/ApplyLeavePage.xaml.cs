@@ -154,7 +154,7 @@ namespace ZalbeVex.Shared.Views.LMS
             }
         }
 
-        public async void LeaveSelectedIndexChanged(object sender, int e)
+        public async void LeaveSelectedIndexChanged(object sender, EventArgs e)
         {
             // SelectedIndexChanged also fires when SelectedItem is set in code, as in OnAppearing.
             // The focus check limits these steps to a change made by the user, so a loaded leave
@@ -218,7 +218,7 @@ namespace ZalbeVex.Shared.Views.LMS
             }
         }
 
-        public async void DurationSelectedIndexChanged(object sender, int e)
+        public async void DurationSelectedIndexChanged(object sender, EventArgs e)
         {
             if (DurationPicker.IsFocused)
             {
@@ -242,7 +242,7 @@ namespace ZalbeVex.Shared.Views.LMS
             }
         }
 
-        public void RHDateSelectedIndexChanged(object sender, int e)
+        public void RHDateSelectedIndexChanged(object sender, EventArgs e)
         {
             if (RHDatePicker.IsFocused)
             {

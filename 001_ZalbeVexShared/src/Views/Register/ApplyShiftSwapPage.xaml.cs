@@ -143,7 +143,7 @@ namespace ZalbeVex.Shared.Views.Register
                 MarkPageFree();
             }
         }
-        public void ProjectSelectedIndexChanged(object sender, int e)
+        public void ProjectSelectedIndexChanged(object sender, EventArgs e)
         {
             // The focus check limits handling to selections the user makes, not ones set from
             // code.
@@ -167,7 +167,7 @@ namespace ZalbeVex.Shared.Views.Register
                     ButtonApply.IsEnabled = false;
             }
         }
-        public async void EmployeeSelectedIndexChanged(object sender, int e)
+        public async void EmployeeSelectedIndexChanged(object sender, EventArgs e)
         {
             if (EmployeePicker.IsFocused)
             {

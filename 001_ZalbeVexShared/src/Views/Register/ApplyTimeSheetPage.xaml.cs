@@ -114,7 +114,7 @@ namespace ZalbeVex.Shared.Views.Register
 
         #region Events
 
-        public async void ProjectSelectedIndexChanged(object sender, int e)
+        public async void ProjectSelectedIndexChanged(object sender, EventArgs e)
         {
             MarkPageBusy();
 
@@ -143,7 +143,7 @@ namespace ZalbeVex.Shared.Views.Register
             MarkPageFree();
         }
 
-        private async Task OnStartDateSelected()
+        private async void OnStartDateSelected(object sender, EventArgs e)
         {
             // The Apply button is hidden once a week is loaded, so a different week needs the
             // project to be picked again, which shows it once more.
@@ -252,7 +252,7 @@ namespace ZalbeVex.Shared.Views.Register
             }
         }
 
-        public void TimePickerSelectedIndexChanged(object sender, int e)
+        public void TimePickerSelectedIndexChanged(object sender, EventArgs e)
         {
             // Get Selected Type Name
             var picker = sender as Picker;

@@ -11,6 +11,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using TimeSheetExtension = ZalbeVex.Shared.ViewModels.Register.TimeSheetExtension;
 
 namespace ZalbeVex.Shared.Views.Register
 {
@@ -114,22 +115,22 @@ namespace ZalbeVex.Shared.Views.Register
         /// TappedEventArgs.Parameter carries the row's CommandParameter, which is bound to its
         /// TimeSheetId.
         /// </summary>
-        private async void OnSingleApprove_Clicked(object sender, TappedEventArgs e)
+        private async void OnSingleApprove_Clicked(object sender, EventArgs e)
         {
             MarkPageBusy();
             var timeSheetId = 0;
-            if (e.Parameter != null)
-                timeSheetId = Convert.ToInt32(e.Parameter);
+            if (((TappedEventArgs)e).Parameter != null)
+                timeSheetId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
             await ApproveTimeSheet(true, timeSheetId);
             MarkPageFree();
         }
 
-        private async void OnSingleDeny_Clicked(object sender, TappedEventArgs e)
+        private async void OnSingleDeny_Clicked(object sender, EventArgs e)
         {
             MarkPageBusy();
             var timeSheetId = 0;
-            if (e.Parameter != null)
-                timeSheetId = Convert.ToInt32(e.Parameter);
+            if (((TappedEventArgs)e).Parameter != null)
+                timeSheetId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
             await ApproveTimeSheet(false, timeSheetId);
             MarkPageFree();
         }

@@ -18,6 +18,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using TimeSheetExtension = ZalbeVex.Shared.ViewModels.Register.TimeSheetExtension;
 
 namespace ZalbeVex.Shared.Views.Register
 {
@@ -220,7 +221,7 @@ namespace ZalbeVex.Shared.Views.Register
             MarkPageFree();
         }
 
-        public async void OnApproveAllClicked(object sender, ClickedEventArgs e)
+        public async void OnApproveAllClicked(object sender, EventArgs e)
         {
             MarkPageBusy();
             var response = await _registerManager.ApproveAllTimeSheet(App.UserId);
