@@ -1,65 +1,24 @@
-using Plugin.Connectivity;
-using Plugin.Connectivity.Abstractions;
 using Xunit;
 using ZalbeVex.Host;
 using ZalbeVex.Shared.Views;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Portal.Tests
 {
-    public class AppStartTests
+    public class AppStartTests : AppTest
     {
-        /// <summary>
-        /// The network as a test sets it, whatever this machine's state.
-        /// </summary>
-        public class Network : ConnectivityImplementation
-        {
-            private readonly bool _connected;
-
-            public Network(bool connected)
-            {
-                _connected = connected;
-            }
-
-            public override bool IsConnected => _connected;
-        }
-
-        private static void Start(AppHost host, bool connected)
-        {
-            IConnectivity machine = CrossConnectivity.Current;
-            CrossConnectivity.Current = new Network(connected);
-            try
-            {
-                host.Start();
-            }
-            finally
-            {
-                CrossConnectivity.Current = machine;
-            }
-        }
-
         [Fact]
         public void WithoutStoredCredentialsTheAppStartsAtTheLoginPage()
         {
             PropertiesStore.Clear();
-            using (var host = new AppHost())
-            {
-                Start(host, true);
-
+            using (var host = Launch())
                 Assert.IsType<LoginPage>(host.ShownPage);
-            }
         }
 
         [Fact]
         public void OfflineTheAppStartsAtTheNoInternetPage()
         {
-            using (var host = new AppHost())
-            {
-                Start(host, false);
-
+            using (var host = Launch(connected: false))
                 Assert.IsType<NoInternetPage>(host.ShownPage);
-            }
         }
     }
 }

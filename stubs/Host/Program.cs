@@ -16,9 +16,33 @@ namespace ZalbeVex.Host
             {
                 host.PageShown += page => Console.WriteLine("page: " + Describe(page));
                 host.Start();
-                foreach (var alert in host.Alerts)
-                    Console.WriteLine("alert: " + alert.Title + ": " + alert.Message);
+                Report(host);
+                // Each line of the standard input is what the person at the screen does next.
+                var driver = new Driver(host);
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    Console.WriteLine("> " + line);
+                    try
+                    {
+                        if (!driver.Run(line))
+                            break;
+                    }
+                    catch (Exception e) when (e is ArgumentException || e is InvalidOperationException)
+                    {
+                        Console.WriteLine("cannot: " + e.Message);
+                    }
+                    Report(host);
+                }
             }
+        }
+
+        private static void Report(AppHost host)
+        {
+            foreach (var alert in host.Alerts)
+                Console.WriteLine("alert: " + alert.Title + ": " + alert.Message + " [" + alert.Accept + (alert.Cancel == null ? "" : "/" + alert.Cancel) + "]");
+            foreach (var sheet in host.ActionSheets)
+                Console.WriteLine("choose: " + sheet.Title + ": " + string.Join(", ", sheet.Buttons));
         }
 
         private static string Describe(Page page)

@@ -109,7 +109,7 @@ namespace ZalbeVex.Shared.Helper
         public async Task<RegisterPageViewModel> GetLmsAsync()
         {
             var codes = await _codesManager.GetByCategories(new List<string> { "Leave Type", "ApprovalStatus" });
-            var dashBoards = (await _registerManager.Adjustments(new FiltersModel(), App.UserId, 1, 20)).DashBoards ?? new List<DashBoard>();
+            var dashBoards = (await _registerManager.LeaveManagement(App.GeoLocation, App.GeoLocation, App.UserId)).DashBoards ?? new List<DashBoard>();
             Func<string, DashBoard> board = title => dashBoards.Where(d => d.Type == CodeId(codes, "Leave Type", title))
                 .OrderByDescending(d => d.Year).FirstOrDefault() ?? new DashBoard();
             var earnedLeave = board("Earned Leave");

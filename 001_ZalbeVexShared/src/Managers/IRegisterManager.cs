@@ -20,6 +20,7 @@ namespace ZalbeVex.Shared.Managers
         Task<List<CompOff>> GetCompOffById(int employeeId);
         Task<SingleCommandResponse> AddCompOff(CompOff adjustment);
         Task<SingleCommandResponse> SaveCompOff(CompOff compOff);
+        Task<DashBoardViewModel> LeaveManagement(String holidayType, string currentLocation, int userId);
         Task<List<Leaves>> GetAllLeave();
         Task<List<Leaves>> GetLeaveById(int employeeId);
         Task<SingleCommandResponse> AddLeave(Leaves leave);

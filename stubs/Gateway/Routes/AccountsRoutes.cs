@@ -1,0 +1,24 @@
+// The stand-in of the users gateway server (the real one is not in this code base): the
+// Accounts controller.
+using System;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Routing;
+
+namespace Gateway.Routes
+{
+    /// <summary>
+    /// Accounts/*: sign-in checks the seeded user's password.
+    /// </summary>
+    public static class AccountsRoutes
+    {
+        public static void Map(IEndpointRouteBuilder routes, Store store)
+        {
+            // A bare true/false: whether a user of that user name (or e-mail) has that password.
+            routes.MapGet("Accounts/CheckUserWithUserIdPassword", (HttpRequest request) => store.Reply(() =>
+                store.Users.Exists(u => (string.Equals(u.User.UserName, request.Text("userName"), StringComparison.OrdinalIgnoreCase)
+                        || string.Equals(u.User.Email, request.Text("userName"), StringComparison.OrdinalIgnoreCase))
+                    && u.Password == request.Text("password"))));
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using Gateway;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using Plugin.Connectivity;
+using Xunit;
+using ZalbeVex.Host;
+using ZalbeVex.Shared;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Portal.Tests
+{
+    /// <summary>
+    /// Starts the app as the phone would, against the gateway stand-in on a free loopback port
+    /// (one for the whole run, pointed at through the app's own setting).
+    /// </summary>
+    public abstract class AppTest
+    {
+        private static WebApplication _gateway;
+
+        protected static Store Store => _gateway.Services.GetRequiredService<Store>();
+
+        public class Network : ConnectivityImplementation
+        {
+            private bool _connected;
+
+            public Network(bool connected)
+            {
+                _connected = connected;
+            }
+
+            public override bool IsConnected => _connected;
+
+            public void Change(bool connected)
+            {
+                _connected = connected;
+                OnConnectivityChanged(connected);
+            }
+        }
+
+        /// <summary>
+        /// A fresh start of the app's process: App's statics as new, the stored properties kept.
+        /// </summary>
+        protected static AppHost Launch(bool connected = true)
+        {
+            if (_gateway == null)
+            {
+                _gateway = Server.Build("http://127.0.0.1:0");
+                _gateway.StartAsync().GetAwaiter().GetResult();
+                Environment.SetEnvironmentVariable("Gateways__VirtualPathRoot", _gateway.Urls.First() + "/");
+            }
+            App.IsUserLoggedIn = false;
+            App.UserId = 0;
+            CrossConnectivity.Current = new Network(connected);
+            var host = new AppHost();
+            host.Start();
+            return host;
+        }
+
+        protected static void Do(AppHost host, params string[] commands)
+        {
+            var driver = new Driver(host) { QuietMs = 100 };
+            foreach (var command in commands)
+                driver.Run(command);
+        }
+
+        protected static void Shows<TPage>(AppHost host)
+        {
+            Assert.True(host.RunUntil(() => host.ShownPage is TPage), "shown: " + host.ShownPage?.GetType().Name);
+        }
+
+        protected static string Alert(AppHost host)
+        {
+            Assert.True(host.RunUntil(() => host.Alerts.Count > 0), "no alert");
+            return host.Alerts[0].Title;
+        }
+    }
+}
