@@ -116,8 +116,9 @@ namespace Portal.Shared.Web.Extensions
             Dictionary<Type, Type> retVal = new Dictionary<Type, Type>();
             var ti = t.GetTypeInfo();
             
-            // if it is an object based type
-            if (isObjectBased(ti))
+            // if it is an object based type that can be instantiated (the container refuses an
+            // abstract implementation when it is built)
+            if (isObjectBased(ti) && !ti.IsAbstract)
             {
                 // iterate through the type's interfaces
                 foreach (var thisInterface in ti.ImplementedInterfaces)
