@@ -78,10 +78,7 @@ namespace ZalbeVex.Shared.Views.Coupons
                 DisableStack.IsVisible = !value;
                 if (!value)
                 {
-                    // This check ignores the year, so a request for the same month name in an
-                    // earlier year shows the "already applied" text whenever the page is blocked
-                    // for another reason.
-                    if (coupon.Any(f => f.EffectiveMonth == App.CurrentDateTime.ToString("MMMM")))
+                    if (coupon.Any(f => f.EffectiveMonth == App.CurrentDateTime.ToString("MMMM") && f.EffectiveYear == App.CurrentDateTime.Year))
                     {
                         DisableText.Text = "You have already Applied for Food Coupon";
                     }
