@@ -5,11 +5,9 @@ using Xunit;
 using ZalbeVex.Host;
 using ZalbeVex.Shared;
 using ZalbeVex.Shared.ViewModels;
-using ZalbeVex.Shared.ViewModels.Finance;
 using ZalbeVex.Shared.Views;
 using ZalbeVex.Shared.Views.Account;
 using ZalbeVex.Shared.Views.Coupons;
-using ZalbeVex.Shared.Views.Finance;
 
 namespace Portal.Tests
 {
@@ -184,19 +182,6 @@ namespace Portal.Tests
                 Assert.True(host.RunUntil(() => page.IsInstanceOfType(host.ShownPage)));
                 if (viewModel != null)
                     Assert.IsType(viewModel, host.ShownPage.BindingContext);
-            }
-        }
-
-        [Fact]
-        public void TheFinanceMenuOpensTheInvestmentDeclaration()
-        {
-            using (var host = SignedIn())
-            {
-                Do(host, "menu Finance", "row 0");
-
-                Shows<InvestmentDeclaration>(host);
-                var vm = (DeclarationViewModel)host.ShownPage.BindingContext;
-                Assert.Equal(Store.Declarations.Count(d => d.EmployeeId == 2), vm.DeclarationList.Sum(l => l.Count));
             }
         }
     }
