@@ -94,6 +94,7 @@ namespace ZalbeVex.Shared.Views
             _allGroups = FilterGroup.All;
             UpdateFilterListContent();
             FilterStack.IsVisible = true;
+            FilterButton.IsVisible = true;
         }
         /// <summary>
         /// Enabling clears the previous reason and ReasonEditorDone, so callers can wait on the

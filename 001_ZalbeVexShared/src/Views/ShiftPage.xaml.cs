@@ -41,7 +41,7 @@ namespace ZalbeVex.Shared.Views
             {
                 // Skips paging while a load is running or the list is empty, because Shifts[Count
                 // - 1] would throw on an empty list.
-                if (vm.IsBusy || vm.Shifts.Count == 0)
+                if (IsBusy || vm.Shifts.Count == 0)
                     return;
                 // Loads the next page only when the row appearing is the last one loaded, matched
                 // by ShiftId. The cast assumes every row is a Shift.

@@ -80,8 +80,8 @@ namespace ZalbeVex.Shared.Views.Register
         }
         /// <summary>
         /// Edit path. Unlike the new-request constructor, no date-changed commands are attached
-        /// here, so changing a date does not re-run the shift check. Both dates start as validated
-        /// only when a swap is passed.
+        /// here, so changing a date does not re-run the shift check. Both dates start as validated,
+        /// and the form as enabled, only when a swap is passed.
         /// </summary>
         public ApplyShiftSwapPage(ShiftSwap swap)
         {
@@ -104,6 +104,7 @@ namespace ZalbeVex.Shared.Views.Register
             {
                 startDateValidated = true;
                 endDateValidated = true;
+                EmployeePicker.IsEnabled = startDatePicker.IsEnabled = endDatePicker.IsEnabled = ButtonApply.IsEnabled = true;
             }
             BindingContext = shiftswap;
         }
