@@ -347,6 +347,8 @@ namespace ZalbeVex.Shared.Views.Register
             // yields null.
             var leave1 = await _registerManager.GetAllLeave();
             var leave = leave1.Where(x => x.LeavesId == leaveId).FirstOrDefault();
+            if (!approve)
+                leave.ApprovalRemarks = ReasonText;
 
             var CCEMail = _msSettings.GetValue<string>("CCEMailId");
             var response = await _registerManager.ApproveLeave(leave, approve, App.UserId);
@@ -383,6 +385,8 @@ namespace ZalbeVex.Shared.Views.Register
 
             var leave1 = await _registerManager.GetAllCompOff();
             var leave = leave1.Where(x => x.CompOffId == leaveId).FirstOrDefault();
+            if (!approve)
+                leave.Remarks = ReasonText;
 
             var CCEMail = _msSettings.GetValue<string>("CCEMailId");
             var response = await _registerManager.ApproveCompOff(leave, approve, App.UserId);

@@ -168,9 +168,9 @@ namespace ZalbeVex.Shared.Views.Register
             var result = approve ? "Approved" : "Rejected";
             await DisplayAlert("Success", "TimeSheet " + result + " Successfully", "Ok");
             var timeSheet = TsViewModel.TimeSheets.FirstOrDefault();
-            // Records the event with the first entry's month, year and project and the count of
-            // all entries, whichever ones were decided.
-            await _registerManager.TimeSheetEvent(timeSheet.Date.Month, timeSheet.Date.Year, timeSheet.ProjectCode, 1, TsViewModel.TimeSheets.Count, timeSheet.EmployeeId, App.UserId);
+            // Fetches the entries again, of the first entry's month, year and project, to show
+            // their new statuses.
+            TsViewModel = await _registerManager.TimeSheetEvent(timeSheet.Date.Month, timeSheet.Date.Year, timeSheet.ProjectCode, 1, TsViewModel.TimeSheets.Count, timeSheet.EmployeeId, App.UserId);
             //Reload page after clicking on approvals
             TimeSheetExtension = await BuildData(TsViewModel);
             BindingContext = TimeSheetExtension;
