@@ -211,7 +211,7 @@ namespace Portal.Tests
         {
             using (var host = SignedIn())
             {
-                var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(1);
+                var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(12);
                 var rows = Enumerable.Range(0, 3).Select(i => Add(Store.TimeSheets, new TimeSheets { TimeSheetId = 9001 + i, EmployeeId = 4, ReportingManager = 2, Date = month.AddDays(i), Hours = 8,
                     ProjectCode = Store.CodeId("Project Assignation", "Beacon"), Submitted = true, Approved = Store.Status("Pending") })).ToList();
                 Approvals(host, 3);
