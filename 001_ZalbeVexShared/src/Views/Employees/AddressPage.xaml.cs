@@ -67,10 +67,10 @@ namespace ZalbeVex.Shared.Views.Employees
             {
                 var addressId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
                 employeesAddress = vm.BaseEmployee.EmployeesAddress.Where(a => a.AddressId == addressId).FirstOrDefault();
-                // States and types are matched by CodeId within their category, so the pickers
-                // show the stored values when editing.
-                StatePicker.SelectedItem = vm.Codes.Where(c => c.Category == "State" && c.CodeId == employeesAddress.State).FirstOrDefault();
-                TypePicker.SelectedItem = vm.Codes.Where(c => c.Category == "Address" && c.CodeId == employeesAddress.TypeCodeId).FirstOrDefault();
+                // States and types are matched by CodeId among the pickers' own items (a reload
+                // brings new code instances), so the pickers show the stored values when editing.
+                StatePicker.SelectedItem = StatePicker.ItemsSource.Cast<Code>().Where(c => c.CodeId == employeesAddress.State).FirstOrDefault();
+                TypePicker.SelectedItem = TypePicker.ItemsSource.Cast<Code>().Where(c => c.CodeId == employeesAddress.TypeCodeId).FirstOrDefault();
                 EditStack.BindingContext = employeesAddress;
             }
             MarkPageFree();
@@ -159,7 +159,7 @@ namespace ZalbeVex.Shared.Views.Employees
                     employeesAddress.State = state.CodeId;
                     var addrType = TypePicker.SelectedItem as Code;
                     employeesAddress.TypeCodeId = addrType.CodeId;
-                    var existingEmployee = vm.BaseEmployee.EmployeesAddress.Where(a => a.AddressId == employeesAddress.AddressId).FirstOrDefault();
+                    var existingEmployee = (await _employeesManager.GetEmployeesById(App.UserId)).EmployeesAddress.Where(a => a.AddressId == employeesAddress.AddressId).FirstOrDefault();
                     if (employeesAddress.AddressId == 0)
                     {
                         // The change log for a new address is taken against an empty address,
@@ -197,9 +197,8 @@ namespace ZalbeVex.Shared.Views.Employees
                     }
                     else
                     {
-                        // existingEmployee is looked up by the same id as employeesAddress, and in
-                        // edit mode both come from the same list, so this comparison runs against
-                        // the entry that is bound to the form.
+                        // existingEmployee is the stored copy, fetched before the save, so the log
+                        // lists what the form changed on the entry it is bound to.
                         var changeLog = await _changeLogHelper.GetChanges(existingEmployee, employeesAddress);
                         employeesAddress.Modified = App.CurrentDateTime;
                         employeesAddress.ModifiedBy = employeeId.ToString();

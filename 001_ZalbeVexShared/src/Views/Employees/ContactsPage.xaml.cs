@@ -105,10 +105,9 @@ namespace ZalbeVex.Shared.Views.Employees
                 employeesContact.Relationship = rcode.CodeId;
                 var tcode = TypePicker.SelectedItem as Code;
                 employeesContact.TypeCodeId = tcode.CodeId;
-                // Found by the ContactId of the contact being saved, before any of its fields are
-                // stamped. On edit this is the same instance that EditStack is bound to, so the
-                // change log below compares an object with itself.
-                var BackupContact= vm.BaseEmployee.EmployeesContact.Where(a => a.ContactId == employeesContact.ContactId).FirstOrDefault();
+                // The stored copy of the contact being saved, fetched before any of its fields are
+                // stamped, so the change log below compares it with the edited one.
+                var BackupContact= (await _employeesManager.GetEmployeesById(App.UserId)).EmployeesContact.Where(a => a.ContactId == employeesContact.ContactId).FirstOrDefault();
                 // A ContactId of 0 marks a contact created by Add_Clicked; any other value is an
                 // existing record, so it is updated rather than added.
                 if (employeesContact.ContactId == 0)

@@ -119,7 +119,7 @@ namespace ZalbeVex.Shared.Views.Employees
                     //Save the Education
                     Code typeCode = TypePicker.SelectedItem as Code;
                     employeesEducation.TypeCodeId = typeCode.CodeId;
-                    EmployeesEducation oldEducation = vm.BaseEmployee.EmployeesEducation.Where(a => a.EducationId == employeesEducation.EducationId).FirstOrDefault();
+                    EmployeesEducation oldEducation = (await _employeesManager.GetEmployeesById(App.UserId)).EmployeesEducation.Where(a => a.EducationId == employeesEducation.EducationId).FirstOrDefault();
                     // EducationId 0 marks a record that has not been stored yet; only such a
                     // record goes through AddEducation.
                     if (employeesEducation.EducationId == 0)

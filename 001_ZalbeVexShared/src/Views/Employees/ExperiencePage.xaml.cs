@@ -236,9 +236,9 @@ namespace ZalbeVex.Shared.Views.Employees
                     int reportingManager = App.ReportingManager;
                     var type = TypePicker.SelectedItem as Portal.Shared.Core.Models.Code;
                     employeesExperience.Country = type.CodeId;
-                    // This is the copy from the bound list, taken as the "before" side of the
-                    // change log when an existing record is edited.
-                    EmployeesExperience dataExp = vm.BaseEmployee.EmployeesExperience.Where(a => a.ExperienceId == employeesExperience.ExperienceId).FirstOrDefault();
+                    // This is the stored copy, taken as the "before" side of the change log when an
+                    // existing record is edited.
+                    EmployeesExperience dataExp = (await _employeesManager.GetEmployeesById(App.UserId)).EmployeesExperience.Where(a => a.ExperienceId == employeesExperience.ExperienceId).FirstOrDefault();
                     // An ExperienceId of 0 marks a record that has not been stored yet, which is
                     // how Add_Clicked creates it.
                     if (employeesExperience.ExperienceId == 0)

@@ -113,7 +113,7 @@ namespace ZalbeVex.Shared.Views.Employees
                     // Looked up before saving so the change log can diff the stored record against
                     // the edited one; on an add this finds nothing, because new records carry
                     // AttributeId 0.
-                    EmployeesAttributes oldValue = vm.BaseEmployee.EmployeesAttributes.Where(a => a.AttributeId == employeesAttribute.AttributeId).FirstOrDefault();
+                    EmployeesAttributes oldValue = (await _employeesManager.GetEmployeesById(App.UserId)).EmployeesAttributes.Where(a => a.AttributeId == employeesAttribute.AttributeId).FirstOrDefault();
 
                     if (employeesAttribute.AttributeId == 0) {
                         // The change log for an add is a diff from an empty record, so it has to

@@ -49,7 +49,7 @@ namespace ZalbeVex.Shared.Views.Employees
                     // can compare old against new. For a new visa with VisaId 0, this can match
                     // any stored visa whose VisaId is also 0, or return null. That result is only
                     // used on the update path.
-                    var prevVisa = vm.BaseEmployee.EmployeesPassport.SelectMany(p => p.EmployeesVisa).ToList().Where(a => a.VisaId == employeesVisa.VisaId).FirstOrDefault();
+                    var prevVisa = (await _employeesManager.GetEmployeesById(App.UserId)).EmployeesPassport.SelectMany(p => p.EmployeesVisa).ToList().Where(a => a.VisaId == employeesVisa.VisaId).FirstOrDefault();
                     List<ChangeLog> changeLog;
                     // A VisaId of 0 marks a visa that has not been saved yet.
                     if (employeesVisa.VisaId == 0)
@@ -68,7 +68,7 @@ namespace ZalbeVex.Shared.Views.Employees
                         {
                             // This call is not awaited. The page goes on to reload while the email
                             // is sent, and a failure in the email is not seen by this handler.
-                            _employeesManager.EmailUpdates(employeeId, changeLog, "Experience", false);
+                            _employeesManager.EmailUpdates(employeeId, changeLog, "Visa", false);
                             DataStack.IsVisible = true;
                             EditVisaStack.IsVisible = false;
                             AddPassportVisaButton.IsVisible = true;
@@ -114,7 +114,7 @@ namespace ZalbeVex.Shared.Views.Employees
                         if (res.Success)
                         {
                             // The final argument is false for an add and true for an update.
-                            _employeesManager.EmailUpdates(employeeId, changeLog, "Experience", true);
+                            _employeesManager.EmailUpdates(employeeId, changeLog, "Visa", true);
                             DataStack.IsVisible = true;
                             EditVisaStack.IsVisible = false;
                             AddPassportVisaButton.IsVisible = true;
@@ -184,13 +184,12 @@ namespace ZalbeVex.Shared.Views.Employees
                         var result = await _employeesManager.DeleteVisa(visaId);
                         if (result.Success)
                         {
-                            _employeesManager.EmailDeletes(employeeId, changeLog, "Experience");
+                            _employeesManager.EmailDeletes(employeeId, changeLog, "Visa");
                             DataStack.IsVisible = true;
                             EditVisaStack.IsVisible = false;
                             AddPassportVisaButton.IsVisible = true;
-                            // After a delete, the pickers and BindingContext are reloaded, but
-                            // PassportListView.ItemsSource is not reassigned and vm is not
-                            // replaced.
+                            // After a delete, the pickers, BindingContext and list are reloaded,
+                            // but vm is not replaced.
                             EmployeesViewModel personDetails = await _employeesManager.GetEmployeesDetails(App.ReportingManager, App.UserId);
                             PersonViewModel viewModel = new PersonViewModel();
                             viewModel.BaseEmployee = personDetails.Employee;
@@ -205,6 +204,7 @@ namespace ZalbeVex.Shared.Views.Employees
                             PassportPicker.ItemsSource = viewModel.BaseEmployee.EmployeesPassport.ToList();
 
                             this.BindingContext = viewModel;
+                            PassportListView.ItemsSource = GetGroupedAssignation(viewModel.BaseEmployee);
                             await DisplayAlert("Success", "Deleted the Record Successfully", "Ok");
                         }
                         else

@@ -151,10 +151,9 @@ namespace ZalbeVex.Shared.Views.Employees
 			{
 				int id = App.UserId;
 				var emp = App.ReportingManager;
-				// Looked up before any change so the edit branch can diff the stored passport
-				// against the edited one; when the edited object is the same instance as the
-				// stored one, both sides of the diff hold the same values.
-				var p = Enumerable.FirstOrDefault(Enumerable.Where(vm.BaseEmployee.EmployeesPassport, (EmployeesPassport a) => a.PassportId == employeesPassport.PassportId));
+				// Fetched before any change so the edit branch can diff the stored passport
+				// against the edited one.
+				var p = Enumerable.FirstOrDefault(Enumerable.Where((await _employeesManager.GetEmployeesById(App.UserId)).EmployeesPassport, (EmployeesPassport a) => a.PassportId == employeesPassport.PassportId));
 				// An id of 0 marks a passport that has not been stored yet, so it goes through
 				// AddPassport; any other id updates the existing record.
 				if (employeesPassport.PassportId == 0)

@@ -1,0 +1,282 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Gateway;
+using Newtonsoft.Json;
+using Portal.Gateways.Users.Core.Models;
+using Portal.Microservices.Employees.Core.Models;
+using SkiaSharp;
+using Xamarin.Forms;
+using Xunit;
+using ZalbeVex.Host;
+using ZalbeVex.Shared.Helper.CustomControls;
+using ZalbeVex.Shared.ViewModels;
+using ZalbeVex.Shared.Views;
+using ZalbeVex.Shared.Views.Account;
+using ZalbeVex.Shared.Views.Employees;
+
+namespace Portal.Tests
+{
+    public class ProfileTests : AppTest
+    {
+        // The pages' icon glyphs: edit, delete, save and add.
+        private const string Edit = "\uf040", Delete = "\uf014", Save = "\uf0c7", Add = "\uf067";
+
+        private static AppHost SignedIn(string email, string password)
+        {
+            PropertiesStore.Clear();
+            var host = Launch();
+            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
+            Shows<SetPinNumberPage>(host);
+            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
+            Shows<HomePage>(host);
+            return host;
+        }
+
+        /// <summary>
+        /// Driver commands, and what a finger does that they do not reach: "tab n" (a tab of the
+        /// shown tabs), "date name yyyy-MM-dd" (a picked date), "rowtap row glyph" (an icon in a
+        /// row of the visible list; "g.i" for an item of group g, -1 for the last row) and
+        /// "vclick text" (the visible button of that text).
+        /// </summary>
+        private static void Act(AppHost host, params string[] commands)
+        {
+            foreach (var command in commands)
+            {
+                var part = command.Split(new[] { ' ' }, 3);
+                if (part[0] == "tab")
+                    ((TabbedPage)host.ShownPage.Parent).CurrentPage = ((TabbedPage)host.ShownPage.Parent).Children[int.Parse(part[1])];
+                else if (part[0] == "date")
+                    host.ShownPage.FindByName<DatePicker>(part[1]).Date = DateTime.Parse(part[2]);
+                else if (part[0] == "rowtap")
+                {
+                    var label = Driver.Descendants(Row(host, part[1])).OfType<Label>().First(l => l.Text == part[2] && l.GestureRecognizers.Any());
+                    ((TapGestureRecognizer)label.GestureRecognizers[0]).SendTapped(label);
+                }
+                else if (part[0] == "vclick")
+                    Visible<Button>(host).First(b => b.Text == part[1]).SendClicked();
+                else
+                {
+                    Do(host, command);
+                    continue;
+                }
+                host.RunUntilIdle(100);
+            }
+        }
+
+        private static List<T> Visible<T>(AppHost host) where T : VisualElement
+        {
+            return Driver.Descendants(host.ShownPage).OfType<T>().Where(v => Lineage(v).OfType<VisualElement>().All(e => e.IsVisible)).ToList();
+        }
+
+        private static IEnumerable<Element> Lineage(Element element)
+        {
+            for (; element != null; element = element.Parent)
+                yield return element;
+        }
+
+        private static Cell Row(AppHost host, string row)
+        {
+            var cells = ((ITemplatedItemsView<Cell>)Visible<ListView>(host).First()).TemplatedItems;
+            var index = row.Split('.').Select(int.Parse).ToArray();
+            return index.Length == 2 ? cells.GetGroup(index[0])[index[1]] : cells[index[0] < 0 ? cells.Count + index[0] : index[0]];
+        }
+
+        private static string[] Texts(Cell cell)
+        {
+            return Driver.Descendants(cell).OfType<Label>().Select(l => l.Text).ToArray();
+        }
+
+        /// <summary>
+        /// The change log of the last mail recorded after the first skip ones whose route holds
+        /// route.
+        /// </summary>
+        private static List<ChangeLog> Mail(AppHost host, int skip, string route)
+        {
+            MailTrigger mail = null;
+            Assert.True(host.RunUntil(() => { lock (Store.Lock) return (mail = Store.Mails.Skip(skip).LastOrDefault(m => m.Route.Contains(route))) != null; }), "no mail " + route);
+            return JsonConvert.DeserializeObject<List<ChangeLog>>(mail.Body);
+        }
+
+        [Fact]
+        public void AManagerSeesTheReporteesAndOpensAMembersProfile()
+        {
+            using (var host = SignedIn("manager@example.com", "Manager#1"))
+            {
+                Do(host, "menu My Team", "click My Reportees");
+                Assert.True(host.RunUntil(() => host.ShownPage.Title == "My Reportees"));
+                Assert.Equal(new[] { "Priya", "Ravi" }, ((MyTeamViewModel)host.ShownPage.BindingContext).MyTeam.Select(e => e.FirstName));
+
+                Do(host, "row 0");
+
+                Shows<MyTeamEmployeePage>(host);
+                var person = (PersonViewModel)host.ShownPage.BindingContext;
+                Assert.Equal((4, "Meera Nair"), (person.BaseEmployee.EmployeeId, person.Manager));
+            }
+        }
+
+        [Theory]
+        [InlineData("manager@example.com", "Manager#1", true)]
+        [InlineData("ravi@example.com", "Ravi#1", false)]
+        public void OnlyAManagerIsOfferedTheReportees(string email, string password, bool offered)
+        {
+            using (var host = SignedIn(email, password))
+            {
+                Do(host, "menu My Team");
+
+                Shows<MyTeam>(host);
+                Assert.Equal(offered, host.ShownPage.FindByName<Button>("MyReportees").IsVisible);
+            }
+        }
+
+        [Fact]
+        public void TheOrganizationAndProjectSectionsShowTheUsersData()
+        {
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
+            {
+                Do(host, "menu My Profile", "row 1");
+                Shows<OrganizationPage>(host);
+                Assert.Contains("Engineering", Visible<Entry>(host).Select(e => e.Text));
+                Assert.Equal("Meera Nair", ((PersonViewModel)host.ShownPage.BindingContext).Manager);
+
+                Do(host, "menu My Profile", "row 2");
+                Shows<ProjectAssignationPage>(host);
+                var projects = (IEnumerable<ProjectAssignationList>)host.ShownPage.FindByName<ListView>("AssignationListView").ItemsSource;
+                Assert.Equal(new[] { "Beacon - Mobile App", "Compass - Finance Portal" }, projects.Select(p => p.Project));
+            }
+        }
+
+        [Fact]
+        public void APickedPhotoIsCroppedUploadedAndShown()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "profile-test-photo.png");
+            using (var bitmap = new SKBitmap(40, 30))
+            using (var png = bitmap.Encode(SKEncodedImageFormat.Png, 100))
+                File.WriteAllBytes(path, png.ToArray());
+            Environment.SetEnvironmentVariable("MEDIA_PICK_PHOTO", path);
+            using (var host = SignedIn("manager@example.com", "Manager#1"))
+            {
+                Do(host, "menu My Profile", "click AddButton", "answer Pick From Gallery");
+                Shows<ImageCropPage>(host);
+
+                Do(host, "click Crop");
+
+                Shows<MyProfile>(host);
+                var media = Store.Employee(2).EmployeesMedia.Single();
+                Assert.True(host.RunUntil(() => media.Data != null));
+                using (var uploaded = SKBitmap.Decode(Convert.FromBase64String(media.Data)))
+                    Assert.Equal((30, 30), (uploaded.Width, uploaded.Height));
+                Assert.Equal("File: " + media.Url, host.ShownPage.FindByName<FFImageLoading.Forms.CachedImage>("ProfileImage").Source.ToString());
+            }
+        }
+
+        [Fact]
+        public void EditedPersonalInformationIsSavedLoggedByTitleMailedAndShownAgain()
+        {
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
+            {
+                var mails = Store.Mails.Count;
+                Do(host, "menu My Profile", "row 0", "click " + Edit, "pick MaritalStatusPicker Married", "click " + Save);
+
+                Assert.Equal("Success", Alert(host));
+                var change = Assert.Single(Mail(host, mails, "EmailUpdates?employeeId=4&view=Profile&isEdited=True"));
+                Assert.Equal(("MaritalStatus", "Single", "Married"), (change.PropertyName, change.OldValue, change.NewValue));
+
+                Do(host, "answer Ok", "menu My Profile", "row 0");
+                var picker = host.ShownPage.FindByName<Picker>("MaritalStatusPicker");
+                Assert.Equal("Married", picker.Items[picker.SelectedIndex]);
+            }
+        }
+
+        [Theory]
+        [InlineData(3, "Address", "EmployeesAddress", "city", "pick TypePicker Present", "enter line1 2 Hill Road", "enter city Mysuru", "pick StatePicker Karnataka", "enter zip 570002")]
+        [InlineData(4, "Contact", "EmployeesContact", "locationEntry", "pick TypePicker Alternate", "enter nameEntry Asha Kumar", "pick RelationShipPicker Mother", "enter contactEntry 9845000009", "enter locationEntry Mysuru")]
+        [InlineData(5, "Education", "EmployeesEducation", "boardEntry", "pick TypePicker Master's Degree", "enter yopEntry 2016", "enter boardEntry VTU", "enter instituteEntry SJCE", "enter scoreEntry 8", "enter streamEntry Networks")]
+        [InlineData(6, "Experience", "EmployeesExperience", "domainEntry", "enter employerEntry Acme", "enter entryDesignationEntry Intern", "enter domainEntry Retail", "pick TypePicker India", "date FromDatePicker 2014-07-01", "date ToDatePicker 2016-06-30")]
+        [InlineData(7, "Attribute", "EmployeesAttributes", "numberEntry", "pick TypePicker PAN Card", "enter numberEntry ABCRK1234Q")]
+        public void ARecordIsAddedEditedAndDeletedWithItsChangesMailed(int section, string view, string property, string edited, params string[] fill)
+        {
+            using (var host = SignedIn("ravi@example.com", "Ravi#1"))
+            {
+                var rows = (IList)typeof(BaseEmployee).GetProperty(property).GetValue(Store.Employee(3));
+                var count = rows.Count;
+                var mails = Store.Mails.Count;
+                var open = section == 7 ? new[] { "menu My Profile", "row 7", "tab 1" } : new[] { "menu My Profile", "row " + section };
+                Act(host, open);
+                Act(host, fill.Prepend("click AddButton").Append("click " + Save).Append("answer Ok").ToArray());
+
+                Assert.Equal(count + 1, rows.Count);
+                var added = Mail(host, mails, "EmailUpdates?employeeId=3&view=" + view + "&isEdited=False");
+                Assert.DoesNotContain(added, c => Guid.TryParse(c.NewValue, out _) || c.PropertyName.EndsWith("By"));
+
+                Act(host, "rowtap -1 " + Edit, "enter " + edited + " Edited", "click " + Save, "answer Ok");
+                Assert.Equal("Edited", Assert.Single(Mail(host, mails, "view=" + view + "&isEdited=True")).NewValue);
+
+                Act(host, open);
+                Assert.Contains("\"Edited\"", JsonConvert.SerializeObject(Visible<ListView>(host).First().ItemsSource));
+                Act(host, "rowtap -1 " + Delete, "answer Yes", "answer Ok");
+
+                Assert.Equal(count, rows.Count);
+                Assert.Contains(Mail(host, mails, "EmailDelete?employeeId=3&view=" + view), c => c.OldValue == "Edited" && c.NewValue == null);
+            }
+        }
+
+        [Fact]
+        public void APassportAndItsVisaAreAddedShownEditedAndDeleted()
+        {
+            using (var host = SignedIn("ravi@example.com", "Ravi#1"))
+            {
+                var mails = Store.Mails.Count;
+                Do(host, "menu My Profile", "row 7", "click " + Add, "answer Passport");
+                Visible<Entry>(host)[0].Text = "P7654321";
+                Visible<DatePicker>(host)[0].Date = new DateTime(2020, 1, 1);
+                Visible<DatePicker>(host)[1].Date = new DateTime(2030, 1, 1);
+                Act(host, "vclick " + Save, "answer Ok", "click " + Add, "answer Visa");
+                var pickers = Visible<Picker>(host);
+                foreach (var (picker, item) in pickers.Zip(new[] { "P7654321", "United States", "Work Visa" }))
+                    picker.SelectedIndex = picker.Items.IndexOf(item);
+                Visible<DatePicker>(host)[0].Date = new DateTime(2024, 1, 1);
+                Visible<DatePicker>(host)[1].Date = new DateTime(2026, 12, 31);
+                Act(host, "vclick " + Save, "answer Ok");
+
+                Assert.Contains("P7654321", Texts(Row(host, "0")));
+                Assert.Contains("Work Visa", Texts(Row(host, "0.0")));
+
+                Act(host, "rowtap 0.0 " + Edit);
+                pickers[2].SelectedIndex = pickers[2].Items.IndexOf("Business Visa");
+                Act(host, "vclick " + Save, "answer Ok");
+                var change = Assert.Single(Mail(host, mails, "EmailUpdates?employeeId=3&view=Visa&isEdited=True"));
+                Assert.Equal(("Work Visa", "Business Visa"), (change.OldValue, change.NewValue));
+
+                Act(host, "rowtap 0.0 " + Delete, "answer Yes", "answer Ok");
+                Assert.Empty(((ITemplatedItemsView<Cell>)Visible<ListView>(host).First()).TemplatedItems.GetGroup(0));
+                Act(host, "rowtap 0 " + Delete, "answer Yes", "answer Ok");
+
+                Assert.Empty(Store.Employee(3).EmployeesPassport);
+                Mail(host, mails, "EmailDelete?employeeId=3&view=Passport");
+            }
+        }
+
+        [Theory]
+        [InlineData(0, "click " + Edit, "enter fNameEntry ")]
+        [InlineData(3, "click AddButton")]
+        [InlineData(4, "click AddButton")]
+        [InlineData(5, "click AddButton")]
+        [InlineData(6, "click AddButton")]
+        [InlineData(7, "click " + Add, "answer Passport")]
+        public void AFormWithoutItsRequiredFieldsIsNotSaved(int section, params string[] open)
+        {
+            using (var host = SignedIn("ravi@example.com", "Ravi#1"))
+            {
+                var mails = Store.Mails.Count;
+                Do(host, new[] { "menu My Profile", "row " + section }.Concat(open).Append("click " + Save).ToArray());
+
+                Assert.True(Visible<CustomEntry>(host)[0].IsBorderErrorVisible);
+                Assert.Empty(host.Alerts);
+                Assert.Equal(mails, Store.Mails.Count);
+            }
+        }
+    }
+}
