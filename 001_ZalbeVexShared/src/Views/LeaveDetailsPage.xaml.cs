@@ -427,9 +427,10 @@ namespace ZalbeVex.Shared.Views
                     {
                         await DisplayAlert("", "Leave Request Cancelled Successfully", "Ok");
                     }
-                    // A new view model resets the paging state and the collections, so the list
-                    // reloads from page 1 and shows the updated status.
-                    vm = new DashboardDetailViewModel();
+                    // New collections and page 1 reset the paging state, so the list reloads and
+                    // shows the updated status.
+                    vm.Leaves = new System.Collections.ObjectModel.ObservableCollection<Leaves>();
+                    vm.CompOffs = new System.Collections.ObjectModel.ObservableCollection<CompOff>();
                     vm.PageNumber = vm.PageNumber = 1;
                     if (leaveType.Text == "LeaveSummary")
                     {
@@ -452,7 +453,7 @@ namespace ZalbeVex.Shared.Views
             if (Id != 0)
             {
                 SingleCommandResponse response = new SingleCommandResponse();
-                var compOff = _registerManager.GetCompOffById(App.UserId).Result.Where(x => x.CompOffId == Id).FirstOrDefault();
+                var compOff = (await _registerManager.GetCompOffById(App.UserId)).Where(x => x.CompOffId == Id).FirstOrDefault();
                 var approvalStatus = await _codesManager.GetByCategory("ApprovalStatus");
                 var approveStatusId = approvalStatus.Where(x => x.Title == "Approved").Select(x => x.CodeId).FirstOrDefault();
                 var cancelStatusId = approvalStatus.Where(x => x.Title == "Cancelled").Select(x => x.CodeId).FirstOrDefault();
@@ -507,7 +508,8 @@ namespace ZalbeVex.Shared.Views
                     {
                         await DisplayAlert("", "Leave Request Cancelled Successfully", "Ok");
                     }
-                    vm = new DashboardDetailViewModel();
+                    vm.Leaves = new System.Collections.ObjectModel.ObservableCollection<Leaves>();
+                    vm.CompOffs = new System.Collections.ObjectModel.ObservableCollection<CompOff>();
                     vm.PageNumber = vm.PageNumber = 1;
                     if (leaveType.Text == "LeaveSummary")
                     {

@@ -67,7 +67,7 @@ namespace Gateway.Routes
                 var userId = request.Int("userId");
                 return new DashBoardViewModel
                 {
-                    DashBoards = store.DashBoards.Where(d => d.EmployeeId == userId).OrderByDescending(d => d.Year).ToList(),
+                    DashBoards = store.DashBoards.Where(d => d.EmployeeId == userId).OrderByDescending(d => d.Year).Select(d => LeaveRoutes.Figures(store, d)).ToList(),
                     Leaves = store.Leaves.Where(l => l.EmployeeId == userId).OrderByDescending(l => l.FromDate).ToList(),
                     CompOffs = store.CompOffs.Where(c => c.EmployeeId == userId).OrderByDescending(c => c.FromDate).ToList(),
                     HolidayDates = store.HolidaysAt(request.Text("currentLocation"), request.Text("holidayType")),

@@ -25,8 +25,8 @@ namespace ZalbeVex.Shared.Views.LMS
         private static IConfigurationSection _msSettings;
         private string applyType;
         private List<Code> codes;
-        private List<DateTime> ShiftSwapDates;
-        private List<HolidayData> HolidayDates;
+        private List<DateTime> ShiftSwapDates = new List<DateTime>();
+        private List<HolidayData> HolidayDates = new List<HolidayData>();
         private bool startDateChanged = false;
         private bool endDateChanged = false;
         private bool startDateValidated = false;

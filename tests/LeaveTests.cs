@@ -1,0 +1,329 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xamarin.Forms;
+using Portal.Microservices.Register.Core.Models;
+using Xunit;
+using ZalbeVex.Host;
+using ZalbeVex.Shared;
+using ZalbeVex.Shared.ViewModels;
+using ZalbeVex.Shared.Views;
+using ZalbeVex.Shared.Views.Account;
+using ZalbeVex.Shared.Views.LMS;
+
+namespace Portal.Tests
+{
+    /// <summary>
+    /// The leave jobs, signed in as Priya (employee 4).
+    /// </summary>
+    public class LeaveTests : AppTest
+    {
+        private const int Priya = 4;
+        private const string EditGlyph = "\uf040", CancelGlyph = "\uf05e";
+
+        [Fact]
+        public void TheLeaveDashboardShowsTheBalancesAndOpensTheHolidayCalendar()
+        {
+            using (var host = SignedIn())
+            {
+                var year = DateTime.Now.Year;
+                var board = Store.DashBoards.Single(d => d.EmployeeId == Priya && Store.CodeTitle(d.Type) == "Earned Leave");
+                var earned = Store.Leaves.Where(l => l.EmployeeId == Priya && Store.CodeTitle(l.LeaveType) == "Earned Leave" && Store.CodeTitle(l.Approved) == "Approved" && l.FromDate.Year == year).Sum(l => l.Days);
+                var vm = Dashboard(host);
+
+                Assert.Equal((board.Entitlement, earned, board.Entitlement + board.CarryForward + board.Adjustments - earned), (vm.ELEntitled, vm.ELAvailed, vm.EL));
+                Assert.Equal(Store.Leaves.Count(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Pending"), vm.PendingLeave);
+
+                Do(host, "click Holiday Calendar");
+                Shows<HolidayCalendar>(host);
+                Assert.Equal(Store.HolidaysAt("India").Count(h => h.Date.Year == year), Rows(host).Count);
+            }
+        }
+
+        [Theory]
+        [InlineData("0", "Earned Leave")] // the first tile; its title is also the balance's heading
+        [InlineData("Adjustments", "Adjustments")]
+        [InlineData("Comp Off", "Compensatory Off")]
+        [InlineData("Work From Home", "Work From Home")]
+        [InlineData("On Duty", "On Duty")]
+        [InlineData("Loss Of Pay", "Loss Of Pay")]
+        public void EachLeaveTileListsTheEmployeesRowsOfItsKind(string tile, string kind)
+        {
+            using (var host = SignedIn())
+            {
+                var expected = kind == "Earned Leave" ? Store.EarnedLeaves.Count(e => e.EmployeeId == Priya)
+                    : kind == "Adjustments" ? Store.Adjustments.Count(a => a.EmployeeId == Priya)
+                    : kind == "Compensatory Off" ? Store.CompOffs.Count(c => c.EmployeeId == Priya)
+                    : Store.Leaves.Count(l => l.EmployeeId == Priya && Store.CodeTitle(l.LeaveType) == kind);
+                Dashboard(host);
+
+                Do(host, "tap " + tile);
+
+                Assert.True(host.RunUntil(() => !(host.ShownPage is LeaveManagement)));
+                Assert.Equal(expected, Rows(host).Count);
+            }
+        }
+
+        [Fact]
+        public void CancellingLeavesCancelsAPendingOneAndAsksToCancelAnApprovedOne()
+        {
+            using (var host = SignedIn())
+            {
+                var pending = Store.Leaves.First(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Pending").LeavesId;
+                var approved = Store.Leaves.OrderByDescending(l => l.FromDate).First(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Approved" && Store.CodeTitle(l.LeaveType) == "Earned Leave");
+                var before = Dashboard(host);
+                Do(host, "tap Pending");
+                Shows<LeaveDetailsPage>(host);
+
+                foreach (var id in new[] { pending, approved.LeavesId })
+                {
+                    ClickInRow(host, i => ((Leaves)i).LeavesId == id, CancelGlyph);
+                    Answered(host, "Yes");
+                    Answered(host, "Ok");
+                }
+
+                Assert.Equal(("Cancelled", "CancelRequested"), (LeaveStatus(pending), LeaveStatus(approved.LeavesId)));
+                var after = Dashboard(host);
+                Assert.Equal((before.PendingLeave - 1, before.ELAvailed - approved.Days), (after.PendingLeave, after.ELAvailed));
+                Assert.True(host.RunUntil(() => Store.Mails.Any(m => m.Route.Contains("LeaveEmailTrigger") && m.Route.Contains("isCancelled=True&isApply=True"))));
+            }
+        }
+
+        [Fact]
+        public void CancellingACompOffCancelsIt()
+        {
+            using (var host = SignedIn())
+            {
+                var id = Store.CompOffs.First(c => c.EmployeeId == Priya && Store.CodeTitle(c.Approved) == "Pending").CompOffId;
+                Dashboard(host);
+                Do(host, "tap Comp Off");
+                Shows<LeaveDetailsPage>(host);
+
+                ClickInRow(host, i => ((CompOff)i).CompOffId == id, CancelGlyph);
+                Answered(host, "Yes");
+
+                Assert.Equal("Leave Request Cancelled Successfully", Answered(host, "Ok"));
+                Assert.Equal("Cancelled", Store.CodeTitle(Store.CompOffs.Single(c => c.CompOffId == id).Approved));
+            }
+        }
+
+        [Fact]
+        public void EditingALeaveMovesItToTheNewDays()
+        {
+            using (var host = SignedIn())
+            {
+                var id = Store.Leaves.First(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Pending").LeavesId;
+                var day = FreeDays(DayOfWeek.Monday, 0);
+                Dashboard(host);
+                Do(host, "tap Pending");
+                Shows<LeaveDetailsPage>(host);
+
+                ClickInRow(host, i => ((Leaves)i).LeavesId == id, EditGlyph);
+                Loaded(host);
+                Dates(host, day, day);
+                Do(host, "click ButtonApply");
+
+                Assert.Equal("Applied Leave Successfully", Answered(host, "Ok"));
+                var leave = Store.Leaves.Single(l => l.LeavesId == id);
+                Assert.Equal((day, day, 1f, "Pending"), (leave.FromDate, leave.ToDate, leave.Days, Store.CodeTitle(leave.Approved)));
+                Assert.True(host.RunUntil(() => Store.Mails.Any(m => m.Route.Contains("LeaveEmailTrigger") && m.Route.Contains("isEdited=True"))));
+            }
+        }
+
+        [Fact]
+        public void EditingACompOffMovesItToTheNewDays()
+        {
+            using (var host = SignedIn())
+            {
+                var id = Store.CompOffs.First(c => c.EmployeeId == Priya && Store.CodeTitle(c.Approved) == "Rejected").CompOffId;
+                var day = FreeDays(DayOfWeek.Saturday, 0, compOff: true);
+                Dashboard(host);
+                Do(host, "tap Comp Off");
+                Shows<LeaveDetailsPage>(host);
+
+                ClickInRow(host, i => ((CompOff)i).CompOffId == id, EditGlyph);
+                Loaded(host);
+                Dates(host, day, day);
+                Do(host, "click ButtonApply");
+
+                Assert.Equal("Applied CompOff Successfully", Answered(host, "Ok"));
+                var compOff = Store.CompOffs.Single(c => c.CompOffId == id);
+                Assert.Equal((day, day, "Pending"), (compOff.FromDate, compOff.ToDate, Store.CodeTitle(compOff.Approved)));
+            }
+        }
+
+        /// <summary>
+        /// A leave from a Friday to the Monday after counts the two working days (halved for a half
+        /// day); a comp-off over a weekend counts both days.
+        /// </summary>
+        [Theory]
+        [InlineData("Leave", "First Half", 1f)]
+        [InlineData("CompOff", null, 2f)]
+        public void ApplyingAddsAPendingRequestAndTheSameDaysAgainAreRefused(string type, string duration, float days)
+        {
+            using (var host = SignedIn())
+            {
+                var leave = type == "Leave";
+                var span = leave ? 3 : 1;
+                var from = FreeDays(leave ? DayOfWeek.Friday : DayOfWeek.Saturday, span, !leave);
+                var pending = Dashboard(host).PendingLeave;
+                var messages = new List<string>();
+                for (var time = 0; time < 2; time++)
+                {
+                    ApplyNow(host, type);
+                    if (leave)
+                    {
+                        Pick(host, "LeaveTypePicker", "Earned Leave");
+                        Pick(host, "DurationPicker", duration);
+                    }
+                    Dates(host, from, from.AddDays(span));
+                    Do(host, "enter ReasonText Applied " + from.ToString("d"), "click ButtonApply");
+                    messages.Add(Answered(host, "Ok"));
+                }
+
+                Assert.Equal("Applied " + type + " Successfully", messages[0]);
+                Assert.Contains("already applied", messages[1]);
+                var added = leave ? Store.Leaves.Where(l => l.EmployeeId == Priya && l.FromDate == from).Select(l => (l.Days, l.Approved)).Single()
+                    : Store.CompOffs.Where(c => c.EmployeeId == Priya && c.FromDate == from).Select(c => (c.Days, c.Approved)).Single();
+                Assert.Equal((days, "Pending"), (added.Days, Store.CodeTitle(added.Approved)));
+                Assert.Equal(pending + (leave ? 1 : 0), Dashboard(host).PendingLeave);
+            }
+        }
+
+        [Theory]
+        [InlineData("priya", "Leave", "Saturday", "From Date Selected is a Week End")]
+        [InlineData("priya", "Leave", "holiday", "From Date Selected is a Holiday")]
+        [InlineData("priya", "Leave", "next year", "Date Range Should be within the current Year")]
+        [InlineData("priya", "CompOff", "Monday", "From Date Selected is a Week Day, Please Select a WeekOff/Holiday for CompOff")]
+        [InlineData("ravi", "Leave", "off shift", "From Date Should be in your Shift Dates")]
+        public void AFromDateAgainstTheRulesIsShownAtItsField(string user, string type, string day, string error)
+        {
+            using (var host = SignedIn(user + "@example.com", char.ToUpper(user[0]) + user.Substring(1) + "#1"))
+            {
+                var today = DateTime.Today;
+                var date = day == "Saturday" ? FreeDays(DayOfWeek.Saturday, 0)
+                    : day == "holiday" ? Store.HolidaysAt("India").Select(h => h.Date).First(d => d.Year == today.Year && d != today && d.DayOfWeek != DayOfWeek.Saturday && d.DayOfWeek != DayOfWeek.Sunday)
+                    : day == "next year" ? new DateTime(today.Year + 1, 1, 4)
+                    : day == "Monday" ? FreeDays(DayOfWeek.Monday, 0)
+                    : Enumerable.Range(1, 300).Select(i => new DateTime(today.Year, 1, 1).AddDays(i)).First(d => d != today && !Store.Shifts.Any(s => s.EmployeeId == 3 && s.Date.Date == d));
+                ApplyNow(host, type);
+                host.ShownPage.FindByName<DatePicker>("startDatePicker").Date = date;
+                host.RunUntilIdle(100);
+
+                var label = host.ShownPage.FindByName<Label>("FromDateError");
+                Assert.Equal((error, true), (label.Text, label.IsVisible));
+                Assert.False(host.ShownPage.FindByName<Button>("ButtonApply").IsEnabled);
+            }
+        }
+
+        private static AppHost SignedIn(string email = "priya@example.com", string password = "Priya#1")
+        {
+            PropertiesStore.Clear();
+            var host = Launch();
+            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
+            Shows<SetPinNumberPage>(host);
+            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
+            Shows<HomePage>(host);
+            return host;
+        }
+
+        /// <summary>
+        /// Waits for the alert, answers it and gives its message.
+        /// </summary>
+        private static string Answered(AppHost host, string button)
+        {
+            Assert.True(host.RunUntil(() => host.Alerts.Count > 0), "no alert");
+            var message = host.Alerts[0].Message;
+            Do(host, "answer " + button);
+            return message;
+        }
+
+        /// <summary>
+        /// Apply Now on the shown page, answered with the type.
+        /// </summary>
+        private static void ApplyNow(AppHost host, string type)
+        {
+            ((BasePage)host.ShownPage).ButtonApply_Clicked(null, EventArgs.Empty);
+            Assert.True(host.RunUntil(() => host.ActionSheets.Count > 0));
+            Do(host, "answer " + type);
+            Loaded(host);
+        }
+
+        /// <summary>
+        /// The apply page shown with its lists loaded.
+        /// </summary>
+        private static void Loaded(AppHost host)
+        {
+            Shows<ApplyLeavePage>(host);
+            Assert.True(host.RunUntil(() => !host.ShownPage.IsBusy));
+        }
+
+        private static string LeaveStatus(int id)
+        {
+            return Store.CodeTitle(Store.Leaves.Single(l => l.LeavesId == id).Approved);
+        }
+
+        private static RegisterPageViewModel Dashboard(AppHost host)
+        {
+            Do(host, "menu Leave Management");
+            Shows<LeaveManagement>(host);
+            return (RegisterPageViewModel)host.ShownPage.BindingContext;
+        }
+
+        private static List<object> Rows(AppHost host)
+        {
+            return Driver.Descendants(host.ShownPage).OfType<ListView>().First(l => l.IsVisible).ItemsSource.Cast<object>().ToList();
+        }
+
+        /// <summary>
+        /// Clicks the shown button with that glyph in the row of the item matched.
+        /// </summary>
+        private static void ClickInRow(AppHost host, Func<object, bool> item, string glyph)
+        {
+            var list = Driver.Descendants(host.ShownPage).OfType<ListView>().First(l => l.IsVisible);
+            var cell = ((ITemplatedItemsView<Cell>)list).TemplatedItems[Rows(host).FindIndex(i => item(i))];
+            Driver.Descendants(cell).OfType<Button>().Single(b => b.IsVisible && b.Text == glyph).SendClicked();
+            host.RunUntilIdle(100);
+        }
+
+        /// <summary>
+        /// Picks as a person does: the picker has the focus while its item changes.
+        /// </summary>
+        private static void Pick(AppHost host, string picker, string item)
+        {
+            var view = host.ShownPage.FindByName<Picker>(picker);
+            view.SetValue(VisualElement.IsFocusedPropertyKey, true);
+            Do(host, "pick " + picker + " " + item);
+            view.SetValue(VisualElement.IsFocusedPropertyKey, false);
+        }
+
+        private static void Dates(AppHost host, DateTime from, DateTime to)
+        {
+            host.ShownPage.FindByName<DatePicker>("startDatePicker").Date = from;
+            host.RunUntilIdle(100);
+            host.ShownPage.FindByName<DatePicker>("endDatePicker").Date = to;
+            host.RunUntilIdle(100);
+        }
+
+        /// <summary>
+        /// The first day of this year on that weekday from which the days of span are free for
+        /// Priya: today not among them, the first and last not a holiday, none in a live leave (or
+        /// comp-off) of hers.
+        /// </summary>
+        private static DateTime FreeDays(DayOfWeek first, int span, bool compOff = false)
+        {
+            var holidays = Store.HolidaysAt("India").Select(h => h.Date.Date).ToList();
+            var live = compOff
+                ? Store.CompOffs.Where(c => c.EmployeeId == Priya && Live(c.Approved)).Select(c => (From: c.FromDate.Date, To: c.ToDate.Date)).ToList()
+                : Store.Leaves.Where(l => l.EmployeeId == Priya && Live(l.Approved)).Select(l => (From: l.FromDate.Date, To: l.ToDate.Date)).ToList();
+            return Enumerable.Range(1, 360).Select(i => new DateTime(DateTime.Today.Year, 1, 1).AddDays(i))
+                .First(d => d.DayOfWeek == first && (d > DateTime.Today || d.AddDays(span) < DateTime.Today) && d.AddDays(span).Year == d.Year && !holidays.Contains(d)
+                    && !holidays.Contains(d.AddDays(span)) && !live.Any(l => l.From <= d.AddDays(span) && d <= l.To));
+        }
+
+        private static bool Live(Guid status)
+        {
+            return status != Store.Status("Cancelled") && status != Store.Status("Rejected");
+        }
+    }
+}
