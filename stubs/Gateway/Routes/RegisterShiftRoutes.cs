@@ -80,16 +80,6 @@ namespace Gateway.Routes
             routes.MapGet("Register/GetShiftSwapById/{employeeId:int}", (int employeeId) => store.Reply(() =>
                 store.ShiftSwaps.Where(s => s.EmployeeId == employeeId).OrderByDescending(s => s.Date).ToList()));
 
-            // ?employeeId: the days the employee works: own shifts, and the days taken over by an
-            // approved swap.
-            routes.MapGet("Register/GetShiftAndSwapDates", (HttpRequest request) => store.Reply(() =>
-            {
-                var employeeId = request.Int("employeeId");
-                return store.Shifts.Where(s => s.EmployeeId == employeeId).Select(s => s.Date.Date)
-                    .Concat(store.ShiftSwaps.Where(s => s.EmployeeId == employeeId && s.Approved == store.Status("Approved")).Select(s => s.SwapTo.Date))
-                    .Distinct().OrderBy(d => d).ToList();
-            }));
-
             // ⟨ShiftSwap⟩: the shift given away must be the employee's on Date, the one taken the
             // partner's on SwapTo, and no other open request may give the same shift away.
             routes.MapPost("Register/ValidateShiftSwap", async (HttpRequest request) =>
