@@ -69,11 +69,12 @@ namespace Portal.Tests
         {
             using (var host = SignedIn())
             {
-                var pending = Store.Leaves.First(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Pending").LeavesId;
-                var approved = Store.Leaves.OrderByDescending(l => l.FromDate).First(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Approved" && Store.CodeTitle(l.LeaveType) == "Earned Leave");
                 var before = Dashboard(host);
                 Do(host, "tap Pending");
                 Shows<LeaveDetailsPage>(host);
+                var listed = Rows(host).Cast<Leaves>().ToList();
+                var pending = listed.First(l => Store.CodeTitle(l.Approved) == "Pending").LeavesId;
+                var approved = listed.First(l => Store.CodeTitle(l.Approved) == "Approved" && Store.CodeTitle(l.LeaveType) == "Earned Leave");
 
                 foreach (var id in new[] { pending, approved.LeavesId })
                 {
@@ -173,8 +174,8 @@ namespace Portal.Tests
                     ApplyNow(host, type);
                     if (leave)
                     {
-                        Pick(host, "LeaveTypePicker", "Earned Leave");
-                        Pick(host, "DurationPicker", duration);
+                        Do(host, "pick LeaveTypePicker Earned Leave");
+                        Do(host, "pick DurationPicker " + duration);
                     }
                     Dates(host, from, from.AddDays(span));
                     Do(host, "enter ReasonText Applied " + from.ToString("d"), "click ButtonApply");
@@ -286,16 +287,6 @@ namespace Portal.Tests
             host.RunUntilIdle(100);
         }
 
-        /// <summary>
-        /// Picks as a person does: the picker has the focus while its item changes.
-        /// </summary>
-        private static void Pick(AppHost host, string picker, string item)
-        {
-            var view = host.ShownPage.FindByName<Picker>(picker);
-            view.SetValue(VisualElement.IsFocusedPropertyKey, true);
-            Do(host, "pick " + picker + " " + item);
-            view.SetValue(VisualElement.IsFocusedPropertyKey, false);
-        }
 
         private static void Dates(AppHost host, DateTime from, DateTime to)
         {

@@ -86,12 +86,6 @@ namespace Portal.Tests
             host.RunUntilIdle(100);
         }
 
-        private static void Pick(AppHost host, string picker, string item)
-        {
-            var found = host.ShownPage.FindByName<Picker>(picker);
-            Choose(host, found, found.Items.IndexOf(item));
-        }
-
         private static void Press(AppHost host, ListView list, int shiftSwapId, string button)
         {
             Driver.Descendants(CellOf(list, i => ((ShiftSwapExtension)i).ShiftSwapId == shiftSwapId)).OfType<Button>().First(b => b.Text == button).SendClicked();
@@ -231,8 +225,7 @@ namespace Portal.Tests
                 Shows<ApplyShiftSwapPage>(host);
                 Assert.True(host.RunUntil(() => host.ShownPage.FindByName<Picker>("ProjectPicker").Items.Count > 0));
 
-                Pick(host, "ProjectPicker", "Atlas - Support Desk");
-                Pick(host, "EmployeePicker", "Sunil Verma");
+                Do(host, "pick ProjectPicker Atlas - Support Desk", "pick EmployeePicker Sunil Verma");
                 var from = FreeShiftDay(3);
                 var to = FreeShiftDay(6);
                 host.ShownPage.FindByName<DatePicker>("startDatePicker").Date = from;

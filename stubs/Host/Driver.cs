@@ -2,6 +2,7 @@
 // command a line (what a finger or keyboard would do) and acts on the page the host shows.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Xamarin.Forms;
 
@@ -21,7 +22,7 @@ namespace ZalbeVex.Host
         /// </summary>
         public int QuietMs { get; set; } = 600;
 
-        public const string Help = "commands: show | enter <name or placeholder> <text> | pick <name or title> <item> | click <name or text> | tap <name, text or number> | menu <title> | row [list name] <index> | answer <button or text> | quit";
+        public const string Help = "commands: show | enter <name or placeholder> <text> | pick <name or title> <item or yyyy-MM-dd> | click <name or text> | tap <name, text or number> | menu <title> | row [list name] <index> | answer <button or text> | quit";
 
         /// <summary>
         /// Runs one command, then lets the app settle. False for quit.
@@ -51,8 +52,17 @@ namespace ZalbeVex.Host
                     entry.Text = value;
                     break;
                 case "pick":
-                    var picker = Find<Picker>(page, key, p => p.Title);
+                    var choice = Find<View>(page, key, v => (v as Picker)?.Title);
+                    if (choice is DatePicker date)
+                    {
+                        date.Date = DateTime.Parse(value, CultureInfo.InvariantCulture);
+                        break;
+                    }
+                    // A picker has the focus while its list is open, as the platform gives it.
+                    var picker = (Picker)choice;
+                    picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
                     picker.SelectedIndex = picker.Items.IndexOf(value);
+                    picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                     break;
                 case "click":
                     Find<Button>(page, rest, b => b.Text).SendClicked();
@@ -128,13 +138,31 @@ namespace ZalbeVex.Host
                 yield return element;
         }
 
+        /// <summary>
+        /// The elements under this one, the rows of its lists included.
+        /// </summary>
         public static IEnumerable<Element> Descendants(Element element)
         {
-            foreach (var child in ((IElementController)element).LogicalChildren)
+            var children = ((IElementController)element).LogicalChildren.AsEnumerable();
+            if (element is ListView list)
+                children = children.Concat(Rows(list));
+            foreach (var child in children)
             {
                 yield return child;
                 foreach (var descendant in Descendants(child))
                     yield return descendant;
+            }
+        }
+
+        private static IEnumerable<Cell> Rows(ListView list)
+        {
+            var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+            for (var i = 0; i < cells.Count; i++)
+            {
+                yield return cells[i];
+                var group = list.IsGroupingEnabled ? cells.GetGroup(i) : null;
+                for (var j = 0; j < (group?.Count ?? 0); j++)
+                    yield return group[j];
             }
         }
 
