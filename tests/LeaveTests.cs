@@ -69,12 +69,23 @@ namespace Portal.Tests
         {
             using (var host = SignedIn())
             {
+                // Its own leaves, at the end of this year, so they stand on the list's first page.
+                Leaves Own(string status, int day)
+                {
+                    var leave = new Leaves { EmployeeId = Priya, ReportingManager = 2, FromDate = new DateTime(DateTime.Today.Year, 12, day), ToDate = new DateTime(DateTime.Today.Year, 12, day),
+                        Days = 1, LeaveType = Store.CodeId("Leave Type", "Earned Leave"), Approved = Store.Status(status) };
+                    lock (Store.Lock)
+                    {
+                        leave.LeavesId = Gateway.Store.NextId(Store.Leaves, l => l.LeavesId);
+                        Store.Leaves.Add(leave);
+                    }
+                    return leave;
+                }
+                var pending = Own("Pending", 30).LeavesId;
+                var approved = Own("Approved", 31);
                 var before = Dashboard(host);
                 Do(host, "tap Pending");
                 Shows<LeaveDetailsPage>(host);
-                var listed = Rows(host).Cast<Leaves>().ToList();
-                var pending = listed.First(l => Store.CodeTitle(l.Approved) == "Pending").LeavesId;
-                var approved = listed.First(l => Store.CodeTitle(l.Approved) == "Approved" && Store.CodeTitle(l.LeaveType) == "Earned Leave");
 
                 foreach (var id in new[] { pending, approved.LeavesId })
                 {
