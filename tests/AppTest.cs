@@ -7,6 +7,8 @@ using Plugin.Connectivity;
 using Xunit;
 using ZalbeVex.Host;
 using ZalbeVex.Shared;
+using ZalbeVex.Shared.Views;
+using ZalbeVex.Shared.Views.Account;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -56,6 +58,20 @@ namespace Portal.Tests
             CrossConnectivity.Current = new Network(connected);
             var host = new AppHost();
             host.Start();
+            return host;
+        }
+
+        /// <summary>
+        /// Signs in with e-mail and password and sets the PIN, from a device with nothing stored.
+        /// </summary>
+        protected static AppHost SignedIn(string email = "manager@example.com", string password = "Manager#1")
+        {
+            PropertiesStore.Clear();
+            var host = Launch();
+            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
+            Shows<SetPinNumberPage>(host);
+            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
+            Shows<HomePage>(host);
             return host;
         }
 

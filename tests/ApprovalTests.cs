@@ -21,16 +21,6 @@ namespace Portal.Tests
     {
         private const string Approve = "\uf00c", Deny = "\uf00d";
 
-        private static AppHost SignedIn(string email = "manager@example.com", string password = "Manager#1")
-        {
-            PropertiesStore.Clear();
-            var host = Launch();
-            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
-            Shows<SetPinNumberPage>(host);
-            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
-            Shows<HomePage>(host);
-            return host;
-        }
 
         /// <summary>
         /// The manager's Approvals page opened from the menu, then the tile (0 Leaves, 1 CompOffs,

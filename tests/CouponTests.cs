@@ -20,16 +20,6 @@ namespace Portal.Tests
 {
     public class CouponTests : AppTest
     {
-        private static AppHost SignedIn(string email, string password)
-        {
-            PropertiesStore.Clear();
-            var host = Launch();
-            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
-            Shows<SetPinNumberPage>(host);
-            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
-            Shows<HomePage>(host);
-            return host;
-        }
 
         /// <summary>
         /// Opens the apply page as Apply Now does and waits for its criteria check.

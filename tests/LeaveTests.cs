@@ -24,7 +24,7 @@ namespace Portal.Tests
         [Fact]
         public void TheLeaveDashboardShowsTheBalancesAndOpensTheHolidayCalendar()
         {
-            using (var host = SignedIn())
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 var year = DateTime.Now.Year;
                 var board = Store.DashBoards.Single(d => d.EmployeeId == Priya && Store.CodeTitle(d.Type) == "Earned Leave");
@@ -49,7 +49,7 @@ namespace Portal.Tests
         [InlineData("Loss Of Pay", "Loss Of Pay")]
         public void EachLeaveTileListsTheEmployeesRowsOfItsKind(string tile, string kind)
         {
-            using (var host = SignedIn())
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 var expected = kind == "Earned Leave" ? Store.EarnedLeaves.Count(e => e.EmployeeId == Priya)
                     : kind == "Adjustments" ? Store.Adjustments.Count(a => a.EmployeeId == Priya)
@@ -67,7 +67,7 @@ namespace Portal.Tests
         [Fact]
         public void CancellingLeavesCancelsAPendingOneAndAsksToCancelAnApprovedOne()
         {
-            using (var host = SignedIn())
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 // Its own leaves, at the end of this year, so they stand on the list's first page.
                 Leaves Own(string status, int day)
@@ -104,7 +104,7 @@ namespace Portal.Tests
         [Fact]
         public void CancellingACompOffCancelsIt()
         {
-            using (var host = SignedIn())
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 var id = Store.CompOffs.First(c => c.EmployeeId == Priya && Store.CodeTitle(c.Approved) == "Pending").CompOffId;
                 Dashboard(host);
@@ -122,7 +122,7 @@ namespace Portal.Tests
         [Fact]
         public void EditingALeaveMovesItToTheNewDays()
         {
-            using (var host = SignedIn())
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 var id = Store.Leaves.First(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Pending").LeavesId;
                 var day = FreeDays(DayOfWeek.Monday, 0);
@@ -145,7 +145,7 @@ namespace Portal.Tests
         [Fact]
         public void EditingACompOffMovesItToTheNewDays()
         {
-            using (var host = SignedIn())
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 var id = Store.CompOffs.First(c => c.EmployeeId == Priya && Store.CodeTitle(c.Approved) == "Rejected").CompOffId;
                 var day = FreeDays(DayOfWeek.Saturday, 0, compOff: true);
@@ -173,7 +173,7 @@ namespace Portal.Tests
         [InlineData("CompOff", null, 2f)]
         public void ApplyingAddsAPendingRequestAndTheSameDaysAgainAreRefused(string type, string duration, float days)
         {
-            using (var host = SignedIn())
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 var leave = type == "Leave";
                 var span = leave ? 3 : 1;
@@ -228,16 +228,6 @@ namespace Portal.Tests
             }
         }
 
-        private static AppHost SignedIn(string email = "priya@example.com", string password = "Priya#1")
-        {
-            PropertiesStore.Clear();
-            var host = Launch();
-            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
-            Shows<SetPinNumberPage>(host);
-            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
-            Shows<HomePage>(host);
-            return host;
-        }
 
         /// <summary>
         /// Waits for the alert, answers it and gives its message.

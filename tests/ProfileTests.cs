@@ -24,16 +24,6 @@ namespace Portal.Tests
         // The pages' icon glyphs: edit, delete, save and add.
         private const string Edit = "\uf040", Delete = "\uf014", Save = "\uf0c7", Add = "\uf067";
 
-        private static AppHost SignedIn(string email, string password)
-        {
-            PropertiesStore.Clear();
-            var host = Launch();
-            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
-            Shows<SetPinNumberPage>(host);
-            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
-            Shows<HomePage>(host);
-            return host;
-        }
 
         /// <summary>
         /// Driver commands, and what a finger does that they do not reach: "tab n" (a tab of the

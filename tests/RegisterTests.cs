@@ -19,16 +19,6 @@ namespace Portal.Tests
     {
         private const string Edit = "\uf040", Cancel = "\uf05e";
 
-        private static AppHost SignedIn(string email, string password)
-        {
-            PropertiesStore.Clear();
-            var host = Launch();
-            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
-            Shows<SetPinNumberPage>(host);
-            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
-            Shows<HomePage>(host);
-            return host;
-        }
 
         private static AppHost Ravi() => SignedIn("ravi@example.com", "Ravi#1");
 

@@ -13,19 +13,6 @@ namespace Portal.Tests
 {
     public class SessionTests : AppTest
     {
-        /// <summary>
-        /// Signs in with e-mail and password and sets the PIN, from a device with nothing stored.
-        /// </summary>
-        private static AppHost SignedIn(string email = "manager@example.com", string password = "Manager#1")
-        {
-            PropertiesStore.Clear();
-            var host = Launch();
-            Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
-            Shows<SetPinNumberPage>(host);
-            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
-            Shows<HomePage>(host);
-            return host;
-        }
 
         [Fact]
         public void SigningInWithThePasswordLoadsTheUserAndAsksForANewPin()
