@@ -26,21 +26,16 @@ namespace Portal.Tests
 
 
         /// <summary>
-        /// Driver commands, and what a finger does that they do not reach: "tab n" (a tab of the
-        /// shown tabs), "date name yyyy-MM-dd" (a picked date), "rowtap row glyph" (an icon in a
-        /// row of the visible list; "g.i" for an item of group g, -1 for the last row) and
-        /// "vclick text" (the visible button of that text).
+        /// Driver commands, and what a finger does that they do not reach: "rowtap row glyph" (an
+        /// icon in a row of the visible list; "g.i" for an item of group g, -1 for the last row)
+        /// and "vclick text" (the visible button of that text).
         /// </summary>
         private static void Act(AppHost host, params string[] commands)
         {
             foreach (var command in commands)
             {
                 var part = command.Split(new[] { ' ' }, 3);
-                if (part[0] == "tab")
-                    ((TabbedPage)host.ShownPage.Parent).CurrentPage = ((TabbedPage)host.ShownPage.Parent).Children[int.Parse(part[1])];
-                else if (part[0] == "date")
-                    host.ShownPage.FindByName<DatePicker>(part[1]).Date = DateTime.Parse(part[2]);
-                else if (part[0] == "rowtap")
+                if (part[0] == "rowtap")
                 {
                     var label = Driver.Descendants(Row(host, part[1])).OfType<Label>().First(l => l.Text == part[2] && l.GestureRecognizers.Any());
                     ((TapGestureRecognizer)label.GestureRecognizers[0]).SendTapped(label);
@@ -184,7 +179,7 @@ namespace Portal.Tests
         [InlineData(3, "Address", "EmployeesAddress", "city", "pick TypePicker Present", "enter line1 2 Hill Road", "enter city Mysuru", "pick StatePicker Karnataka", "enter zip 570002")]
         [InlineData(4, "Contact", "EmployeesContact", "locationEntry", "pick TypePicker Alternate", "enter nameEntry Asha Kumar", "pick RelationShipPicker Mother", "enter contactEntry 9845000009", "enter locationEntry Mysuru")]
         [InlineData(5, "Education", "EmployeesEducation", "boardEntry", "pick TypePicker Master's Degree", "enter yopEntry 2016", "enter boardEntry VTU", "enter instituteEntry SJCE", "enter scoreEntry 8", "enter streamEntry Networks")]
-        [InlineData(6, "Experience", "EmployeesExperience", "domainEntry", "enter employerEntry Acme", "enter entryDesignationEntry Intern", "enter domainEntry Retail", "pick TypePicker India", "date FromDatePicker 2014-07-01", "date ToDatePicker 2016-06-30")]
+        [InlineData(6, "Experience", "EmployeesExperience", "domainEntry", "enter employerEntry Acme", "enter entryDesignationEntry Intern", "enter domainEntry Retail", "pick TypePicker India", "pick FromDatePicker 2014-07-01", "pick ToDatePicker 2016-06-30")]
         [InlineData(7, "Attribute", "EmployeesAttributes", "numberEntry", "pick TypePicker PAN Card", "enter numberEntry ABCRK1234Q")]
         public void ARecordIsAddedEditedAndDeletedWithItsChangesMailed(int section, string view, string property, string edited, params string[] fill)
         {

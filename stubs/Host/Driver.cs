@@ -22,7 +22,7 @@ namespace ZalbeVex.Host
         /// </summary>
         public int QuietMs { get; set; } = 600;
 
-        public const string Help = "commands: show | enter <name or placeholder> <text> | pick <name or title> <item or yyyy-MM-dd> | click <name or text> | tap <name, text or number> | menu <title> | row [list name] <index> | answer <button or text> | quit";
+        public const string Help = "commands: show | enter <name or placeholder> <text> | pick <name or title> <item or yyyy-MM-dd> | click <name or text> | tap <name, text or number> | tab <title or number> | menu <title> | row [list name] <index> | answer <button or text> | quit";
 
         /// <summary>
         /// Runs one command, then lets the app settle. False for quit.
@@ -71,6 +71,10 @@ namespace ZalbeVex.Host
                     var tapped = int.TryParse(rest, out var number) ? Tappable(page)[number]
                         : Ancestors(Find<View>(page, rest, v => (v as Label)?.Text)).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
                     tapped.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(tapped);
+                    break;
+                case "tab":
+                    var tabbed = Ancestors(page).OfType<TabbedPage>().FirstOrDefault() ?? throw new ArgumentException("no tabs on " + page.GetType().Name);
+                    tabbed.CurrentPage = tabbed.Children.First(c => c.Title == rest || tabbed.Children.IndexOf(c).ToString() == rest);
                     break;
                 case "menu":
                     var main = _host.App.MainPage as MasterDetailPage ?? throw new ArgumentException("no menu on " + page.GetType().Name);
