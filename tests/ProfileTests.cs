@@ -28,7 +28,7 @@ namespace Portal.Tests
         /// <summary>
         /// Driver commands, and what a finger does that they do not reach: "rowtap row glyph" (an
         /// icon in a row of the visible list; "g.i" for an item of group g, -1 for the last row)
-        /// and "vclick text" (the visible button of that text).
+        /// and "click text" (the visible button of that text).
         /// </summary>
         private static void Act(AppHost host, params string[] commands)
         {
@@ -40,8 +40,6 @@ namespace Portal.Tests
                     var label = Driver.Descendants(Row(host, part[1])).OfType<Label>().First(l => l.Text == part[2] && l.GestureRecognizers.Any());
                     ((TapGestureRecognizer)label.GestureRecognizers[0]).SendTapped(label);
                 }
-                else if (part[0] == "vclick")
-                    Visible<Button>(host).First(b => b.Text == part[1]).SendClicked();
                 else
                 {
                     Do(host, command);
@@ -53,13 +51,7 @@ namespace Portal.Tests
 
         private static List<T> Visible<T>(AppHost host) where T : VisualElement
         {
-            return Driver.Descendants(host.ShownPage).OfType<T>().Where(v => Lineage(v).OfType<VisualElement>().All(e => e.IsVisible)).ToList();
-        }
-
-        private static IEnumerable<Element> Lineage(Element element)
-        {
-            for (; element != null; element = element.Parent)
-                yield return element;
+            return Driver.Descendants(host.ShownPage).OfType<T>().Where(Driver.Shown).ToList();
         }
 
         private static Cell Row(AppHost host, string row)
@@ -218,20 +210,20 @@ namespace Portal.Tests
                 Visible<Entry>(host)[0].Text = "P7654321";
                 Visible<DatePicker>(host)[0].Date = new DateTime(2020, 1, 1);
                 Visible<DatePicker>(host)[1].Date = new DateTime(2030, 1, 1);
-                Act(host, "vclick " + Save, "answer Ok", "click " + Add, "answer Visa");
+                Act(host, "click " + Save, "answer Ok", "click " + Add, "answer Visa");
                 var pickers = Visible<Picker>(host);
                 foreach (var (picker, item) in pickers.Zip(new[] { "P7654321", "United States", "Work Visa" }))
                     picker.SelectedIndex = picker.Items.IndexOf(item);
                 Visible<DatePicker>(host)[0].Date = new DateTime(2024, 1, 1);
                 Visible<DatePicker>(host)[1].Date = new DateTime(2026, 12, 31);
-                Act(host, "vclick " + Save, "answer Ok");
+                Act(host, "click " + Save, "answer Ok");
 
                 Assert.Contains("P7654321", Texts(Row(host, "0")));
                 Assert.Contains("Work Visa", Texts(Row(host, "0.0")));
 
                 Act(host, "rowtap 0.0 " + Edit);
                 pickers[2].SelectedIndex = pickers[2].Items.IndexOf("Business Visa");
-                Act(host, "vclick " + Save, "answer Ok");
+                Act(host, "click " + Save, "answer Ok");
                 var change = Assert.Single(Mail(host, mails, "EmailUpdates?employeeId=3&view=Visa&isEdited=True"));
                 Assert.Equal(("Work Visa", "Business Visa"), (change.OldValue, change.NewValue));
 

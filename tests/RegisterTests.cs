@@ -54,16 +54,6 @@ namespace Portal.Tests
             host.RunUntilIdle(100);
         }
 
-        private static bool Visible(Element element) => element == null || (!(element is VisualElement v) || v.IsVisible) && Visible(element.Parent);
-
-        /// <summary>
-        /// Clicks a button the person can see.
-        /// </summary>
-        private static void ClickShown(AppHost host, string text)
-        {
-            Assert.True(Visible(Driver.Descendants(host.ShownPage).OfType<Button>().First(b => b.Text == text)), text + " hidden");
-            Do(host, "click " + text);
-        }
 
         /// <summary>
         /// Opens a picker, chooses an item and closes it, as a finger does.
@@ -210,7 +200,7 @@ namespace Portal.Tests
             using (var host = Ravi())
             {
                 var count = Store.ShiftSwaps.Count;
-                ClickShown(host, "Apply Now");
+                Do(host, "click Apply Now");
                 Do(host, "answer ShiftSwap");
                 Shows<ApplyShiftSwapPage>(host);
                 Assert.True(host.RunUntil(() => host.ShownPage.FindByName<Picker>("ProjectPicker").Items.Count > 0));
@@ -234,7 +224,7 @@ namespace Portal.Tests
         {
             using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
-                ClickShown(host, "Apply Now");
+                Do(host, "click Apply Now");
                 Do(host, "answer TimeSheet");
                 Shows<ApplyTimeSheetPage>(host);
                 Assert.True(host.RunUntil(() => host.ShownPage.FindByName<Picker>("ProjectPicker").Items.Count > 0));
@@ -281,17 +271,17 @@ namespace Portal.Tests
                 var list = List(host, "AttendanceItemsListView");
                 Func<int[]> shown = () => Items(list).Cast<Attendance>().Select(a => a.AttendanceId).ToArray();
 
-                ClickShown(host, "Filter");
+                Do(host, "click Filter");
                 var filters = Driver.Descendants(host.ShownPage).OfType<ListView>().Single(l => l.ItemsSource is IEnumerable groups && groups.OfType<FilterGroup>().Any());
-                Assert.True(Visible(filters));
+                Assert.True(Driver.Shown(filters));
                 var picker = Driver.Descendants(CellOf(filters, g => ((FilterGroup)g).Title == group)).OfType<Picker>().Single();
                 Choose(host, picker, picker.Items.IndexOf(choice));
                 Do(host, "click Apply Filter");
 
                 Assert.Equal(mine.Where(a => group == "Month" ? a.Date.Month == month : Store.CodeTitle(a.Approved) == choice).Take(10).Select(a => a.AttendanceId), shown());
-                Assert.False(Visible(filters));
+                Assert.False(Driver.Shown(filters));
 
-                ClickShown(host, "Filter");
+                Do(host, "click Filter");
                 Do(host, "click Clear Filter");
                 Assert.Equal(mine.Take(10).Select(a => a.AttendanceId), shown());
             }

@@ -125,7 +125,7 @@ namespace ZalbeVex.Host
         private static T Find<T>(Page page, string key, Func<T, string> label) where T : Element
         {
             var found = page.FindByName<object>(key) as T
-                ?? Descendants(page).OfType<T>().FirstOrDefault(e => string.Equals(label(e), key, StringComparison.OrdinalIgnoreCase));
+                ?? Descendants(page).OfType<T>().FirstOrDefault(e => Shown(e) && string.Equals(label(e), key, StringComparison.OrdinalIgnoreCase));
             if (found == null)
                 throw new ArgumentException("no " + typeof(T).Name + " \"" + key + "\" on " + page.GetType().Name);
             return found;
@@ -133,7 +133,15 @@ namespace ZalbeVex.Host
 
         private static List<View> Tappable(Page page)
         {
-            return Descendants(page).OfType<View>().Where(v => v.IsVisible && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()).ToList();
+            return Descendants(page).OfType<View>().Where(v => Shown(v) && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any()).ToList();
+        }
+
+        /// <summary>
+        /// Whether a person can see it: it and everything it sits in are visible.
+        /// </summary>
+        public static bool Shown(Element element)
+        {
+            return Ancestors(element).OfType<VisualElement>().All(v => v.IsVisible);
         }
 
         private static IEnumerable<Element> Ancestors(Element element)
