@@ -43,20 +43,6 @@ namespace Portal.Tests
             return row;
         }
 
-        /// <summary>
-        /// Presses the button, or double-taps the label, of that text in a row of the page's list.
-        /// </summary>
-        private static void Press(AppHost host, int row, string text)
-        {
-            var cell = ((ITemplatedItemsView<Cell>)host.ShownPage.FindByName<ListView>("DetailsListView")).TemplatedItems[row];
-            var view = Driver.Descendants(cell).OfType<View>().First(v => v.IsVisible && ((v as Button)?.Text ?? (v as Label)?.Text) == text);
-            if (view is Button button)
-                button.SendClicked();
-            else
-                view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view);
-            host.RunUntilIdle(100);
-        }
-
         private static List<T> Listed<T>(AppHost host)
         {
             return ((IEnumerable<T>)host.ShownPage.FindByName<ListView>("DetailsListView").ItemsSource).ToList();
@@ -103,9 +89,9 @@ namespace Portal.Tests
                 var before = Approvals(host, 0).PendingLeaves;
                 Shows<LeaveRequests>(host);
 
-                Press(host, 0, Approve);
+                Do(host, "click " + Approve + " in row 0");
                 Succeeds(host);
-                Press(host, 0, Deny);
+                Do(host, "click " + Deny + " in row 0");
                 Assert.Equal("Confirm", Alert(host));
                 Do(host, "answer Yes", "enter ReasonEditor No cover that week", "click Ok");
                 Succeeds(host);
@@ -127,7 +113,7 @@ namespace Portal.Tests
                 Approvals(host, 1);
                 Shows<LeaveRequests>(host);
 
-                Press(host, 0, Approve);
+                Do(host, "click " + Approve + " in row 0");
                 Succeeds(host);
 
                 Assert.Equal(("Approved", 2), (Store.CodeTitle(compOff.Approved), compOff.ApprovedBy));
@@ -145,7 +131,7 @@ namespace Portal.Tests
                 Approvals(host, 2);
                 Shows<ShiftSwapPage>(host);
 
-                Press(host, 0, Deny);
+                Do(host, "click " + Deny + " in row 0");
                 Succeeds(host);
 
                 Assert.Equal(("Rejected", 2), (Store.CodeTitle(swap.Approved), swap.ApprovedBy));
@@ -164,7 +150,7 @@ namespace Portal.Tests
                 Approvals(host, 0);
                 Shows<LeaveRequests>(host);
 
-                Press(host, Listed<Leaves>(host).FindIndex(l => l.LeavesId == leave.LeavesId), Approve);
+                Do(host, "click " + Approve + " in row " + Listed<Leaves>(host).FindIndex(l => l.LeavesId == leave.LeavesId));
 
                 Assert.Equal(alert, Alert(host));
                 Assert.Equal(after, Store.CodeTitle(leave.Approved));
@@ -209,9 +195,9 @@ namespace Portal.Tests
                 Do(host, "row DetailsListView 0");
                 Shows<TimeSheetApprovalsPage>(host);
 
-                Press(host, 0, Approve);
+                Do(host, "tap " + Approve + " in row 0");
                 Succeeds(host);
-                Press(host, 1, Deny);
+                Do(host, "tap " + Deny + " in row 1");
                 Succeeds(host);
                 Assert.Equal(new[] { "Approved", "Rejected", "Pending" }, rows.Select(t => Store.CodeTitle(t.Approved)));
                 Assert.Equal(Store.Status("Rejected"), Listed<TimeSheets>(host)[1].Approved);

@@ -89,7 +89,7 @@ namespace Portal.Tests
 
                 foreach (var id in new[] { pending, approved.LeavesId })
                 {
-                    ClickInRow(host, i => ((Leaves)i).LeavesId == id, CancelGlyph);
+                    Do(host, "click " + CancelGlyph + " in row " + Rows(host).FindIndex(i => ((Leaves)i).LeavesId == id));
                     Answered(host, "Yes");
                     Answered(host, "Ok");
                 }
@@ -111,7 +111,7 @@ namespace Portal.Tests
                 Do(host, "tap Comp Off");
                 Shows<LeaveDetailsPage>(host);
 
-                ClickInRow(host, i => ((CompOff)i).CompOffId == id, CancelGlyph);
+                Do(host, "click " + CancelGlyph + " in row " + Rows(host).FindIndex(i => ((CompOff)i).CompOffId == id));
                 Answered(host, "Yes");
 
                 Assert.Equal("Leave Request Cancelled Successfully", Answered(host, "Ok"));
@@ -130,7 +130,7 @@ namespace Portal.Tests
                 Do(host, "tap Pending");
                 Shows<LeaveDetailsPage>(host);
 
-                ClickInRow(host, i => ((Leaves)i).LeavesId == id, EditGlyph);
+                Do(host, "click " + EditGlyph + " in row " + Rows(host).FindIndex(i => ((Leaves)i).LeavesId == id));
                 Loaded(host);
                 Dates(host, day, day);
                 Do(host, "click ButtonApply");
@@ -153,7 +153,7 @@ namespace Portal.Tests
                 Do(host, "tap Comp Off");
                 Shows<LeaveDetailsPage>(host);
 
-                ClickInRow(host, i => ((CompOff)i).CompOffId == id, EditGlyph);
+                Do(host, "click " + EditGlyph + " in row " + Rows(host).FindIndex(i => ((CompOff)i).CompOffId == id));
                 Loaded(host);
                 Dates(host, day, day);
                 Do(host, "click ButtonApply");
@@ -275,17 +275,6 @@ namespace Portal.Tests
         private static List<object> Rows(AppHost host)
         {
             return Driver.Descendants(host.ShownPage).OfType<ListView>().First(l => l.IsVisible).ItemsSource.Cast<object>().ToList();
-        }
-
-        /// <summary>
-        /// Clicks the shown button with that glyph in the row of the item matched.
-        /// </summary>
-        private static void ClickInRow(AppHost host, Func<object, bool> item, string glyph)
-        {
-            var list = Driver.Descendants(host.ShownPage).OfType<ListView>().First(l => l.IsVisible);
-            var cell = ((ITemplatedItemsView<Cell>)list).TemplatedItems[Rows(host).FindIndex(i => item(i))];
-            Driver.Descendants(cell).OfType<Button>().Single(b => b.IsVisible && b.Text == glyph).SendClicked();
-            host.RunUntilIdle(100);
         }
 
 

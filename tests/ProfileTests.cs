@@ -25,30 +25,6 @@ namespace Portal.Tests
         private const string Edit = "\uf040", Delete = "\uf014", Save = "\uf0c7", Add = "\uf067";
 
 
-        /// <summary>
-        /// Driver commands, and what a finger does that they do not reach: "rowtap row glyph" (an
-        /// icon in a row of the visible list; "g.i" for an item of group g, -1 for the last row)
-        /// and "click text" (the visible button of that text).
-        /// </summary>
-        private static void Act(AppHost host, params string[] commands)
-        {
-            foreach (var command in commands)
-            {
-                var part = command.Split(new[] { ' ' }, 3);
-                if (part[0] == "rowtap")
-                {
-                    var label = Driver.Descendants(Row(host, part[1])).OfType<Label>().First(l => l.Text == part[2] && l.GestureRecognizers.Any());
-                    ((TapGestureRecognizer)label.GestureRecognizers[0]).SendTapped(label);
-                }
-                else
-                {
-                    Do(host, command);
-                    continue;
-                }
-                host.RunUntilIdle(100);
-            }
-        }
-
         private static List<T> Visible<T>(AppHost host) where T : VisualElement
         {
             return Driver.Descendants(host.ShownPage).OfType<T>().Where(Driver.Shown).ToList();
@@ -181,19 +157,20 @@ namespace Portal.Tests
                 var count = rows.Count;
                 var mails = Store.Mails.Count;
                 var open = section == 7 ? new[] { "menu My Profile", "row 7", "tab 1" } : new[] { "menu My Profile", "row " + section };
-                Act(host, open);
-                Act(host, fill.Prepend("click AddButton").Append("click " + Save).Append("answer Ok").ToArray());
+                Do(host, open);
+                Do(host, fill.Prepend("click AddButton").Append("click " + Save).Append("answer Ok").ToArray());
 
                 Assert.Equal(count + 1, rows.Count);
                 var added = Mail(host, mails, "EmailUpdates?employeeId=3&view=" + view + "&isEdited=False");
                 Assert.DoesNotContain(added, c => Guid.TryParse(c.NewValue, out _) || c.PropertyName.EndsWith("By"));
 
-                Act(host, "rowtap -1 " + Edit, "enter " + edited + " Edited", "click " + Save, "answer Ok");
+                var last = " in row " + (Visible<ListView>(host).First().ItemsSource.Cast<object>().Count() - 1);
+                Do(host, "tap " + Edit + last, "enter " + edited + " Edited", "click " + Save, "answer Ok");
                 Assert.Equal("Edited", Assert.Single(Mail(host, mails, "view=" + view + "&isEdited=True")).NewValue);
 
-                Act(host, open);
+                Do(host, open);
                 Assert.Contains("\"Edited\"", JsonConvert.SerializeObject(Visible<ListView>(host).First().ItemsSource));
-                Act(host, "rowtap -1 " + Delete, "answer Yes", "answer Ok");
+                Do(host, "tap " + Delete + last, "answer Yes", "answer Ok");
 
                 Assert.Equal(count, rows.Count);
                 Assert.Contains(Mail(host, mails, "EmailDelete?employeeId=3&view=" + view), c => c.OldValue == "Edited" && c.NewValue == null);
@@ -210,26 +187,26 @@ namespace Portal.Tests
                 Visible<Entry>(host)[0].Text = "P7654321";
                 Visible<DatePicker>(host)[0].Date = new DateTime(2020, 1, 1);
                 Visible<DatePicker>(host)[1].Date = new DateTime(2030, 1, 1);
-                Act(host, "click " + Save, "answer Ok", "click " + Add, "answer Visa");
+                Do(host, "click " + Save, "answer Ok", "click " + Add, "answer Visa");
                 var pickers = Visible<Picker>(host);
                 foreach (var (picker, item) in pickers.Zip(new[] { "P7654321", "United States", "Work Visa" }))
                     picker.SelectedIndex = picker.Items.IndexOf(item);
                 Visible<DatePicker>(host)[0].Date = new DateTime(2024, 1, 1);
                 Visible<DatePicker>(host)[1].Date = new DateTime(2026, 12, 31);
-                Act(host, "click " + Save, "answer Ok");
+                Do(host, "click " + Save, "answer Ok");
 
                 Assert.Contains("P7654321", Texts(Row(host, "0")));
                 Assert.Contains("Work Visa", Texts(Row(host, "0.0")));
 
-                Act(host, "rowtap 0.0 " + Edit);
+                Do(host, "tap " + Edit + " in row 0.0");
                 pickers[2].SelectedIndex = pickers[2].Items.IndexOf("Business Visa");
-                Act(host, "click " + Save, "answer Ok");
+                Do(host, "click " + Save, "answer Ok");
                 var change = Assert.Single(Mail(host, mails, "EmailUpdates?employeeId=3&view=Visa&isEdited=True"));
                 Assert.Equal(("Work Visa", "Business Visa"), (change.OldValue, change.NewValue));
 
-                Act(host, "rowtap 0.0 " + Delete, "answer Yes", "answer Ok");
+                Do(host, "tap " + Delete + " in row 0.0", "answer Yes", "answer Ok");
                 Assert.Empty(((ITemplatedItemsView<Cell>)Visible<ListView>(host).First()).TemplatedItems.GetGroup(0));
-                Act(host, "rowtap 0 " + Delete, "answer Yes", "answer Ok");
+                Do(host, "tap " + Delete + " in row 0", "answer Yes", "answer Ok");
 
                 Assert.Empty(Store.Employee(3).EmployeesPassport);
                 Mail(host, mails, "EmailDelete?employeeId=3&view=Passport");

@@ -66,12 +66,6 @@ namespace Portal.Tests
             host.RunUntilIdle(100);
         }
 
-        private static void Press(AppHost host, ListView list, int shiftSwapId, string button)
-        {
-            Driver.Descendants(CellOf(list, i => ((ShiftSwapExtension)i).ShiftSwapId == shiftSwapId)).OfType<Button>().First(b => b.Text == button).SendClicked();
-            host.RunUntilIdle(100);
-        }
-
         private static void Message(AppHost host, string title, string message)
         {
             Assert.Equal((title, message), (Alert(host), host.Alerts[0].Message));
@@ -135,7 +129,7 @@ namespace Portal.Tests
                 var swap = SwapOfRavi(status);
                 var mails = Store.Mails.Count;
 
-                Press(host, List(host, "DetailsListView"), swap.ShiftSwapId, Cancel);
+                Do(host, "click " + Cancel + " in row " + Array.FindIndex(Items(List(host, "DetailsListView")), i => ((ShiftSwapExtension)i).ShiftSwapId == swap.ShiftSwapId));
                 Assert.Equal("Cancel", Alert(host));
                 Do(host, "answer Yes");
 
@@ -153,7 +147,7 @@ namespace Portal.Tests
             {
                 var swap = SwapOfRavi("Rejected", "Pending");
                 var swapTo = Store.Shifts.First(s => s.EmployeeId == 6 && s.Date.Month == DateTime.Now.Month && s.Date != swap.SwapTo);
-                Press(host, List(host, "DetailsListView"), swap.ShiftSwapId, Edit);
+                Do(host, "click " + Edit + " in row " + Array.FindIndex(Items(List(host, "DetailsListView")), i => ((ShiftSwapExtension)i).ShiftSwapId == swap.ShiftSwapId));
                 Shows<ApplyShiftSwapPage>(host);
 
                 host.ShownPage.FindByName<DatePicker>("endDatePicker").Date = swapTo.Date;
@@ -174,7 +168,7 @@ namespace Portal.Tests
             using (var host = SwapsOfRavi())
             {
                 var swap = SwapOfRavi("Rejected", "Pending");
-                Press(host, List(host, "DetailsListView"), swap.ShiftSwapId, Edit);
+                Do(host, "click " + Edit + " in row " + Array.FindIndex(Items(List(host, "DetailsListView")), i => ((ShiftSwapExtension)i).ShiftSwapId == swap.ShiftSwapId));
                 Shows<ApplyShiftSwapPage>(host);
                 var noShift = Enumerable.Range(1, 28).Select(d => new DateTime(DateTime.Now.Year, DateTime.Now.Month, d))
                     .First(d => !Store.Shifts.Any(s => s.EmployeeId == 6 && s.Date == d));

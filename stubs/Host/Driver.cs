@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
+using FFImageLoading.Forms;
 using Xamarin.Forms;
 
 namespace ZalbeVex.Host
@@ -22,7 +24,9 @@ namespace ZalbeVex.Host
         /// </summary>
         public int QuietMs { get; set; } = 600;
 
-        public const string Help = "commands: show | enter <name or placeholder> <text> | pick <name or title> <item or yyyy-MM-dd> | click <name or text> | tap <name, text or number> | tab <title or number> | menu <title> | row [list name] <index> | answer <button or text> | quit";
+        public const string Help = "commands: show | enter <name, placeholder or #n> <text> | pick <name, title or #n> <item or yyyy-MM-dd> | click <name or text> [in row <n>] | tap <name, text or number> [in row <n>] | tab <title or number> | menu <title> | row [list name] <index> | scroll [list name] | back | answer <button or text> | quit";
+
+        private static readonly Type[] Kinds = { typeof(Entry), typeof(Editor), typeof(Picker), typeof(DatePicker) };
 
         /// <summary>
         /// Runs one command, then lets the app settle. False for quit.
@@ -42,16 +46,22 @@ namespace ZalbeVex.Host
                 case "quit":
                     return false;
                 case "show":
-                    Console.WriteLine(string.Join(Environment.NewLine, Texts(page).Select(t => "  " + t)));
-                    var taps = Tappable(page);
-                    for (var i = 0; i < taps.Count; i++)
-                        Console.WriteLine("  tap " + i + ": " + ((taps[i] as Label)?.Text ?? taps[i].GetType().Name));
+                    var lines = Texts(page)
+                        .Concat(Tappable(page).Select((v, i) => "tap " + i + ": " + ((v as Label)?.Text ?? v.GetType().Name)))
+                        .Concat(Inputs(page).Select((v, i) => "input " + i + ": " + Input(v)))
+                        .Concat(Descendants(page).Where(Shown).Select(e => (e as Image)?.Source ?? (e as CachedImage)?.Source).Where(s => s != null).Select(s => "image: " + s));
+                    Console.WriteLine(string.Join(Environment.NewLine, lines.Select(t => "  " + t)));
                     break;
                 case "enter":
                     var entry = Find<InputView>(page, key, e => (e as Entry)?.Placeholder ?? (e as Editor)?.Placeholder);
                     entry.Text = value;
                     break;
                 case "pick":
+                    // A title of several words: the longest leading words that are a shown picker's title, then the item.
+                    var words = rest.Split(' ');
+                    var title = Enumerable.Range(1, words.Length - 1).LastOrDefault(n => Inputs(page).OfType<Picker>().Any(p => string.Equals(p.Title, string.Join(" ", words.Take(n)), StringComparison.OrdinalIgnoreCase)));
+                    if (title > 0)
+                        (key, value) = (string.Join(" ", words.Take(title)), string.Join(" ", words.Skip(title)));
                     var choice = Find<View>(page, key, v => (v as Picker)?.Title);
                     if (choice is DatePicker date)
                     {
@@ -60,8 +70,11 @@ namespace ZalbeVex.Host
                     }
                     // A picker has the focus while its list is open, as the platform gives it.
                     var picker = (Picker)choice;
+                    var item = picker.Items.IndexOf(value);
+                    if (item < 0)
+                        throw new ArgumentException("no item \"" + value + "\" in " + key);
                     picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
-                    picker.SelectedIndex = picker.Items.IndexOf(value);
+                    picker.SelectedIndex = item;
                     picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                     break;
                 case "click":
@@ -86,8 +99,16 @@ namespace ZalbeVex.Host
                     menu.NotifyRowTapped(index, null);
                     break;
                 case "row":
-                    var list = value == "" ? Descendants(page).OfType<ListView>().First(l => l.IsVisible) : Find<ListView>(page, key, l => null);
-                    list.NotifyRowTapped(int.Parse(value == "" ? key : value), null);
+                    List(page, value == "" ? "" : key).NotifyRowTapped(int.Parse(value == "" ? key : value), null);
+                    break;
+                case "scroll":
+                    // Its last row appears, as scrolling to the end does.
+                    var list = List(page, rest);
+                    ((IListViewController)list).SendCellAppearing(Rows(list).LastOrDefault().Cell ?? throw new ArgumentException("no rows in the list"));
+                    break;
+                case "back":
+                    // The platform's back button, sent to the page on top (a modal one first).
+                    (_host.App.MainPage.Navigation.ModalStack.LastOrDefault() ?? _host.App.MainPage).SendBackButtonPressed();
                     break;
                 case "answer":
                     Answer(rest);
@@ -122,13 +143,46 @@ namespace ZalbeVex.Host
             }
         }
 
+        /// <summary>
+        /// The shown element of that name, that label, "#n" (the input numbered n) or "&lt;either&gt; in
+        /// row &lt;n&gt;" (in that row of a shown list, rows numbered as show prints them).
+        /// </summary>
         private static T Find<T>(Page page, string key, Func<T, string> label) where T : Element
         {
-            var found = page.FindByName<object>(key) as T
-                ?? Descendants(page).OfType<T>().FirstOrDefault(e => Shown(e) && string.Equals(label(e), key, StringComparison.OrdinalIgnoreCase));
+            var row = Regex.Match(key, @"^(.+) in row (\d+(?:\.\d+)?)$");
+            var name = row.Success ? row.Groups[1].Value : key;
+            var within = !row.Success ? new Element[] { page }
+                : Descendants(page).OfType<ListView>().Where(Shown).SelectMany(Rows).Where(r => r.Number == row.Groups[2].Value).Select(r => (Element)r.Cell);
+            var found = (name.StartsWith("#") && int.TryParse(name.Substring(1), out var n) ? Inputs(page).ElementAtOrDefault(n) : row.Success ? null : page.FindByName<object>(name)) as T
+                ?? within.SelectMany(Descendants).OfType<T>().FirstOrDefault(e => Shown(e) && (e.StyleId == name || string.Equals(label(e), name, StringComparison.OrdinalIgnoreCase)));
             if (found == null)
                 throw new ArgumentException("no " + typeof(T).Name + " \"" + key + "\" on " + page.GetType().Name);
             return found;
+        }
+
+        private static ListView List(Page page, string name)
+        {
+            return name == "" ? Descendants(page).OfType<ListView>().First(Shown) : Find<ListView>(page, name, l => null);
+        }
+
+        /// <summary>
+        /// What a person can type into or pick, as show numbers them.
+        /// </summary>
+        private static List<View> Inputs(Page page)
+        {
+            return Descendants(page).OfType<View>().Where(v => Shown(v) && Kinds.Any(k => k.IsInstanceOfType(v))).ToList();
+        }
+
+        /// <summary>
+        /// An input's kind, name (or placeholder or title) and what it holds: its text, the chosen
+        /// item or the date.
+        /// </summary>
+        private static string Input(View input)
+        {
+            var name = input.StyleId ?? (input as Entry)?.Placeholder ?? (input as Editor)?.Placeholder ?? (input as Picker)?.Title;
+            return (Kinds.First(k => k.IsInstanceOfType(input)).Name + " " + name).Trim() + ": " + (input is Picker picker ? (picker.SelectedIndex < 0 ? "" : picker.Items[picker.SelectedIndex])
+                : input is DatePicker date ? date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)
+                : input is Entry entry && entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : ((InputView)input).Text);
         }
 
         private static List<View> Tappable(Page page)
@@ -157,7 +211,7 @@ namespace ZalbeVex.Host
         {
             var children = ((IElementController)element).LogicalChildren.AsEnumerable();
             if (element is ListView list)
-                children = children.Concat(Rows(list));
+                children = children.Concat(Rows(list).Select(r => r.Cell));
             foreach (var child in children)
             {
                 yield return child;
@@ -166,15 +220,18 @@ namespace ZalbeVex.Host
             }
         }
 
-        private static IEnumerable<Cell> Rows(ListView list)
+        /// <summary>
+        /// A list's rows, numbered "i" (and "i.j" for the items of group i).
+        /// </summary>
+        private static IEnumerable<(string Number, Cell Cell)> Rows(ListView list)
         {
             var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
             for (var i = 0; i < cells.Count; i++)
             {
-                yield return cells[i];
+                yield return (i.ToString(), cells[i]);
                 var group = list.IsGroupingEnabled ? cells.GetGroup(i) : null;
                 for (var j = 0; j < (group?.Count ?? 0); j++)
-                    yield return group[j];
+                    yield return (i + "." + j, group[j]);
             }
         }
 
@@ -195,16 +252,8 @@ namespace ZalbeVex.Host
                 else if (child is Entry entry)
                     yield return "<" + (entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text ?? entry.Placeholder) + ">";
                 if (child is ListView list)
-                {
-                    var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
-                    for (var i = 0; i < cells.Count; i++)
-                    {
-                        yield return "row " + i + ": " + string.Join(" | ", Texts(cells[i]));
-                        var group = list.IsGroupingEnabled ? cells.GetGroup(i) : null;
-                        for (var j = 0; j < (group?.Count ?? 0); j++)
-                            yield return "  row " + i + "." + j + ": " + string.Join(" | ", Texts(group[j]));
-                    }
-                }
+                    foreach (var (number, cell) in Rows(list))
+                        yield return (number.Contains(".") ? "  row " : "row ") + number + ": " + string.Join(" | ", Texts(cell));
                 foreach (var text in Texts(child))
                     yield return text;
             }

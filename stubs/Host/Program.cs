@@ -28,7 +28,12 @@ namespace ZalbeVex.Host
                         if (!driver.Run(line))
                             break;
                     }
-                    catch (Exception e) when (e is ArgumentException || e is InvalidOperationException)
+                    // What the app's own code threw is its error; the rest, what the driver cannot do.
+                    catch (Exception e) when (e.ToString().Contains("at " + typeof(ZalbeVex.Shared.App).Namespace + "."))
+                    {
+                        Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+                    }
+                    catch (Exception e) when (e is ArgumentException || e is InvalidOperationException || e is FormatException)
                     {
                         Console.WriteLine("cannot: " + e.Message);
                     }
