@@ -96,6 +96,25 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void APinOf0000IsAskedForAtTheNextStart()
+        {
+            PropertiesStore.Clear();
+            using (var host = Launch())
+            {
+                Do(host, "enter Email manager@example.com", "enter Password Manager#1", "click LOGIN");
+                Shows<SetPinNumberPage>(host);
+                Do(host, "enter Pin 0000", "enter ConfirmPin 0000", "click Set Pin");
+                Shows<HomePage>(host);
+            }
+            using (var host = Launch())
+            {
+                Assert.IsType<PinNumberLoginPage>(host.ShownPage);
+                Do(host, "enter PinEntry 0000");
+                Shows<HomePage>(host);
+            }
+        }
+
+        [Fact]
         public void ForgettingThePinGoesBackToTheLoginPage()
         {
             SignedIn().Dispose();
@@ -108,6 +127,21 @@ namespace Portal.Tests
             }
             using (var host = Launch())
                 Assert.IsType<LoginPage>(host.ShownPage);
+        }
+
+        [Fact]
+        public void AnotherUserSigningInAfterAForgottenPinGetsTheirOwnHome()
+        {
+            SignedIn("ravi@example.com", "Ravi#1").Dispose();
+            using (var host = Launch())
+            {
+                Do(host, "tap Forgot Pin?", "enter Email manager@example.com", "enter Password Manager#1", "click LOGIN");
+                Shows<SetPinNumberPage>(host);
+                Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
+
+                Shows<HomePage>(host);
+                Assert.Equal((2, "Meera Nair", true, false), (App.UserId, App.UserName, App.IsManager, App.InShift));
+            }
         }
 
         [Fact]
@@ -150,6 +184,24 @@ namespace Portal.Tests
                 Assert.True(host.RunUntil(() => (vm = host.ShownPage.BindingContext as HomePageViewModel)?.Birthdays?.Count > 0));
                 Assert.Equal(pending, vm.LeaveRequestsPending);
                 Assert.Contains(vm.Birthdays, b => b.Name.StartsWith("Priya"));
+            }
+        }
+
+        [Fact]
+        public void HomesShiftCardCountsToTheShiftTheRegisterPageShows()
+        {
+            using (var host = SignedIn("ravi@example.com", "Ravi#1"))
+            {
+                HomePageViewModel home = null;
+                Assert.True(host.RunUntil(() => (home = host.ShownPage.BindingContext as HomePageViewModel)?.Birthdays != null));
+                var label = host.ShownPage.FindByName<Label>("ShiftLabel").Text;
+
+                Do(host, "menu Register");
+                Assert.True(host.RunUntil(() => host.ShownPage is RegisterPage));
+                var register = (RegisterPageViewModel)host.ShownPage.BindingContext;
+
+                Assert.True(register.CurrentShift || register.NextShiftAvailable);
+                Assert.Equal((register.CurrentShift ? "Your Shift Ends By" : "Your Next Shift Starts By", register.NextShift), (label, home.NextShift));
             }
         }
 

@@ -18,7 +18,8 @@ namespace ZalbeVex.Shared.Helper
 
         public int EmployeeId => Properties.TryGetValue(EmployeeIdKey, out var value) ? System.Convert.ToInt32(value) : 0;
 
-        public int PinNumber => Properties.TryGetValue(PinKey, out var value) && int.TryParse(value as string, out var pin) ? pin : 0;
+        // Any stored PIN counts as set: one whose number is 0 (0000) is read as -1.
+        public int PinNumber => !Properties.TryGetValue(PinKey, out var value) ? 0 : int.TryParse(value as string, out var pin) && pin != 0 ? pin : -1;
 
         public bool DoCredentialsExist()
         {

@@ -155,34 +155,29 @@ namespace ZalbeVex.Shared.Views
                 }
                 if (App.InShift)
                 {
-                    // A shift is current when it falls on today and the current time of day lies
-                    // between its start and end times of day.
-                    var nextShift = shifts.Where(s => { if(s.Date.Date == App.CurrentDateTime.Date) {
-                    if((s.StartTime.TimeOfDay <= App.CurrentDateTime.TimeOfDay) && (s.EndTime.TimeOfDay >= App.CurrentDateTime.TimeOfDay))
-                    return true;                    
-                    } return false;}).FirstOrDefault();
+                    // Start and end are times of day on the shift's date; an end not after the
+                    // start falls on the next day. A shift is current while now lies between them.
+                    Func<Portal.Microservices.Register.Core.Models.Shift, DateTime> start = s => s.Date.Date + s.StartTime.TimeOfDay;
+                    Func<Portal.Microservices.Register.Core.Models.Shift, DateTime> end = s => s.Date.Date + s.EndTime.TimeOfDay + (s.EndTime.TimeOfDay <= s.StartTime.TimeOfDay ? TimeSpan.FromDays(1) : TimeSpan.Zero);
+                    var nextShift = shifts.Where(s => start(s) <= App.CurrentDateTime && App.CurrentDateTime < end(s)).FirstOrDefault();
                     var show = false;
 
                     if(nextShift != null)
                     {
                         NextShiftStack.IsVisible = true;
                         ShiftLabel.Text = "Your Shift Ends By";
-                        // The countdown target is the shift's Date value, not its StartTime or
-                        // EndTime.
-                        vm.NextShift = nextShift.Date;
+                        vm.NextShift = end(nextShift);
                         show = true;
                     }
                     else
                     {
-                        // Upcoming shifts are those on a later date whose start time of day is
-                        // also later than now's time of day. They are ordered by day of month and
-                        // then by start time.
-                        var next = shifts.Where(s => s.Date.Date > App.CurrentDateTime.Date && s.StartTime.TimeOfDay > App.CurrentDateTime.TimeOfDay).OrderBy(o => o.Date.Day).ThenBy(x => x.StartTime.TimeOfDay).ToList();
+                        // Upcoming shifts are those starting after now, the earliest first.
+                        var next = shifts.Where(s => start(s) > App.CurrentDateTime).OrderBy(start).ToList();
                         if(next.Count > 0)
                         {
                             NextShiftStack.IsVisible = true;
                             ShiftLabel.Text = "Your Next Shift Starts By";
-                            vm.NextShift = next.Select(d => d.Date).FirstOrDefault();
+                            vm.NextShift = next.Select(start).FirstOrDefault();
                             show = true;
                         }
                     }

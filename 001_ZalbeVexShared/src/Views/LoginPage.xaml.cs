@@ -91,8 +91,9 @@ namespace ZalbeVex.Shared.Views
                                 App.CredentialsService.DeleteCredentials();
                                 App.CredentialsService.SaveCredentials(vm.Email, vm.Password, user.EmployeeId);
                             }
-                            // User data is loaded only when no user is loaded yet (UserId 0).
-                            if (App.UserId == 0)
+                            // The signed-in user's data is loaded unless that user is already
+                            // loaded (a repeat sign-in of the same user).
+                            if (App.UserId != user.EmployeeId)
                             {
                                 HomePageHelper homeHelper = new HomePageHelper();
                                 await homeHelper.LoadUserData(user.EmployeeId, employee);
