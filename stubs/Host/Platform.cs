@@ -126,7 +126,7 @@ namespace ZalbeVex.Host
 
         public IIsolatedStorageFile GetUserStoreForApplication()
         {
-            throw new NotSupportedException("The host has no isolated storage.");
+            return new HostStorage();
         }
 
         public void OpenUriAction(Uri uri)
@@ -188,6 +188,47 @@ namespace ZalbeVex.Host
         public IResourceDictionary GetSystemResources()
         {
             return new ResourceDictionary();
+        }
+    }
+
+    /// <summary>
+    /// The application's own storage (Xamarin.Forms keeps the images of URL sources there): a
+    /// folder in the temp folder.
+    /// </summary>
+    public class HostStorage : IIsolatedStorageFile
+    {
+        private static readonly string Root = Path.Combine(Path.GetTempPath(), "zalbevex-storage");
+
+        public Task CreateDirectoryAsync(string path)
+        {
+            Directory.CreateDirectory(Path.Combine(Root, path));
+            return Task.CompletedTask;
+        }
+
+        public Task<bool> GetDirectoryExistsAsync(string path)
+        {
+            return Task.FromResult(Directory.Exists(Path.Combine(Root, path)));
+        }
+
+        public Task<bool> GetFileExistsAsync(string path)
+        {
+            return Task.FromResult(File.Exists(Path.Combine(Root, path)));
+        }
+
+        public Task<DateTimeOffset> GetLastWriteTimeAsync(string path)
+        {
+            return Task.FromResult(new DateTimeOffset(File.GetLastWriteTime(Path.Combine(Root, path))));
+        }
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access)
+        {
+            return OpenFileAsync(path, mode, access, FileShare.None);
+        }
+
+        public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+        {
+            Directory.CreateDirectory(Root);
+            return Task.FromResult<Stream>(new FileStream(Path.Combine(Root, path), mode, access, share));
         }
     }
 
