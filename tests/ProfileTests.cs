@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using Gateway;
 using Newtonsoft.Json;
 using Portal.Gateways.Users.Core.Models;
@@ -125,15 +126,18 @@ namespace Portal.Tests
             }
         }
 
-        [Fact]
-        public void APickedPhotoIsCroppedUploadedAndShown()
+        [Theory]
+        [InlineData("manager@example.com", "Manager#1", 2)]
+        [InlineData("ravi@example.com", "Ravi#1", 3)]
+        public void APickedPhotoIsCroppedUploadedAndShown(string email, string password, int employeeId)
         {
             var path = Path.Combine(Path.GetTempPath(), "profile-test-photo.png");
             using (var bitmap = new SKBitmap(40, 30))
             using (var png = bitmap.Encode(SKEncodedImageFormat.Png, 100))
                 File.WriteAllBytes(path, png.ToArray());
             Environment.SetEnvironmentVariable("MEDIA_PICK_PHOTO", path);
-            using (var host = SignedIn("manager@example.com", "Manager#1"))
+            using (var host = SignedIn(email, password))
+            using (var http = new HttpClient())
             {
                 Do(host, "menu My Profile", "click AddButton", "answer Pick From Gallery");
                 Shows<ImageCropPage>(host);
@@ -141,11 +145,13 @@ namespace Portal.Tests
                 Do(host, "click Crop");
 
                 Shows<MyProfile>(host);
-                var media = Store.Employee(2).EmployeesMedia.Single();
-                Assert.True(host.RunUntil(() => media.Data != null));
-                using (var uploaded = SKBitmap.Decode(Convert.FromBase64String(media.Data)))
-                    Assert.Equal((30, 30), (uploaded.Width, uploaded.Height));
-                Assert.Equal("File: " + media.Url, host.ShownPage.FindByName<FFImageLoading.Forms.CachedImage>("ProfileImage").Source.ToString());
+                // The picture shown is the one the gateway serves from the source's URL: the crop.
+                var image = host.ShownPage.FindByName<FFImageLoading.Forms.CachedImage>("ProfileImage");
+                SKBitmap shown = null;
+                Assert.True(host.RunUntil(() => image.Source is UriImageSource source
+                    && (shown = SKBitmap.Decode(http.GetByteArrayAsync(source.Uri).Result))?.Width == 30), "shown: " + image.Source);
+                Assert.Equal((30, 30), (shown.Width, shown.Height));
+                Assert.Equal(Store.Employee(employeeId).EmployeesMedia.Single().Url, ((UriImageSource)image.Source).Uri.ToString());
             }
         }
 

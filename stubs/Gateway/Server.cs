@@ -36,6 +36,8 @@ namespace Gateway
             builder.WebHost.UseUrls(url);
             builder.Services.AddSingleton(store);
             var app = builder.Build();
+            // The seed's media get this server's address as the first request finds it.
+            app.Use((context, next) => { store.Locate(context.Request); return next(); });
             var users = app.MapGroup(Prefix);
             var maps = typeof(Server).Assembly.GetTypes()
                 .Select(t => t.GetMethod("Map", BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(IEndpointRouteBuilder), typeof(Store) }, null))

@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Extensions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Portal.Gateways.Users.Core.Models;
@@ -66,6 +67,17 @@ namespace Gateway
         public void RecordMail(HttpRequest request, string body)
         {
             Mails.Add(new MailTrigger { Route = request.Path + request.QueryString, Body = body, Recorded = DateTime.Now });
+        }
+
+        /// <summary>
+        /// Media stored by their path under the users prefix (the seed's, "media/{MediaId}") get
+        /// its absolute URL at the base address the request came to.
+        /// </summary>
+        public void Locate(HttpRequest request)
+        {
+            lock (Lock)
+                foreach (var media in Employees.SelectMany(e => e.EmployeesMedia).Where(m => !Uri.IsWellFormedUriString(m.Url, UriKind.Absolute)))
+                    media.Url = UriHelper.BuildAbsolute(request.Scheme, request.Host, request.PathBase, Server.Prefix + "/" + media.Url);
         }
 
         /// <summary>

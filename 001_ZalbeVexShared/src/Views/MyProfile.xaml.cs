@@ -98,8 +98,10 @@ namespace ZalbeVex.Shared.Views
                 {
                     MarkPageBusy();
                     await _employeesManager.UploadFiles(App.CroppedImage, "Profile Picture", "image/jpeg", App.UserId);
-                    // The upload keeps the same App.ProfileImage source, so every cache layer must
-                    // be cleared for the new picture to appear.
+                    // The user's data is loaded again for the picture's URL (a first upload makes
+                    // one); a later upload keeps it, so every cache layer must be cleared for the
+                    // new picture to appear.
+                    await new Helper.HomePageHelper().LoadUserData(App.UserId);
                     await CachedImage.InvalidateCache(App.ProfileImage, CacheType.All, true);
                     ProfileImage.Source = App.ProfileImage;
                     // Cleared only after a successful upload, so a failed upload leaves the crop

@@ -15,7 +15,7 @@ namespace Gateway.Routes
     /// <summary>
     /// Employees/Add*, Save*, Delete*: one employee's addresses, contacts, education, experience,
     /// identity documents, passports and their visas; SaveEmployees, UploadFiles, EmailUpdates
-    /// and EmailDelete.
+    /// and EmailDelete; and media/{mediaId}, the stored pictures.
     /// </summary>
     public static class ProfileRoutes
     {
@@ -59,7 +59,8 @@ namespace Gateway.Routes
             });
 
             // ?id, multipart file "Image": the employee's profile picture (its ProfileImage media
-            // row, made when missing) holds the bytes as base64 Data; its Url stays.
+            // row, made when missing) holds the bytes and their content type as a data URL in
+            // Data; its Url, that of the row's media route at this server's address, stays.
             routes.MapPost("Employees/UploadFiles", async (HttpRequest request) =>
             {
                 var file = request.HasFormContentType ? (await request.ReadFormAsync()).Files["Image"] : null;
@@ -76,15 +77,27 @@ namespace Gateway.Routes
                     var media = employee.EmployeesMedia.FirstOrDefault(m => m.TypeCodeId == type);
                     if (media == null)
                     {
-                        media = new EmployeesMedia { MediaId = Store.NextId(store.Employees.SelectMany(e => e.EmployeesMedia), m => m.MediaId), EmployeeId = id,
-                            TypeCodeId = type, Url = "media/" + id + "/profile.jpg", Key = "profile.jpg", Order = 1, Active = true };
+                        var mediaId = Store.NextId(store.Employees.SelectMany(e => e.EmployeesMedia), m => m.MediaId);
+                        media = new EmployeesMedia { MediaId = mediaId, EmployeeId = id,
+                            TypeCodeId = type, Url = "media/" + mediaId, Key = "profile.jpg", Order = 1, Active = true };
                         employee.EmployeesMedia.Add(media);
+                        store.Locate(request);
                     }
                     media.DisplayText = file.FileName;
-                    media.Data = Convert.ToBase64String(bytes.ToArray());
+                    media.Data = "data:" + file.ContentType + ";base64," + Convert.ToBase64String(bytes.ToArray());
                     media.Modified = DateTime.Now;
                     return new SingleCommandResponse(true, media.MediaId);
                 });
+            });
+
+            // media/{mediaId}: the stored bytes of a media row, with their content type.
+            routes.MapGet("media/{mediaId:int}", (int mediaId) =>
+            {
+                lock (store.Lock)
+                {
+                    var data = store.Employees.SelectMany(e => e.EmployeesMedia).FirstOrDefault(m => m.MediaId == mediaId)?.Data?.Split(':', ';', ',');
+                    return data == null ? Results.NotFound() : Results.File(Convert.FromBase64String(data[3]), data[1]);
+                }
             });
 
             // ?employeeId&view&isEdited ⟨List<ChangeLog>⟩ and ?employeeId&view ⟨List<ChangeLog>⟩:
