@@ -190,23 +190,13 @@ namespace Portal.Tests
             {
                 var mails = Store.Mails.Count;
                 Do(host, "menu My Profile", "row 7", "click " + Add, "answer Passport");
-                Visible<Entry>(host)[0].Text = "P7654321";
-                Visible<DatePicker>(host)[0].Date = new DateTime(2020, 1, 1);
-                Visible<DatePicker>(host)[1].Date = new DateTime(2030, 1, 1);
-                Do(host, "click " + Save, "answer Ok", "click " + Add, "answer Visa");
-                var pickers = Visible<Picker>(host);
-                foreach (var (picker, item) in pickers.Zip(new[] { "P7654321", "United States", "Work Visa" }))
-                    picker.SelectedIndex = picker.Items.IndexOf(item);
-                Visible<DatePicker>(host)[0].Date = new DateTime(2024, 1, 1);
-                Visible<DatePicker>(host)[1].Date = new DateTime(2026, 12, 31);
-                Do(host, "click " + Save, "answer Ok");
+                Do(host, "enter #0 P7654321", "pick #1 2020-01-01", "pick #2 2030-01-01", "click " + Save, "answer Ok", "click " + Add, "answer Visa");
+                Do(host, "pick #0 P7654321", "pick #1 United States", "pick #2 Work Visa", "pick #3 2024-01-01", "pick #4 2026-12-31", "click " + Save, "answer Ok");
 
                 Assert.Contains("P7654321", Texts(Row(host, "0")));
                 Assert.Contains("Work Visa", Texts(Row(host, "0.0")));
 
-                Do(host, "tap " + Edit + " in row 0.0");
-                pickers[2].SelectedIndex = pickers[2].Items.IndexOf("Business Visa");
-                Do(host, "click " + Save, "answer Ok");
+                Do(host, "tap " + Edit + " in row 0.0", "pick #2 Business Visa", "click " + Save, "answer Ok");
                 var change = Assert.Single(Mail(host, mails, "EmailUpdates?employeeId=3&view=Visa&isEdited=True"));
                 Assert.Equal(("Work Visa", "Business Visa"), (change.OldValue, change.NewValue));
 
