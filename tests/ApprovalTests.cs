@@ -118,6 +118,26 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void ARejectionCalledOffAtTheReasonLeavesTheLeavePending()
+        {
+            // A year ahead: on the list's first page, under the leaves the other tests decide.
+            var day = DateTime.Today.AddYears(1);
+            using (var host = SignedIn())
+            {
+                var leave = Add(Store.Leaves, new Leaves { LeavesId = Gateway.Store.NextId(Store.Leaves, l => l.LeavesId), EmployeeId = 4, ReportingManager = 2, FromDate = day, ToDate = day, Days = 1, Approved = Store.Status("Pending") });
+                Approvals(host, 0);
+                Shows<LeaveRequests>(host);
+
+                Press(host, Listed<Leaves>(host).FindIndex(l => l.LeavesId == leave.LeavesId), Deny);
+                Do(host, "answer Yes", "click Cancel");
+
+                Assert.False(host.RunUntil(() => host.Alerts.Count > 0, 2000), "alert: " + host.Alerts.FirstOrDefault()?.Title);
+                Assert.False(Driver.Shown(host.ShownPage.FindByName<Editor>("ReasonEditor")));
+                Assert.Equal("Pending", Store.CodeTitle(leave.Approved));
+            }
+        }
+
+        [Fact]
         public void AManagerApprovesACompOff()
         {
             var day = DateTime.Today.AddYears(2);

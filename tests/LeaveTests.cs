@@ -6,6 +6,7 @@ using Portal.Microservices.Register.Core.Models;
 using Xunit;
 using ZalbeVex.Host;
 using ZalbeVex.Shared;
+using ZalbeVex.Shared.Helper.CustomControls;
 using ZalbeVex.Shared.ViewModels;
 using ZalbeVex.Shared.Views;
 using ZalbeVex.Shared.Views.Account;
@@ -165,6 +166,36 @@ namespace Portal.Tests
         }
 
         /// <summary>
+        /// Ravi (in a shift) changes only the reason of his pending leave or comp-off: the edit
+        /// shows the request's days and saves them as they were.
+        /// </summary>
+        [Theory]
+        [InlineData("Leave")]
+        [InlineData("CompOff")]
+        public void EditingOnlyTheReasonKeepsTheRequestsDays(string type)
+        {
+            using (var host = SignedIn("ravi@example.com", "Ravi#1"))
+            {
+                var leave = type == "Leave";
+                var pending = leave ? Store.Leaves.Where(l => l.EmployeeId == 3 && Store.CodeTitle(l.Approved) == "Pending").Select(l => (Id: l.LeavesId, l.FromDate, l.ToDate)).First()
+                    : Store.CompOffs.Where(c => c.EmployeeId == 3 && Store.CodeTitle(c.Approved) == "Pending").Select(c => (Id: c.CompOffId, c.FromDate, c.ToDate)).First();
+                Dashboard(host);
+                Do(host, leave ? "tap Pending" : "tap Comp Off");
+                Shows<LeaveDetailsPage>(host);
+
+                ClickInRow(host, i => ((i as Leaves)?.LeavesId ?? ((CompOff)i).CompOffId) == pending.Id, EditGlyph);
+                Loaded(host);
+                Assert.Equal<DateTime?>(new DateTime?[] { pending.FromDate, pending.ToDate }, new[] { "startDatePicker", "endDatePicker" }.Select(n => host.ShownPage.FindByName<CustomDatePicker>(n).NullableDate));
+                Do(host, "enter ReasonText Only the reason edited", "click ButtonApply");
+
+                Assert.Equal("Applied " + type + " Successfully", Answered(host, "Ok"));
+                var saved = leave ? Store.Leaves.Where(l => l.LeavesId == pending.Id).Select(l => (l.FromDate, l.ToDate, l.Reason)).Single()
+                    : Store.CompOffs.Where(c => c.CompOffId == pending.Id).Select(c => (c.FromDate, c.ToDate, c.Reason)).Single();
+                Assert.Equal((pending.FromDate, pending.ToDate, "Only the reason edited"), saved);
+            }
+        }
+
+        /// <summary>
         /// A leave from a Friday to the Monday after counts the two working days (halved for a half
         /// day); a comp-off over a weekend counts both days.
         /// </summary>
@@ -195,9 +226,9 @@ namespace Portal.Tests
 
                 Assert.Equal("Applied " + type + " Successfully", messages[0]);
                 Assert.Contains("already applied", messages[1]);
-                var added = leave ? Store.Leaves.Where(l => l.EmployeeId == Priya && l.FromDate == from).Select(l => (l.Days, l.Approved)).Single()
-                    : Store.CompOffs.Where(c => c.EmployeeId == Priya && c.FromDate == from).Select(c => (c.Days, c.Approved)).Single();
-                Assert.Equal((days, "Pending"), (added.Days, Store.CodeTitle(added.Approved)));
+                var added = leave ? Store.Leaves.Where(l => l.EmployeeId == Priya && l.FromDate == from).Select(l => (l.Days, l.Approved, l.WorkLocation)).Single()
+                    : Store.CompOffs.Where(c => c.EmployeeId == Priya && c.FromDate == from).Select(c => (c.Days, c.Approved, c.WorkLocation)).Single();
+                Assert.Equal((days, "Pending", "India"), (added.Days, Store.CodeTitle(added.Approved), Store.CodeTitle(added.WorkLocation)));
                 Assert.Equal(pending + (leave ? 1 : 0), Dashboard(host).PendingLeave);
             }
         }

@@ -7,6 +7,7 @@ using Portal.Microservices.Register.Core.Models;
 using Xamarin.Forms;
 using Xunit;
 using ZalbeVex.Host;
+using ZalbeVex.Shared.Helper.CustomControls;
 using ZalbeVex.Shared.Helper.Filters;
 using ZalbeVex.Shared.ViewModels;
 using ZalbeVex.Shared.Views;
@@ -146,6 +147,33 @@ namespace Portal.Tests
             }
         }
 
+        /// <summary>
+        /// After a cancel, an edit opened and left with the platform's back button comes back to
+        /// the rows as they are now, with their status and buttons.
+        /// </summary>
+        [Fact]
+        public void ComingBackFromAnEditShowsTheSwapsAsTheyAreNow()
+        {
+            using (var host = SwapsOfRavi())
+            {
+                var swap = SwapOfRavi("Approved", "Pending");
+                var becomes = Store.CodeTitle(swap.Approved) == "Approved" ? "CancelRequested" : "Cancelled";
+                Press(host, List(host, "DetailsListView"), swap.ShiftSwapId, Cancel);
+                Do(host, "answer Yes");
+                Assert.True(host.RunUntil(() => Items(List(host, "DetailsListView")).Cast<ShiftSwapExtension>().Any(s => s.ShiftSwapId == swap.ShiftSwapId && s.Status == becomes)));
+                Press(host, List(host, "DetailsListView"), SwapOfRavi("Rejected", "Pending").ShiftSwapId, Edit);
+                Shows<ApplyShiftSwapPage>(host);
+
+                host.App.MainPage.SendBackButtonPressed();
+                Shows<ShiftSwapPage>(host);
+                host.RunUntilIdle(100);
+
+                var row = Driver.Descendants(CellOf(List(host, "DetailsListView"), i => ((ShiftSwapExtension)i).ShiftSwapId == swap.ShiftSwapId)).Where(Driver.Shown).ToList();
+                Assert.Contains(row.OfType<Label>(), l => l.Text == becomes);
+                Assert.Equal(new[] { Edit, Cancel }, row.OfType<Button>().Select(b => b.Text).Where(t => t == Edit || t == Cancel));
+            }
+        }
+
         [Fact]
         public void AnEditedSwapIsSentAgainForApproval()
         {
@@ -206,6 +234,9 @@ namespace Portal.Tests
                 Assert.True(host.RunUntil(() => host.ShownPage.FindByName<Picker>("ProjectPicker").Items.Count > 0));
 
                 Do(host, "pick ProjectPicker Atlas - Support Desk", "pick EmployeePicker Sunil Verma");
+                // No date picked yet: both show blank and Apply waits for them.
+                Assert.Equal<(DateTime?, DateTime?, bool)>((null, null, false), (host.ShownPage.FindByName<CustomDatePicker>("startDatePicker").NullableDate,
+                    host.ShownPage.FindByName<CustomDatePicker>("endDatePicker").NullableDate, host.ShownPage.FindByName<Button>("ButtonApply").IsEnabled));
                 var from = FreeShiftDay(3);
                 var to = FreeShiftDay(6);
                 host.ShownPage.FindByName<DatePicker>("startDatePicker").Date = from;
@@ -235,7 +266,11 @@ namespace Portal.Tests
                 var list = List(host, "TimeSheetItemsListView");
                 Assert.Equal(7, Items(list).Length);
                 var day = Items(list).Cast<TimeSheetDisplayData>().First(d => d.Enable);
-                Choose(host, Driver.Descendants(CellOf(list, d => d == day)).OfType<Picker>().Single(), 32);
+                // 8.00, cleared, then 8.00 again.
+                var hours = Driver.Descendants(CellOf(list, d => d == day)).OfType<Picker>().Single();
+                Choose(host, hours, 32);
+                Choose(host, hours, 0);
+                Choose(host, hours, 32);
                 Do(host, "click Submit", "answer Yes");
 
                 Message(host, "", "TimeSheet Submitted Successfully");

@@ -124,9 +124,9 @@ namespace ZalbeVex.Shared.Views.LMS
             base.OnAppearing();
             if (MarkPageBusy())
             {
-                // One call loads all three code lists. "Pending" is later looked up by title
-                // across everything loaded here.
-                List<string> strCat = new List<string>(new[] { "ApprovalStatus", "Duration", "Leave Type" });
+                // One call loads all four code lists. "Pending" is later looked up by title
+                // across everything loaded here, and the work location by its "Country" title.
+                List<string> strCat = new List<string>(new[] { "ApprovalStatus", "Duration", "Leave Type", "Country" });
                 codes = await _codesManager.GetByCategories(strCat, true);
                 LeaveTypePicker.ItemsSource = codes.Where(c => c.Category == "Leave Type").Select(s => s.Title).ToList();
                 DurationPicker.ItemsSource = codes.Where(c => c.Category == "Duration").Select(s => s.Title).ToList();
@@ -142,14 +142,27 @@ namespace ZalbeVex.Shared.Views.LMS
                     ShiftSwapDates = await _registerManager.GetShiftAndSwapDates(App.UserId);
                 }
                 HolidayDates = await _registerManager.GetHolidayDates(App.UserId, App.CurrentDateTime.Year, App.GeoLocation);
-                // Each time the page appears, the dates go back to today and show blank, so a date
-                // picked before leaving the page is not kept.
-                startDatePicker.Date = App.CurrentDateTime;
-                startDatePicker.NullableDate = null;
-                startDatePicker.EmptyStateText = "";
-                endDatePicker.MinimumDate = startDatePicker.Date;
-                endDatePicker.NullableDate = null;
-                endDatePicker.EmptyStateText = "";
+                // For a new request, each time the page appears the dates go back to today and show
+                // blank, so a date picked before leaving the page is not kept. An edit keeps and shows
+                // its dates, checked again now that the shift and holiday dates are loaded (the
+                // binding checked them before).
+                if (leave?.LeavesId == 0 || compoff?.CompOffId == 0)
+                {
+                    startDatePicker.Date = App.CurrentDateTime;
+                    startDatePicker.NullableDate = null;
+                    startDatePicker.EmptyStateText = "";
+                    endDatePicker.MinimumDate = startDatePicker.Date;
+                    endDatePicker.NullableDate = null;
+                    endDatePicker.EmptyStateText = "";
+                }
+                else
+                {
+                    startDatePicker.NullableDate = startDatePicker.Date;
+                    endDatePicker.NullableDate = endDatePicker.Date;
+                    ValidateDates(true);
+                    ValidateDates(false);
+                    enableApply();
+                }
                 MarkPageFree();
             }
         }

@@ -56,6 +56,10 @@ namespace ZalbeVex.Shared.Views.Register
             _iConfiguration = ServiceLocator.Resolve<IConfiguration>();
             _msSettings = _iConfiguration.GetSection("LeaveConfiguration");
             InitializeComponent();
+            // Bound before the date-changed commands are attached, so the new swap's empty dates do
+            // not count as picked.
+            shiftswap = new ShiftSwap();
+            BindingContext = shiftswap;
             // Only dates from 1 January of the current year onwards can be picked.
             startDatePicker.MinimumDate = new DateTime(App.CurrentDateTime.Year, 01, 01);
             startDatePicker.Date = App.CurrentDateTime;
@@ -75,8 +79,6 @@ namespace ZalbeVex.Shared.Views.Register
             endDatePicker.NullableDate = null;
             endDatePicker.EmptyStateText = "";
             HideApplyNow();
-            shiftswap = new ShiftSwap();
-            BindingContext = shiftswap;
         }
         /// <summary>
         /// Edit path. Unlike the new-request constructor, no date-changed commands are attached

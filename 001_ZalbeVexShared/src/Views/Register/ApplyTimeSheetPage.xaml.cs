@@ -297,12 +297,12 @@ namespace ZalbeVex.Shared.Views.Register
                 }
                 else
                 {
-                    if (timeSheetsObjectPrevious != null)
-                    {
-                        timeSheetsObjectPrevious.Hours = float.Parse(hoursCollection.Hours.ToString());
-                        timeSheetsObjectPrevious.Modified = modifiedDate;
-                        timeSheets.Add(timeSheetsObjectPrevious);
-                    }
+                    // A day whose entry a Clear dropped is entered afresh, as its load made it.
+                    if (timeSheetsObjectPrevious == null)
+                        timeSheetsObjectPrevious = new TimeSheets { TimeSheetId = hoursCollection.TimesheetId, Date = hoursCollection.Date, ProjectCode = projectCode };
+                    timeSheetsObjectPrevious.Hours = float.Parse(hoursCollection.Hours.ToString());
+                    timeSheetsObjectPrevious.Modified = modifiedDate;
+                    timeSheets.Add(timeSheetsObjectPrevious);
                 }
 
                 // Save and Submit are enabled only while some entry carries a Modified stamp at or

@@ -92,8 +92,10 @@ namespace ZalbeVex.Shared.Views.Register
         {
             base.OnAppearing();
             await EnableFilter();
-            // Every time the page appears, the rows are rebuilt from the shiftViewModel given to
-            // the constructor.
+            // The rows are built from the shiftViewModel given to the constructor the first time
+            // the page appears. Coming back keeps the rows and view model bound since, which a
+            // cancel, a decision or a filter may have reloaded.
+            if (vm.ShiftSwap != null) return;
             ObservableCollection<ShiftSwapExtension> shiftSwapExtensionList = BuildData(ShiftViewModel, new ObservableCollection<ShiftSwapExtension>());
             vm.ShiftSwap = shiftSwapExtensionList;
             // The template binds IsEmployee and IsManager through DetailsListView's
