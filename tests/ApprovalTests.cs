@@ -114,7 +114,7 @@ namespace Portal.Tests
                 Approvals(host, 0);
                 Shows<LeaveRequests>(host);
 
-                Press(host, Listed<Leaves>(host).FindIndex(l => l.LeavesId == leave.LeavesId), Deny);
+                Do(host, "click " + Deny + " in row " + Listed<Leaves>(host).FindIndex(l => l.LeavesId == leave.LeavesId));
                 Do(host, "answer Yes", "click Cancel");
 
                 Assert.False(host.RunUntil(() => host.Alerts.Count > 0, 2000), "alert: " + host.Alerts.FirstOrDefault()?.Title);

@@ -183,7 +183,7 @@ namespace Portal.Tests
                 Do(host, leave ? "tap Pending" : "tap Comp Off");
                 Shows<LeaveDetailsPage>(host);
 
-                ClickInRow(host, i => ((i as Leaves)?.LeavesId ?? ((CompOff)i).CompOffId) == pending.Id, EditGlyph);
+                Do(host, "click " + EditGlyph + " in row " + Rows(host).FindIndex(i => ((i as Leaves)?.LeavesId ?? ((CompOff)i).CompOffId) == pending.Id));
                 Loaded(host);
                 Assert.Equal<DateTime?>(new DateTime?[] { pending.FromDate, pending.ToDate }, new[] { "startDatePicker", "endDatePicker" }.Select(n => host.ShownPage.FindByName<CustomDatePicker>(n).NullableDate));
                 Do(host, "enter ReasonText Only the reason edited", "click ButtonApply");

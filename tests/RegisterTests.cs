@@ -45,28 +45,6 @@ namespace Portal.Tests
             return Enumerable.Range(0, cells.Count).Select(i => cells[i]).First(c => item(c.BindingContext));
         }
 
-        /// <summary>
-        /// Scrolls the last row into view, as paging waits for.
-        /// </summary>
-        private static void ScrollToEnd(AppHost host, ListView list)
-        {
-            var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
-            ((IListViewController)list).SendCellAppearing(cells[cells.Count - 1]);
-            host.RunUntilIdle(100);
-        }
-
-
-        /// <summary>
-        /// Opens a picker, chooses an item and closes it, as a finger does.
-        /// </summary>
-        private static void Choose(AppHost host, Picker picker, int index)
-        {
-            picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
-            picker.SelectedIndex = index;
-            picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
-            host.RunUntilIdle(100);
-        }
-
         private static void Message(AppHost host, string title, string message)
         {
             Assert.Equal((title, message), (Alert(host), host.Alerts[0].Message));
@@ -101,7 +79,7 @@ namespace Portal.Tests
                 var list = List(host, "AttendanceItemsListView");
                 Assert.Equal(days.Take(10), Items(list).Cast<Attendance>().Select(a => a.AttendanceId));
 
-                ScrollToEnd(host, list);
+                Do(host, "scroll AttendanceItemsListView");
 
                 Assert.Equal(days.Take(20), Items(list).Cast<Attendance>().Select(a => a.AttendanceId));
             }
@@ -114,7 +92,7 @@ namespace Portal.Tests
             {
                 var shifts = Store.Shifts.Where(s => s.EmployeeId == 3).OrderByDescending(s => s.Date).Select(s => s.ShiftId).ToList();
                 var list = List(host, "ShiftItemsListView");
-                ScrollToEnd(host, list);
+                Do(host, "scroll ShiftItemsListView");
 
                 Assert.Equal(shifts.Take(20), Items(list).Cast<Shift>().Select(s => s.ShiftId));
             }
@@ -152,15 +130,14 @@ namespace Portal.Tests
             {
                 var swap = SwapOfRavi("Approved", "Pending");
                 var becomes = Store.CodeTitle(swap.Approved) == "Approved" ? "CancelRequested" : "Cancelled";
-                Press(host, List(host, "DetailsListView"), swap.ShiftSwapId, Cancel);
+                Do(host, "click " + Cancel + " in row " + Array.FindIndex(Items(List(host, "DetailsListView")), i => ((ShiftSwapExtension)i).ShiftSwapId == swap.ShiftSwapId));
                 Do(host, "answer Yes");
                 Assert.True(host.RunUntil(() => Items(List(host, "DetailsListView")).Cast<ShiftSwapExtension>().Any(s => s.ShiftSwapId == swap.ShiftSwapId && s.Status == becomes)));
-                Press(host, List(host, "DetailsListView"), SwapOfRavi("Rejected", "Pending").ShiftSwapId, Edit);
+                Do(host, "click " + Edit + " in row " + Array.FindIndex(Items(List(host, "DetailsListView")), i => ((ShiftSwapExtension)i).ShiftSwapId == SwapOfRavi("Rejected", "Pending").ShiftSwapId));
                 Shows<ApplyShiftSwapPage>(host);
 
-                host.App.MainPage.SendBackButtonPressed();
+                Do(host, "back");
                 Shows<ShiftSwapPage>(host);
-                host.RunUntilIdle(100);
 
                 var row = Driver.Descendants(CellOf(List(host, "DetailsListView"), i => ((ShiftSwapExtension)i).ShiftSwapId == swap.ShiftSwapId)).Where(Driver.Shown).ToList();
                 Assert.Contains(row.OfType<Label>(), l => l.Text == becomes);
@@ -261,10 +238,8 @@ namespace Portal.Tests
                 Assert.Equal(7, Items(list).Length);
                 var day = Items(list).Cast<TimeSheetDisplayData>().First(d => d.Enable);
                 // 8.00, cleared, then 8.00 again.
-                var hours = Driver.Descendants(CellOf(list, d => d == day)).OfType<Picker>().Single();
-                Choose(host, hours, 32);
-                Choose(host, hours, 0);
-                Choose(host, hours, 32);
+                var hours = "pick #" + (2 + Array.IndexOf(Items(list), day));
+                Do(host, hours + " 8.00", hours + " Clear", hours + " 8.00");
                 Do(host, "click Submit", "answer Yes");
 
                 Message(host, "", "TimeSheet Submitted Successfully");
@@ -303,8 +278,7 @@ namespace Portal.Tests
                 Do(host, "click Filter");
                 var filters = Driver.Descendants(host.ShownPage).OfType<ListView>().Single(l => l.ItemsSource is IEnumerable groups && groups.OfType<FilterGroup>().Any());
                 Assert.True(Driver.Shown(filters));
-                var picker = Driver.Descendants(CellOf(filters, g => ((FilterGroup)g).Title == group)).OfType<Picker>().Single();
-                Choose(host, picker, picker.Items.IndexOf(choice));
+                Do(host, "pick Select " + group + " " + choice);
                 Do(host, "click Apply Filter");
 
                 Assert.Equal(mine.Where(a => group == "Month" ? a.Date.Month == month : Store.CodeTitle(a.Approved) == choice).Take(10).Select(a => a.AttendanceId), shown());
