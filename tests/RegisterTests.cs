@@ -66,8 +66,9 @@ namespace Portal.Tests
         private static ShiftSwap SwapOfRavi(params string[] statuses) =>
             Store.ShiftSwaps.First(s => s.EmployeeId == 3 && statuses.Contains(Store.CodeTitle(s.Approved)));
 
+        // Not today: a new swap's pickers start on today, where picking it again changes nothing.
         private static DateTime FreeShiftDay(int employeeId) =>
-            Store.Shifts.Where(s => s.EmployeeId == employeeId && s.Date.Month == DateTime.Now.Month && !Store.ShiftSwaps.Any(w => w.ShiftId == s.ShiftId))
+            Store.Shifts.Where(s => s.EmployeeId == employeeId && s.Date.Month == DateTime.Now.Month && s.Date.Date != DateTime.Today && !Store.ShiftSwaps.Any(w => w.ShiftId == s.ShiftId))
                 .Select(s => s.Date).First();
 
         [Fact]
