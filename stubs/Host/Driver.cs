@@ -123,6 +123,9 @@ namespace ZalbeVex.Host
 
         private void Answer(string text)
         {
+            // The person waits for the alert or choice to open, as the app may still be working.
+            if (!_host.RunUntil(() => _host.Alerts.Count + _host.ActionSheets.Count + _host.Prompts.Count > 0))
+                throw new ArgumentException("no alert or choice to answer");
             if (_host.Alerts.Count > 0)
             {
                 var alert = _host.Alerts[0];
