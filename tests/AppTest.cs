@@ -64,13 +64,13 @@ namespace Portal.Tests
         /// <summary>
         /// Signs in with e-mail and password and sets the PIN, from a device with nothing stored.
         /// </summary>
-        protected static AppHost SignedIn(string email = "manager@example.com", string password = "Manager#1")
+        protected static AppHost SignedIn(string email = "manager@example.com", string password = "Manager#1", string pin = "1234")
         {
             PropertiesStore.Clear();
             var host = Launch();
             Do(host, "enter Email " + email, "enter Password " + password, "click LOGIN");
             Shows<SetPinNumberPage>(host);
-            Do(host, "enter Pin 1234", "enter ConfirmPin 1234", "click Set Pin");
+            Do(host, "enter Pin " + pin, "enter ConfirmPin " + pin, "click Set Pin");
             Shows<HomePage>(host);
             return host;
         }

@@ -98,14 +98,7 @@ namespace Portal.Tests
         [Fact]
         public void APinOf0000IsAskedForAtTheNextStart()
         {
-            PropertiesStore.Clear();
-            using (var host = Launch())
-            {
-                Do(host, "enter Email manager@example.com", "enter Password Manager#1", "click LOGIN");
-                Shows<SetPinNumberPage>(host);
-                Do(host, "enter Pin 0000", "enter ConfirmPin 0000", "click Set Pin");
-                Shows<HomePage>(host);
-            }
+            SignedIn(pin: "0000").Dispose();
             using (var host = Launch())
             {
                 Assert.IsType<PinNumberLoginPage>(host.ShownPage);
