@@ -62,6 +62,16 @@ namespace Portal.Tests
         }
 
         /// <summary>
+        /// Adds a row to one of the gateway store's tables.
+        /// </summary>
+        protected static T Add<T>(System.Collections.Generic.List<T> rows, T row)
+        {
+            lock (Store.Lock)
+                rows.Add(row);
+            return row;
+        }
+
+        /// <summary>
         /// Signs in with e-mail and password and sets the PIN, from a device with nothing stored.
         /// </summary>
         protected static AppHost SignedIn(string email = "manager@example.com", string password = "Manager#1", string pin = "1234")

@@ -36,13 +36,6 @@ namespace Portal.Tests
             return counts;
         }
 
-        private static T Add<T>(List<T> rows, T row)
-        {
-            lock (Store.Lock)
-                rows.Add(row);
-            return row;
-        }
-
         private static List<T> Listed<T>(AppHost host)
         {
             return ((IEnumerable<T>)host.ShownPage.FindByName<ListView>("DetailsListView").ItemsSource).ToList();

@@ -71,17 +71,8 @@ namespace Portal.Tests
             using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 // Its own leaves, at the end of this year, so they stand on the list's first page.
-                Leaves Own(string status, int day)
-                {
-                    var leave = new Leaves { EmployeeId = Priya, ReportingManager = 2, FromDate = new DateTime(DateTime.Today.Year, 12, day), ToDate = new DateTime(DateTime.Today.Year, 12, day),
-                        Days = 1, LeaveType = Store.CodeId("Leave Type", "Earned Leave"), Approved = Store.Status(status) };
-                    lock (Store.Lock)
-                    {
-                        leave.LeavesId = Gateway.Store.NextId(Store.Leaves, l => l.LeavesId);
-                        Store.Leaves.Add(leave);
-                    }
-                    return leave;
-                }
+                Leaves Own(string status, int day) => Add(Store.Leaves, new Leaves { LeavesId = Gateway.Store.NextId(Store.Leaves, l => l.LeavesId), EmployeeId = Priya, ReportingManager = 2,
+                    FromDate = new DateTime(DateTime.Today.Year, 12, day), ToDate = new DateTime(DateTime.Today.Year, 12, day), Days = 1, LeaveType = Store.CodeId("Leave Type", "Earned Leave"), Approved = Store.Status(status) });
                 var pending = Own("Pending", 30).LeavesId;
                 var approved = Own("Approved", 31);
                 var before = Dashboard(host);
