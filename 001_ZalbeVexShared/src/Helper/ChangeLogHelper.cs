@@ -22,7 +22,7 @@ namespace ZalbeVex.Shared.Helper
         public ChangeLogHelper(ICodesService codesService)
         {
             // Audit and bookkeeping properties that never produce an entry. Names passed to
-            // GetChanges are added to this list.
+            // GetChanges are also ignored, for that call only.
             ignoreList = new List<string>();
             ignoreList.Add("Created");
             ignoreList.Add("CreatedBy");
@@ -36,9 +36,10 @@ namespace ZalbeVex.Shared.Helper
         public async Task<List<ChangeLog>> GetChanges(object oldEntry, object newEntry, List<string> IgnoreList = null)
         {
             List<ChangeLog> logs = new List<ChangeLog>();
+            List<string> ignored = new List<string>(ignoreList);
             if (IgnoreList != null)
             {
-                ignoreList.AddRange(IgnoreList);
+                ignored.AddRange(IgnoreList);
             }
             Type oldType = oldEntry.GetType();
             Type newType = newEntry.GetType();
@@ -60,7 +61,7 @@ namespace ZalbeVex.Shared.Helper
                 // its first accessor is non-virtual or sealed. Overridable virtual properties are
                 // skipped.
                 PropertyInfo matchingProperty = newProperties
-                .FirstOrDefault(x => !ignoreList.Contains(oldProperty.Name) && x.Name == oldProperty.Name
+                .FirstOrDefault(x => !ignored.Contains(oldProperty.Name) && x.Name == oldProperty.Name
                     && x.PropertyType == oldProperty.PropertyType && (!x.GetAccessors()[0].IsVirtual || x.GetAccessors()[0].IsFinal));
 
                 if (matchingProperty != null)
