@@ -8,6 +8,7 @@ using Portal.Microservices.Employees.Core.Models;
 using Portal.Shared.Core.Models;
 using System;
 using ZalbeVex.Shared.Managers;
+using Newtonsoft.Json;
 
 namespace ZalbeVex.Shared.Views.Employees
 {
@@ -74,12 +75,12 @@ namespace ZalbeVex.Shared.Views.Employees
             if (((TappedEventArgs)e).Parameter != null)
             {
                 int educationId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
-                employeesEducation = vm.BaseEmployee.EmployeesEducation.Where(a => a.EducationId == educationId).FirstOrDefault();
+                employeesEducation = JsonConvert.DeserializeObject<EmployeesEducation>(JsonConvert.SerializeObject(vm.BaseEmployee.EmployeesEducation.Where(a => a.EducationId == educationId).FirstOrDefault()));
                 // The picker is preselected with the Education code that matches the record's
                 // TypeCodeId.
                 TypePicker.SelectedItem = vm.Codes.Where(c => c.Category == "Education" && c.CodeId == employeesEducation.TypeCodeId).FirstOrDefault();
-                // The edit form binds to the chosen record, so its entries show and change that
-                // record's fields.
+                // The edit form binds to a copy of the chosen record, so its entries show that
+                // record's fields and change only the copy.
                 EditStack.BindingContext = employeesEducation;
             }
             MarkPageFree();
@@ -299,7 +300,13 @@ namespace ZalbeVex.Shared.Views.Employees
                 await ShakeView(yopEntry);
                 isValid = false;
             }
-            else if (Convert.ToInt32(yopEntry.Text) > DateTime.Now.Year)
+            else if (!int.TryParse(yopEntry.Text, out int yearOfPassing))
+            {
+                yopEntry.IsBorderErrorVisible = true;
+                await ShakeView(yopEntry);
+                isValid = false;
+            }
+            else if (yearOfPassing > DateTime.Now.Year)
             {
                 yopEntry.IsBorderErrorVisible = true;
                 await DisplayAlert("Alert!", "Year of Passing should not be greater than this Year.", "Ok");
