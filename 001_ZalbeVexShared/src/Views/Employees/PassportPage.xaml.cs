@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Newtonsoft.Json;
 
 namespace ZalbeVex.Shared.Views.Employees
 {
@@ -112,7 +113,8 @@ namespace ZalbeVex.Shared.Views.Employees
 				// The tap parameter carries the passport id; if no passport has that id,
 				// FirstOrDefault returns null and the date reads below fail.
 				int passportId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
-				employeesPassport = Enumerable.FirstOrDefault(Enumerable.Where(vm.BaseEmployee.EmployeesPassport, (EmployeesPassport a) => a.PassportId == passportId));
+				// The form binds to a copy, so edits reach the list only once they are saved.
+				employeesPassport = JsonConvert.DeserializeObject<EmployeesPassport>(JsonConvert.SerializeObject(Enumerable.FirstOrDefault(Enumerable.Where(vm.BaseEmployee.EmployeesPassport, (EmployeesPassport a) => a.PassportId == passportId))));
 				EditPassportStack.BindingContext = employeesPassport;
 				FromDatePicker.Date = employeesPassport.PassportIssueDate;
 				// The minimum is set from the issue date before the stored expiry is assigned, so
@@ -220,9 +222,8 @@ namespace ZalbeVex.Shared.Views.Employees
 						EditPassportStack.IsVisible = false;
 						AddPassportVisaButton.IsVisible = true;
 						var viewModel = await _employeesManager.GetEmployeesDetails(App.ReportingManager, App.UserId);
-						// This branch builds a separate view model and only rebinds the page to
-						// it; the vm field keeps the earlier employee data that later lookups
-						// search.
+						// As in the add branch, the reloaded data replaces the vm field, so later
+						// edit and delete lookups search the saved passports.
 						var v = new PersonViewModel();
 						v.BaseEmployee = viewModel.Employee;
 						v.Codes = viewModel.Codes;
@@ -231,7 +232,7 @@ namespace ZalbeVex.Shared.Views.Employees
 						var visa = Enumerable.ToList(Enumerable.Where(v.Codes, (Portal.Shared.Core.Models.Code c) => c.Category == "Visa"));
 						TypePicker.ItemsSource = visa;
 						PassportPicker.ItemsSource = Enumerable.ToList(v.BaseEmployee.EmployeesPassport);
-						this.BindingContext = v;
+						this.BindingContext = vm = v;
 						PassportListView.ItemsSource = GetGroupedAssignation(v.BaseEmployee);
 						await DisplayAlert("Success", "Changes Saved Successfully", "Ok");
 					}
@@ -304,7 +305,7 @@ namespace ZalbeVex.Shared.Views.Employees
 				// Visas are kept only under their passports, so all of them are flattened to find
 				// one by id.
 				List<EmployeesVisa> visas = Enumerable.ToList(Enumerable.SelectMany(vm.BaseEmployee.EmployeesPassport, (EmployeesPassport p) => p.EmployeesVisa));
-				employeesVisa = Enumerable.FirstOrDefault(Enumerable.Where(visas, (EmployeesVisa a) => a.VisaId == visaId));
+				employeesVisa = JsonConvert.DeserializeObject<EmployeesVisa>(JsonConvert.SerializeObject(Enumerable.FirstOrDefault(Enumerable.Where(visas, (EmployeesVisa a) => a.VisaId == visaId))));
 				TypePicker.SelectedItem = Enumerable.FirstOrDefault(Enumerable.Where(vm.Codes, (Portal.Shared.Core.Models.Code c) => c.Category == "Visa" && c.CodeId == employeesVisa.VisaType));
 				CountryPicker.SelectedItem = Enumerable.FirstOrDefault(Enumerable.Where(vm.Codes, (Portal.Shared.Core.Models.Code c) => c.Category == "Country" && c.CodeId == employeesVisa.Country));
 				// Preselects the passport that owns this visa by finding the one whose visa list
