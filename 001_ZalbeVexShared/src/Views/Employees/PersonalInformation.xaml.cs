@@ -79,6 +79,8 @@ namespace ZalbeVex.Shared.Views.Employees
                 // does nothing.
                 if (isbusy)
                 {
+                    try
+                    {
                         var employeeId = App.UserId;
                         var currentManager = App.ReportingManager;
                         var employee = vm.BaseEmployee;
@@ -122,8 +124,16 @@ namespace ZalbeVex.Shared.Views.Employees
                         {
                         await DisplayAlert("Error!", "Unable to Save the Changes. Please Verify the Entered Details and Try Again.", "Ok");
                     }
+                    }
+                    catch (Exception)
+                    {
+                        await DisplayAlert("Error!", "Unable to Save the Changes. Please Verify the Entered Details and Try Again.", "Ok");
+                    }
+                    finally
+                    {
                     // Reached on both success and failure, so the page is freed either way.
                     MarkPageFree();
+                    }
                 }
             }
             
