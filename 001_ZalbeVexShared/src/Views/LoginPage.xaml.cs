@@ -62,6 +62,8 @@ namespace ZalbeVex.Shared.Views
                     EmailError.IsVisible = false;
                     PassError.IsVisible = false;
                     MarkPageBusy();
+                    try
+                    {
                     if (CrossConnectivity.Current.IsConnected)
                     {
                         bool SignInResult = false;
@@ -109,9 +111,16 @@ namespace ZalbeVex.Shared.Views
                     {
                         Application.Current.MainPage = new NavigationPage(new NoInternetPage(false));
                     }
-
+                    }
+                    catch (Exception ex)
+                    {
+                        await DisplayAlert("Login Failure", ex.Message, "Ok");
+                    }
+                    finally
+                    {
                     // Runs after the failure alert is closed and after MainPage has been replaced.
                     MarkPageFree();
+                    }
                 }
             };
         }
