@@ -23,6 +23,7 @@ namespace ZalbeVex.Shared.Views
         /// page reads through it.
         /// </summary>
         private readonly BaseViewModel _viewModel;
+        private bool _retryingGoHome;
         /// <summary>
         /// Static, so the list is shared across instances; each constructor call replaces it
         /// through CreateMenuTree, and every lookup by key after that depends on it being built
@@ -80,7 +81,7 @@ namespace ZalbeVex.Shared.Views
                     {
                         // Titles are reapplied once the page has opened, because opening the page
                         // can replace the visible titles.
-                        OpenPage(RootMenu).ContinueWith((result) => ApplyMultiLanguage());
+                        OpenPage(RootMenu).ContinueWith((result) => Device.BeginInvokeOnMainThread(ApplyMultiLanguage));
 
                         MainMasterDetail.IsPresented = false;
                     }
@@ -92,9 +93,20 @@ namespace ZalbeVex.Shared.Views
             }
             catch (Exception)
             {
-                // Any exception makes the method call itself again. If the failure keeps
-                // happening, this recursion never ends and the stack overflows.
-                GoHome();
+                // Any exception makes the method call itself again, once; a failure during
+                // that second attempt is not retried.
+                if (!_retryingGoHome)
+                {
+                    _retryingGoHome = true;
+                    try
+                    {
+                        GoHome();
+                    }
+                    finally
+                    {
+                        _retryingGoHome = false;
+                    }
+                }
             }
         }
 
