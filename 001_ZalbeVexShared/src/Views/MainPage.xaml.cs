@@ -62,11 +62,9 @@ namespace ZalbeVex.Shared.Views
 
         private void OnPresentedChanged(object sender, EventArgs e)
         {
-            if (!IsPresented)
+            if (!IsPresented && Application.Current.MainPage == this)
             {
-                // The cast requires the app's root page to be a MainPage when the panel closes, or
-                // it throws. The root may be a newer instance than this one, and it gets this
-                // instance's menu.
+                // The menu is only reset while this instance is still the app's root page.
                 var currentMasterPage = (MainPage)Application.Current.MainPage;
                 currentMasterPage.Master = masterPage;
             }
