@@ -112,6 +112,8 @@ namespace ZalbeVex.Shared.Views
             }
             catch (Exception ex)
             {
+                MarkPageFree();
+                await DisplayAlert("Error", ex.Message, "OK");
             }
         }
 
