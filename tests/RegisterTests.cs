@@ -169,26 +169,31 @@ namespace Portal.Tests
         [Theory]
         [InlineData("partner")]
         [InlineData("taken")]
-        public void TheGatewayRefusesAnInvalidSwapAndTheAppShowsWhy(string fault)
+        public void AnInvalidSwapIsRefusedAndTheAppShowsWhy(string fault)
         {
             using (var host = SwapsOfRavi())
             {
                 var swap = SwapOfRavi("Rejected", "Pending");
                 Do(host, "click " + Edit + " in row " + Array.FindIndex(Items(List(host, "DetailsListView")), i => ((ShiftSwapExtension)i).ShiftSwapId == swap.ShiftSwapId));
                 Shows<ApplyShiftSwapPage>(host);
+                Assert.True(host.RunUntil(() => host.ShownPage.FindByName<Picker>("EmployeePicker").SelectedItem != null));
                 var noShift = Enumerable.Range(1, 28).Select(d => new DateTime(DateTime.Now.Year, DateTime.Now.Month, d))
                     .First(d => !Store.Shifts.Any(s => s.EmployeeId == 6 && s.Date == d));
 
                 if (fault == "partner")
+                {
+                    // The colleague's shifts are checked on the form, before anything is sent.
                     host.ShownPage.FindByName<DatePicker>("endDatePicker").Date = noShift;
+                    Assert.Equal("Selected Employee Don't have Shift on the Selected Date", host.ShownPage.FindByName<Label>("ToDateError").Text);
+                    Assert.False(host.ShownPage.FindByName<Button>("ButtonApply").IsEnabled);
+                }
                 else
+                {
                     host.ShownPage.FindByName<DatePicker>("startDatePicker").Date = Store.ShiftSwaps.First(s => s.EmployeeId == 3 && s.ShiftSwapId != swap.ShiftSwapId
                         && new[] { "Pending", "Approved", "CancelRequested" }.Contains(Store.CodeTitle(s.Approved))).Date;
-                Do(host, "click Apply");
-
-                Message(host, "Unable to Apply ShiftSwap", fault == "partner"
-                    ? "Sunil Verma has no shift on " + noShift.ToString("dd-MMM-yyyy", CultureInfo.InvariantCulture)
-                    : "A swap of this shift is already requested");
+                    Do(host, "click Apply");
+                    Message(host, "Unable to Apply ShiftSwap", "A swap of this shift is already requested");
+                }
                 Assert.Equal(swap.SwapTo, Store.ShiftSwaps.Single(s => s.ShiftSwapId == swap.ShiftSwapId).SwapTo);
                 Assert.IsType<ApplyShiftSwapPage>(host.ShownPage);
             }

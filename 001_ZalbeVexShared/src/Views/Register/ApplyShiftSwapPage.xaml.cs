@@ -81,8 +81,8 @@ namespace ZalbeVex.Shared.Views.Register
             HideApplyNow();
         }
         /// <summary>
-        /// Edit path. Unlike the new-request constructor, no date-changed commands are attached
-        /// here, so changing a date does not re-run the shift check. Both dates start as validated,
+        /// Edit path. As in the new-request constructor, date-changed commands are attached
+        /// here, so changing a date re-runs the shift check. Both dates start as validated,
         /// and the form as enabled, only when a swap is passed.
         /// </summary>
         public ApplyShiftSwapPage(ShiftSwap swap)
@@ -95,6 +95,14 @@ namespace ZalbeVex.Shared.Views.Register
             InitializeComponent();
             startDatePicker.MinimumDate = new DateTime(App.CurrentDateTime.Year, 01, 01);
             endDatePicker.MinimumDate = new DateTime(App.CurrentDateTime.Year, 01, 01);
+            startDatePicker.DateChanged = new Command(async () =>
+            {
+                await OnStartDateSelected();
+            });
+            endDatePicker.DateChanged = new Command(async () =>
+            {
+                await OnEndDateSelected();
+            });
             startDatePicker.NullableDate = null;
             startDatePicker.EmptyStateText = "";
             endDatePicker.NullableDate = null;
@@ -138,6 +146,8 @@ namespace ZalbeVex.Shared.Views.Register
                 }
                 if (EditPage)
                 {
+                    // The colleague's dates are loaded too, so a changed swap-to date is checked.
+                    ShiftSwapToDates = await _registerManager.GetShiftAndSwapDates(shiftswap.ShiftSwapPerson);
                     // Preselection sets SelectedItem while the pickers have no focus, so the
                     // selection handlers skip it and leave the swap's codes untouched.
                     ProjectPicker.SelectedItem = codes.Where(c => c.Category == "Project Assignation" && c.CodeId == shiftswap.ProjectCode).Select(x => x.Title + " - " + x.Data).FirstOrDefault();
@@ -184,8 +194,9 @@ namespace ZalbeVex.Shared.Views.Register
                 // first one's id is taken.
                 shiftswap.ShiftSwapPerson = allEmployees.Where(s => (s.FirstName + " " + s.LastName) == type).Select(x => x.EmployeeId).FirstOrDefault();
                 // The colleague's shift dates are reloaded on every change of colleague. A swap-to
-                // date picked earlier is not checked again.
+                // date picked earlier is checked again against them.
                 ShiftSwapToDates = await _registerManager.GetShiftAndSwapDates(shiftswap.ShiftSwapPerson);
+                ValidateDates(false);
                 endDatePicker.IsEnabled = true;
                 if (startDateValidated && endDateValidated)
                     ButtonApply.IsEnabled = true;
@@ -263,7 +274,9 @@ namespace ZalbeVex.Shared.Views.Register
         }
         public async void ButtonApplyLeave_Clicked(object sender, EventArgs e)
         {
-            // The return value is ignored, so the save runs even if the page was already busy.
+            // A tap while an earlier one is still saving is ignored, so one swap is sent.
+            if (IsBusy)
+                return;
             MarkPageBusy();
             if (await ApplyShiftSwap())
             {
