@@ -307,23 +307,12 @@ namespace ZalbeVex.Shared.Views.Register
                 // Polls once a second until the reason editor reports done. Returning false stops
                 // the timer. A rejection is sent only when a reason was entered, and an empty
                 // reason ends polling without rejecting.
+                var reasonEntered = new TaskCompletionSource<bool>();
                 Xamarin.Forms.Device.StartTimer(new TimeSpan(0, 0, 1), () =>
                 {
                     if (ReasonEditorDone)
                     {
-                        if (!string.IsNullOrEmpty(ReasonText))
-                        {
-                            int id = Convert.ToInt32((sender as Button).CommandParameter);
-
-                            if (vm.IsLeaveType)
-                            {
-                                ApproveLeave(false, id);
-                            }
-                            else
-                            {
-                                ApproveCompOff(false, id);
-                            }
-                        }
+                        reasonEntered.TrySetResult(!string.IsNullOrEmpty(ReasonText));
                         return false;
                     }
 
@@ -331,10 +320,23 @@ namespace ZalbeVex.Shared.Views.Register
 
                 });
 
+                if (await reasonEntered.Task)
+                {
+                    int id = Convert.ToInt32((sender as Button).CommandParameter);
+
+                    if (vm.IsLeaveType)
+                    {
+                        await ApproveLeave(false, id);
+                    }
+                    else
+                    {
+                        await ApproveCompOff(false, id);
+                    }
+                }
+
             }
 
-            // This runs as soon as the timer is started. The rejection itself happens later, from
-            // the timer callback.
+            // This runs after the reason editor is done and any rejection has finished.
             MarkPageFree();
         }
 
