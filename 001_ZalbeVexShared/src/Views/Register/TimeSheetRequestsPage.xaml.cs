@@ -86,7 +86,12 @@ namespace ZalbeVex.Shared.Views.Register
             base.OnAppearing();
             await EnableFilter();
             // This runs each time the page appears, including on return from the details page, so
-            // the list is rebuilt from the first page passed in.
+            // the list is built from the first page passed in only when none is loaded yet.
+            if (vm.TimeSheet != null)
+            {
+                BindingContext = vm;
+                return;
+            }
             var tsExtension = BuildData(TsViewModel, new ObservableCollection<TimeSheetExtension>());
             vm.TimeSheet = tsExtension;
             BindingContext = vm;
