@@ -42,6 +42,7 @@ namespace Portal.Gateways.Users.Core.Models
             response = EncodeProperty(Query, "Query", response);
             response = EncodeProperty(Year, "Year", response);
             response = EncodeProperty(Month, "Month", response);
+            response = EncodeProperty(EmployeeId, "EmployeeId", response);
             // ToString on a null Guid? or bool? yields an empty string, so unset filters are
             // dropped by the string overload.
             response = EncodeProperty(Status.ToString(), "Status", response);
@@ -75,14 +76,13 @@ namespace Portal.Gateways.Users.Core.Models
         }
 
         /// <summary>
-        /// Values are appended as they are, with no URL encoding, so a Query containing '&amp;' or
-        /// '=' would split into extra parameters.
+        /// Values are URL-encoded, so a Query containing '&amp;' or '=' stays a single parameter.
         /// </summary>
         private static StringBuilder EncodeProperty(string property, string propertyName, StringBuilder response)
         {
             if (string.IsNullOrEmpty(property)) return response;
             if (response.Length > 0) response.Append("&");
-            response.Append($"{propertyName}={property}");
+            response.Append($"{propertyName}={Uri.EscapeDataString(property)}");
             return response;
         }
 
