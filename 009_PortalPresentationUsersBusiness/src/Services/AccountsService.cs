@@ -4,10 +4,12 @@ using Portal.Presentation.Users.Business.Clients;
 using Portal.Shared.Core.Responses;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
+using Newtonsoft.Json.Linq;
 using Portal.Shared.Web.Serialization;
 using RestSharp;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Security.Claims;
 using System.Threading.Tasks;
 
@@ -16,6 +18,8 @@ namespace Portal.Presentation.Users.Business.Services
     public class AccountsService : IAccountsService
     {
         private IGatewayRestClient _restClient;
+        // IdentityResult's Succeeded and Errors have no public setters; this resolver fills them.
+        private static readonly JsonSerializerSettings identityResultSettings = new JsonSerializerSettings { ContractResolver = new IdentityResultPropertyResolver() };
 
         public AccountsService(IGatewayRestClient restClient)
         {
@@ -32,7 +36,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -48,7 +52,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -63,7 +67,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -79,7 +83,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -190,7 +194,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -205,7 +209,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -243,7 +247,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -288,7 +292,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -319,7 +323,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -335,7 +339,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -409,7 +413,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<List<Claim>>(response.Content);
+                var model = JArray.Parse(response.Content).Select(c => new Claim((string)((JObject)c).GetValue("Type", StringComparison.OrdinalIgnoreCase), (string)((JObject)c).GetValue("Value", StringComparison.OrdinalIgnoreCase))).ToList();
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
@@ -607,7 +611,7 @@ namespace Portal.Presentation.Users.Business.Services
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
-                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content);
+                var model = JsonConvert.DeserializeObject<IdentityResult>(response.Content, identityResultSettings);
                 return model;
             }
             catch (Exception e) { Console.WriteLine(e); throw; }
