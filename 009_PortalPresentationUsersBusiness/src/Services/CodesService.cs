@@ -32,9 +32,11 @@ namespace Portal.Presentation.Users.Business.Services
                 // The cast throws InvalidCastException if the callback delivers an IRestResponse
                 // that is not a RestResponse.
                 var response = (RestResponse)await taskCompletion.Task;
-                // The status code is not checked, so any body that arrives is parsed. A body that
+                // A response without a successful status throws before the body is parsed. A body that
                 // does not match the target type makes deserialization throw, and that exception
                 // is rethrown below.
+                if (!response.IsSuccessful)
+                    throw new InvalidOperationException($"Gateway request failed with status {(int)response.StatusCode}.", response.ErrorException);
                 var model = JsonConvert.DeserializeObject<List<Code>>(response.Content);
                 return model;
             }
