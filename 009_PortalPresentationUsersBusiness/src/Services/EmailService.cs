@@ -33,9 +33,13 @@ namespace Portal.Presentation.Users.Business.Services
                 req.AddParameter("cc", cc, ParameterType.QueryString);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
-                // The response is awaited only so the call completes in order. Its content and
-                // status are not inspected.
+                // The response is awaited so the call completes in order. Its content is not
+                // inspected; a failed request or non-success status raises an exception.
                 var response = (RestResponse)await taskCompletion.Task;
+                if (response.ErrorException != null || (int)response.StatusCode < 200 || (int)response.StatusCode > 299)
+                {
+                    throw new Exception("E-mail request failed with status " + response.StatusCode, response.ErrorException);
+                }
             }
             catch (Exception e)
             {
