@@ -862,15 +862,15 @@ namespace Portal.Presentation.Users.Business.Services
         }
 
         /// <summary>
-        /// Takes a list, but the list object itself is handed to AddUrlSegment. The segment text is
-        /// therefore whatever that value formats to, not one segment per id.
+        /// Takes a list. The ids are joined with commas into the single {ShiftId} segment, not sent
+        /// as one segment per id.
         /// </summary>
         public async Task<List<Shift>> GetShiftByShiftId(List<int> ShiftId)
         {
             try
             {
                 var req = new RestRequest(_restClient.GetPath("Users") + "Register/GetShiftByShiftId/{ShiftId}", Method.GET);
-                req.AddUrlSegment("ShiftId", ShiftId);
+                req.AddUrlSegment("ShiftId", string.Join(",", ShiftId));
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
@@ -1931,13 +1931,13 @@ namespace Portal.Presentation.Users.Business.Services
         }
 
         /// <summary>
-        /// The request is built on the Register/GetHolidayDates route and deserialized as
+        /// The request is built on the Register/GetWeeklyTimeSheet route and deserialized as
         /// TimeSheetViewModel. The route string and the result type must agree for this call to
         /// succeed.
         /// </summary>
         public async Task<TimeSheetViewModel> GetWeeklyTimeSheet(int id, string selectedDates, string location,Guid projectcode, int pageSize)
         {
-                var req = new RestRequest(_restClient.GetPath("users") + "Register/GetHolidayDates", Method.GET);
+                var req = new RestRequest(_restClient.GetPath("users") + "Register/GetWeeklyTimeSheet", Method.GET);
                 req.AddParameter("id", id, ParameterType.QueryString);
                 req.AddParameter("selectedDates", selectedDates, ParameterType.QueryString);
                 req.AddParameter("location", location, ParameterType.QueryString);
