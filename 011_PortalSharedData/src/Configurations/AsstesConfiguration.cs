@@ -26,15 +26,15 @@ namespace Portal.Shared.Data.Configurations
             entityBuilder.HasKey(a => a.AssetId);
             entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.TypeCodeId).OnDelete(DeleteBehavior.Restrict).IsRequired();
             entityBuilder.Property(p => p.SerialNo).HasMaxLength(Globals.LengthMD).IsRequired();
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.Status).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.Status).OnDelete(DeleteBehavior.Restrict).IsRequired();
             // The date and approver columns are all required, with a 50-character cap where it
             // applies.
             entityBuilder.Property(p => p.AllocatedDate).HasMaxLength(Globals.LengthMD).IsRequired();
             entityBuilder.Property(p => p.ReturnDate).HasMaxLength(Globals.LengthMD).IsRequired();
             entityBuilder.Property(p => p.AllocatedBy).HasMaxLength(Globals.LengthMD).IsRequired();
             entityBuilder.Property(p => p.ApprovedBy).HasMaxLength(Globals.LengthMD).IsRequired();
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.StatusPostCondition).OnDelete(DeleteBehavior.Restrict).IsRequired();
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.StatusPriorCondition).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.StatusPostCondition).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.StatusPriorCondition).OnDelete(DeleteBehavior.Restrict).IsRequired();
             entityBuilder.Property(p => p.Remarks).HasMaxLength(Globals.LengthMD);
             // The shared base mapping is applied last.
             base.Configure(entityBuilder);
