@@ -25,7 +25,7 @@ namespace Portal.Shared.Data.Configurations
             entityBuilder.HasKey(a => a.AttributeId);
             entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.TypeCodeId).OnDelete(DeleteBehavior.Restrict).IsRequired();
             // An attribute may carry a free-text Value instead of a code, so this key can be null.
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.ValueCodeId).OnDelete(DeleteBehavior.Restrict).IsRequired(false);
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.ValueCodeId).OnDelete(DeleteBehavior.Restrict).IsRequired(false);
             entityBuilder.Property(p => p.Value).HasMaxLength(Globals.LengthMD);
             entityBuilder.Property(p => p.Active).HasMaxLength(Globals.LengthMD);
             base.Configure(entityBuilder);
