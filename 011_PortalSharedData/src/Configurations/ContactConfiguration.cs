@@ -28,9 +28,9 @@ namespace Portal.Shared.Data.Configurations
             entityBuilder.ToTable("Contacts");
             entityBuilder.HasKey(a => a.ContactId);
             entityBuilder.Property(p => p.Name).HasMaxLength(Globals.LengthMD).IsRequired();
-            // Relationship is a foreign key into the codes through the same TypeCode navigation
-            // that TypeCodeId uses below.
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.Relationship).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            // Relationship is a foreign key into the codes, mapped without a navigation because
+            // the TypeCode navigation belongs to TypeCodeId below.
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.Relationship).OnDelete(DeleteBehavior.Restrict).IsRequired();
             entityBuilder.Property(p => p.ContactNumber).HasMaxLength(Globals.LengthMD).IsRequired();
             entityBuilder.Property(p => p.Location).HasMaxLength(Globals.LengthMD);
             entityBuilder.Property(p => p.TypeCodeId).HasMaxLength(Globals.LengthMD).IsRequired();
