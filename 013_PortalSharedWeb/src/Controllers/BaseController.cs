@@ -1,6 +1,5 @@
 using System;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.Extensions.PlatformAbstractions;
 
 namespace Portal.Shared.Web.Controllers
 {
@@ -16,7 +15,7 @@ namespace Portal.Shared.Web.Controllers
                 try
                 {
                     // Returns null on any exception, including when no request is present.
-                    return $"{Request.Host}{Request.Path}://{Request.Host}{PlatformServices.Default.Application.ApplicationBasePath.TrimEnd('/')}/";
+                    return $"{Request.Scheme}://{Request.Host}{Request.PathBase.ToString().TrimEnd('/')}/";
                 }
                 catch (Exception)
                 {
