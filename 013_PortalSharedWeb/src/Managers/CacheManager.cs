@@ -58,7 +58,7 @@ namespace Portal.Shared.Web.Managers
                 lock (Locker)
                 {
                     cacheEntry = getItemCallback();
-                    _cache.Set(cacheKey, cacheEntry, new MemoryCacheEntryOptions().SetSlidingExpiration(expirationOffset));
+                    _cache.Set(cacheKey, cacheEntry, new MemoryCacheEntryOptions().SetAbsoluteExpiration(expirationOffset));
                 }
             }
             return cacheEntry;
