@@ -11,6 +11,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Newtonsoft.Json;
 
 namespace ZalbeVex.Shared.Views.Employees
 {
@@ -66,7 +67,8 @@ namespace ZalbeVex.Shared.Views.Employees
             if (((TappedEventArgs)e).Parameter != null)
             {
                 var addressId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
-                employeesAddress = vm.BaseEmployee.EmployeesAddress.Where(a => a.AddressId == addressId).FirstOrDefault();
+                // The form binds to a copy, so edits reach the list only once they are saved.
+                employeesAddress = JsonConvert.DeserializeObject<EmployeesAddress>(JsonConvert.SerializeObject(vm.BaseEmployee.EmployeesAddress.Where(a => a.AddressId == addressId).FirstOrDefault()));
                 // States and types are matched by CodeId among the pickers' own items (a reload
                 // brings new code instances), so the pickers show the stored values when editing.
                 StatePicker.SelectedItem = StatePicker.ItemsSource.Cast<Code>().Where(c => c.CodeId == employeesAddress.State).FirstOrDefault();
@@ -232,8 +234,7 @@ namespace ZalbeVex.Shared.Views.Employees
             DataStack.IsVisible = true;
             EditStack.IsVisible = false;
             AddButton.IsVisible = true;
-            // The form is rebound to a blank address, so anything half typed is dropped and the
-            // next Edit or Add starts clean.
+            // The form is rebound to a blank address, so the next Edit or Add starts clean.
             EditStack.BindingContext = employeesAddress = new EmployeesAddress();
         }
 

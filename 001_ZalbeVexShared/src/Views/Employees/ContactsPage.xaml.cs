@@ -10,6 +10,7 @@ using Portal.Shared.Core.Models;
 using ZalbeVex.Shared.ViewModels;
 using ZalbeVex.Shared.Helper.Behaviors;
 using System.Threading.Tasks;
+using Newtonsoft.Json;
 
 namespace ZalbeVex.Shared.Views.Employees
 {
@@ -63,9 +64,9 @@ namespace ZalbeVex.Shared.Views.Employees
             if (((TappedEventArgs)e).Parameter != null)
             {
                 var contactId = Convert.ToInt32((((TappedEventArgs)e).Parameter));
-                // The edit form is bound to the contact object held in the list, so typed changes
-                // land on that item directly, before Save is pressed.
-                employeesContact = vm.BaseEmployee.EmployeesContact.Where(a => a.ContactId == contactId).FirstOrDefault();
+                // The edit form is bound to a copy of the contact held in the list, so typed
+                // changes reach the list only once they are saved.
+                employeesContact = JsonConvert.DeserializeObject<EmployeesContact>(JsonConvert.SerializeObject(vm.BaseEmployee.EmployeesContact.Where(a => a.ContactId == contactId).FirstOrDefault()));
                 // Selections are set from the full code list filtered by category. A code missing
                 // from the current list leaves its picker empty, and validation then blocks the
                 // save.
@@ -183,8 +184,7 @@ namespace ZalbeVex.Shared.Views.Employees
         }
 
         /// <summary>
-        /// The form is only hidden. Anything typed in edit mode has already changed the bound list
-        /// item and stays on screen until the next reload.
+        /// The form is only hidden. Anything typed in edit mode changed only the form's copy.
         /// </summary>
         async void Cancel_Clicked(object sender, EventArgs e)
         {

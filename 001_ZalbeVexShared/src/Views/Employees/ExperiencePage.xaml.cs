@@ -19,6 +19,7 @@ using Microcharts;
 using Portal.Gateways.Users.Core;
 using Plugin.Media;
 using Plugin.Media.Abstractions;
+using Newtonsoft.Json;
 
 namespace ZalbeVex.Shared.Views.Employees
 {
@@ -104,9 +105,9 @@ namespace ZalbeVex.Shared.Views.Employees
             if (((TappedEventArgs)e).Parameter != null)
             {
                 int experienceId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
-                // EditStack is bound to the instance held in the list, so the entries write
-                // straight into that object while the user types.
-                employeesExperience = vm.BaseEmployee.EmployeesExperience.Where(a => a.ExperienceId == experienceId).FirstOrDefault();
+                // EditStack is bound to a copy of the instance held in the list, so the entries
+                // reach the list only once they are saved.
+                employeesExperience = JsonConvert.DeserializeObject<EmployeesExperience>(JsonConvert.SerializeObject(vm.BaseEmployee.EmployeesExperience.Where(a => a.ExperienceId == experienceId).FirstOrDefault()));
                 TypePicker.SelectedItem = vm.Codes.Where(c => c.Category == "Country" && c.CodeId == employeesExperience.Country).FirstOrDefault();
                 EditStack.BindingContext = employeesExperience;
                 FromDatePicker.Date = employeesExperience.FromDate;
@@ -315,7 +316,7 @@ namespace ZalbeVex.Shared.Views.Employees
 
                             // Setting up data for the Dropdown.
                             TypePicker.ItemsSource = ddData.ToList();
-                            BindingContext = vm1;
+                            BindingContext = vm = vm1;
                             await DisplayAlert("Success", "Changes Saved Successfully", "Ok");
                         }
                     }
@@ -327,8 +328,7 @@ namespace ZalbeVex.Shared.Views.Employees
         // Data Stack Visible and Edit Stack Controls Invisible and AddButton Visible
         private async void Cancel_Clicked(object sender, EventArgs e)
         {
-            // Cancelling only swaps the views back. Edits already typed into a bound existing
-            // record stay on that in-memory object.
+            // Cancelling only swaps the views back; edits typed into the form's copy are dropped.
             DataStack.IsVisible = true;
             EditStack.IsVisible = false;
             AddButton.IsVisible = true;

@@ -12,6 +12,7 @@ using Portal.Microservices.Employees.Core.Models;
 using System.Collections.Generic;
 using Portal.Gateways.Users.Core.Models;
 using ChangeLog = Portal.Gateways.Users.Core.Models.ChangeLog;
+using Newtonsoft.Json;
 
 namespace ZalbeVex.Shared.Views.Employees
 {
@@ -68,9 +69,9 @@ namespace ZalbeVex.Shared.Views.Employees
             if(((TappedEventArgs)e).Parameter != null)
             {
                 int attributeId = Convert.ToInt32(((TappedEventArgs)e).Parameter);
-                // The edit form is bound to the record held in the view model's list, so typing in
-                // the number field changes that record before Save is pressed.
-                employeesAttribute = vm.BaseEmployee.EmployeesAttributes.Where(a => a.AttributeId == attributeId).FirstOrDefault();
+                // The edit form is bound to a copy of the record held in the view model's list, so
+                // typing in the number field changes the list only once it is saved.
+                employeesAttribute = JsonConvert.DeserializeObject<EmployeesAttributes>(JsonConvert.SerializeObject(vm.BaseEmployee.EmployeesAttributes.Where(a => a.AttributeId == attributeId).FirstOrDefault()));
                 TypePicker.SelectedItem = vm.Codes.Where(c => c.Category == "Identity" && c.CodeId == employeesAttribute.TypeCodeId).FirstOrDefault();
                 // The number entry binds to Value on this object, which is why the form is
                 // re-bound for each edit or add.

@@ -118,9 +118,8 @@ namespace ZalbeVex.Shared.Views.Employees
                             DataStack.IsVisible = true;
                             EditVisaStack.IsVisible = false;
                             AddPassportVisaButton.IsVisible = true;
-                            // This path builds a local viewModel and never assigns it to vm.
-                            // Lookups made later against vm still see the data from before this
-                            // save.
+                            // As on the add path, the reloaded data replaces vm, so later lookups
+                            // see the saved visa.
                             EmployeesViewModel personDetails = await _employeesManager.GetEmployeesDetails(App.ReportingManager, App.UserId);
                             PersonViewModel viewModel = new PersonViewModel();
                             viewModel.BaseEmployee = personDetails.Employee;
@@ -134,7 +133,7 @@ namespace ZalbeVex.Shared.Views.Employees
 
                             PassportPicker.ItemsSource = viewModel.BaseEmployee.EmployeesPassport.ToList();
 
-                            this.BindingContext = viewModel;
+                            this.BindingContext = vm = viewModel;
 
                             PassportListView.ItemsSource = GetGroupedAssignation(viewModel.BaseEmployee);
 
