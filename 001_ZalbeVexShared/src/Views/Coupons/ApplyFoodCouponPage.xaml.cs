@@ -111,6 +111,9 @@ namespace ZalbeVex.Shared.Views.Coupons
 
         public async void ButtonApplyFoodCoupon_Clicked(object sender, EventArgs e)
         {
+            // A tap while an earlier one is still applying is ignored, so one request is sent.
+            if (IsBusy)
+                return;
             MarkPageBusy();
             bool success = await ApplyFoodCoupon();
             if (success)

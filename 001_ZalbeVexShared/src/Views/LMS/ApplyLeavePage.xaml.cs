@@ -451,6 +451,9 @@ namespace ZalbeVex.Shared.Views.LMS
 
         public async void ButtonApplyLeave_Clicked(object sender, EventArgs e)
         {
+            // A tap while an earlier one is still applying is ignored, so one request is sent.
+            if (IsBusy)
+                return;
             MarkPageBusy();
             bool success = false;
             if (applyType == "Leave")
