@@ -28,7 +28,7 @@ namespace Portal.Shared.Data.Configurations
             entityBuilder.Property(p => p.Line1).HasMaxLength(Globals.LengthMD).IsRequired();
             entityBuilder.Property(p => p.Line2).HasMaxLength(Globals.LengthMD);
             entityBuilder.Property(p => p.City).HasMaxLength(Globals.LengthMD);
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.State).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.State).OnDelete(DeleteBehavior.Restrict).IsRequired();
             // Globals.LengthSM caps Zip at 10 characters.
             entityBuilder.Property(p => p.Zip).HasMaxLength(Globals.LengthSM).IsRequired();
             entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.TypeCodeId).OnDelete(DeleteBehavior.Restrict).IsRequired();

@@ -31,19 +31,19 @@ namespace Portal.Shared.Data.Configurations
             entityBuilder.Property(p => p.DateOfJoining).HasMaxLength(Globals.LengthMD).IsRequired();
             entityBuilder.Property(p => p.Active).IsRequired();
             // Category, Designation, ReportingManagerType, Department, OfficeLocation and
-            // CurrentWorkingLocation all go through the single TypeCode navigation, each required
-            // and restricted.
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.Category).OnDelete(DeleteBehavior.Restrict).IsRequired();
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.Designation).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            // CurrentWorkingLocation are each a required, restricted key into the codes, mapped
+            // without a navigation because the TypeCode navigation belongs to Band below.
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.Category).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.Designation).OnDelete(DeleteBehavior.Restrict).IsRequired();
             // ReportingManager is required as a plain column, apart from its type code.
             entityBuilder.Property(p => p.ReportingManager).HasMaxLength(Globals.LengthMD).IsRequired();
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.ReportingManagerType).OnDelete(DeleteBehavior.Restrict).IsRequired();
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.Department).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.ReportingManagerType).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.Department).OnDelete(DeleteBehavior.Restrict).IsRequired();
             entityBuilder.Property(p => p.OfficialMailId).HasMaxLength(Globals.LengthMD).IsRequired();
             entityBuilder.Property(p => p.OfficialContactNumber).HasMaxLength(Globals.LengthMD);
             entityBuilder.Property(p => p.DeskId).HasMaxLength(Globals.LengthMD);
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.OfficeLocation).OnDelete(DeleteBehavior.Restrict).IsRequired();
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.CurrentWorkingLocation).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.OfficeLocation).OnDelete(DeleteBehavior.Restrict).IsRequired();
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.CurrentWorkingLocation).OnDelete(DeleteBehavior.Restrict).IsRequired();
             // Band sets neither Restrict nor IsRequired, so EF Core decides its delete rule and
             // whether it is required.
             entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.Band);

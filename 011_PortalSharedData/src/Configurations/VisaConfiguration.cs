@@ -23,9 +23,9 @@ namespace Portal.Shared.Data.Configurations
             entityBuilder.HasKey(a => a.VisaId);
             entityBuilder.Property(p => p.VisaIssueDate).HasMaxLength(Globals.LengthMD).IsRequired(true);
             entityBuilder.Property(p => p.VisaExpiryDate).HasMaxLength(Globals.LengthMD).IsRequired(true);
-            // Country and VisaType both point at the same TypeCode navigation; Restrict blocks
-            // deleting any code still in use.
-            entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.Country).OnDelete(DeleteBehavior.Restrict).IsRequired(true);
+            // Country is a key into the codes on its own, and VisaType goes through the TypeCode
+            // navigation; Restrict blocks deleting any code still in use.
+            entityBuilder.HasOne<Code>().WithMany().HasForeignKey(c => c.Country).OnDelete(DeleteBehavior.Restrict).IsRequired(true);
             entityBuilder.HasOne(a => a.TypeCode).WithMany().HasForeignKey(c => c.VisaType).OnDelete(DeleteBehavior.Restrict).IsRequired(true);
             // Base configuration is applied after the visa mappings.
             base.Configure(entityBuilder);
