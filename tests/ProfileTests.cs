@@ -22,8 +22,8 @@ namespace Portal.Tests
 {
     public class ProfileTests : AppTest
     {
-        // The pages' icon glyphs: edit, delete, save and add.
-        private const string Edit = "\uf040", Delete = "\uf014", Save = "\uf0c7", Add = "\uf067";
+        // The pages' icon glyphs: edit, delete, save, add and cancel.
+        private const string Edit = "\uf040", Delete = "\uf014", Save = "\uf0c7", Add = "\uf067", Cancel = "\uf05e";
 
 
         private static List<T> Visible<T>(AppHost host) where T : VisualElement
@@ -171,6 +171,8 @@ namespace Portal.Tests
                 Assert.DoesNotContain(added, c => Guid.TryParse(c.NewValue, out _) || c.PropertyName.EndsWith("By"));
 
                 var last = " in row " + (Visible<ListView>(host).First().ItemsSource.Cast<object>().Count() - 1);
+                Do(host, "tap " + Edit + last, "enter " + edited + " Unsaved", "click " + Cancel);
+                Assert.DoesNotContain("\"Unsaved\"", JsonConvert.SerializeObject(Visible<ListView>(host).First().ItemsSource));
                 Do(host, "tap " + Edit + last, "enter " + edited + " Edited", "click " + Save, "answer Ok");
                 Assert.Equal("Edited", Assert.Single(Mail(host, mails, "view=" + view + "&isEdited=True")).NewValue);
 
