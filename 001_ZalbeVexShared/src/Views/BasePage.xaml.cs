@@ -39,11 +39,6 @@ namespace ZalbeVex.Shared.Views
         {
             this.filter = new FiltersModel();
             this.BaseViewModel = new BaseViewModel();
-            HtmlWebViewSource htmlsrc = new HtmlWebViewSource();
-            string gifsrc = "dsiloader.gif";
-            string style = "background-color:transparent;color:#fff;border:none;position:relative;text-align:center;";
-            string imgstyle = @"width:50px; height:50px";
-            htmlsrc.Html = "<html><body style=" + style + "><img src=" + gifsrc + " style=" + imgstyle + "/>" + "</body></html>";
             InitializeComponent();
             this.filterPopup.Hide();
             ReasonText = "";

@@ -1401,7 +1401,6 @@ namespace Portal.Presentation.Users.Business.Services
         {
             try
             {
-                var aa = JsonConvert.SerializeObject(code);
                 // The user name goes in the path and the code goes in the body.
                 var req = new RestRequest(_restClient.GetPath("Users") + "Employees/SaveCode/{userName}", Method.POST);
                 // RestSharp URL-encodes the segment value, so a user name containing '/' or spaces
