@@ -35,20 +35,20 @@ namespace Portal.Shared.Core.Helpers
                 TKey entityId = IEntityHelpers.GetEntityId<TKey>((IEntity<TKey>) entity);
                 // Numeric keys decide by sign, for example an id of 0 gives Added and an id of 42
                 // gives Modified.
-                if ((object) entityId is IConvertible)
+                if (entityId is IConvertible)
                 {
-                    int int32 = ((IConvertible) (object) entityId).ToInt32((IFormatProvider) new System.Globalization.NumberFormatInfo());
-                    entity.ObjectState = int32 > 0 ? ObjectState.Modified : ObjectState.Added;
+                    int id = ((IConvertible) entityId).ToInt32(new System.Globalization.NumberFormatInfo());
+                    entity.ObjectState = id > 0 ? ObjectState.Modified : ObjectState.Added;
                 }
-                else if ((object) entityId is IEquatable<Guid>)
+                else if (entityId is IEquatable<Guid>)
                 {
                     // A Guid key counts as new only when it equals Guid.Empty.
-                    entity.ObjectState = object.Equals((object) entityId, (object) Guid.Empty) ? ObjectState.Added : ObjectState.Modified;
+                    entity.ObjectState = object.Equals(entityId, Guid.Empty) ? ObjectState.Added : ObjectState.Modified;
                 }
                 else
                 {
                     // Any other key type is treated as existing whenever it is not null.
-                    entity.ObjectState = (object) entityId != null ? ObjectState.Modified : ObjectState.Added;
+                    entity.ObjectState = entityId != null ? ObjectState.Modified : ObjectState.Added;
                 }
             }
             // Metadata is stamped after the state is settled because stamping only happens for
@@ -84,11 +84,11 @@ namespace Portal.Shared.Core.Helpers
                 {
                     // Each property is read inside the try so that one failing getter does not
                     // stop the rest of the walk.
-                    object obj = property.GetValue((object) entity);
+                    object obj = property.GetValue(entity);
                     Type propertyType = property.PropertyType;
                     // Null values are skipped, since a null is never IEquatable<Guid> and the
                     // second test cannot pass on its own.
-                    if (obj != null || obj is IEquatable<Guid> && !object.Equals(obj, (object) Guid.Empty))
+                    if (obj != null || obj is IEquatable<Guid> && !object.Equals(obj, Guid.Empty))
                     {
                         // Single child objects go here; strings also implement IEnumerable and
                         // take the collection branch.
@@ -140,27 +140,27 @@ namespace Portal.Shared.Core.Helpers
                                 Type type = propertyType.GetGenericArguments()[0];
                                 if (type.GetTypeInfo().IsValueType || type == typeof (string))
                                     continue;
-                                foreach (object obj1 in obj as IEnumerable)
+                                foreach (object item in obj as IEnumerable)
                                 {
                                     // Guid-keyed entities in a generic collection get their state
                                     // and metadata set directly, with no deeper recursion.
-                                    if (IStatefulHelpers.IsStatefulObject(obj1) && obj1 is IEntity<Guid>)
+                                    if (IStatefulHelpers.IsStatefulObject(item) && item is IEntity<Guid>)
                                     {
-                                        Guid entityId = IEntityHelpers.GetEntityId<Guid>(obj1 as BaseEntity<Guid>);
-                                        (obj1 as BaseEntity<Guid>).ObjectState = object.Equals((object) entityId, (object) Guid.Empty) ? ObjectState.Added : ObjectState.Modified;
-                                        (obj1 as BaseEntity<Guid>).PopulateMetadata(username);
+                                        Guid entityId = IEntityHelpers.GetEntityId<Guid>(item as BaseEntity<Guid>);
+                                        (item as BaseEntity<Guid>).ObjectState = object.Equals(entityId, Guid.Empty) ? ObjectState.Added : ObjectState.Modified;
+                                        (item as BaseEntity<Guid>).PopulateMetadata(username);
                                     }
-                                    else if (IStatefulHelpers.IsStatefulButNotEntityObject(obj1))
+                                    else if (IStatefulHelpers.IsStatefulButNotEntityObject(item))
                                     {
-                                        (obj1 as BaseObject).ObjectState = entity.ObjectState;
+                                        (item as BaseObject).ObjectState = entity.ObjectState;
                                     }
-                                    else if (IStatefulHelpers.IsStatefulObject(obj1) && !(obj1 is IEntity<Guid>))
+                                    else if (IStatefulHelpers.IsStatefulObject(item) && !(item is IEntity<Guid>))
                                     {
                                         // Int-keyed entity items get their state from their own
                                         // id, like the Guid-keyed ones above.
-                                        int int32 = IEntityHelpers.GetEntityId<int>((IEntity) obj1);
-                                        (obj1 as BaseEntity).ObjectState = int32 > 0 ? ObjectState.Modified : ObjectState.Added;
-                                        (obj1 as BaseEntity).PopulateMetadata(username);
+                                        int id = IEntityHelpers.GetEntityId<int>((IEntity) item);
+                                        (item as BaseEntity).ObjectState = id > 0 ? ObjectState.Modified : ObjectState.Added;
+                                        (item as BaseEntity).PopulateMetadata(username);
                                     }
                                 }
                             }
