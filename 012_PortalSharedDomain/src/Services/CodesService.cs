@@ -109,7 +109,7 @@ namespace Portal.Shared.Domain.Services
             {
                 // Deletes by key without loading the entity, and commits without calling
                 // ApplyStateChanges.
-                _codeRepository.Delete((object)codeId);
+                _codeRepository.Delete(codeId);
                 UOW.Commit();
                 return new { Success = true, Id = codeId };
             }
