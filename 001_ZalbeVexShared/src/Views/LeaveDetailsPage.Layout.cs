@@ -5,7 +5,7 @@ namespace ZalbeVex.Shared.Views
 {
     public partial class LeaveDetailsPage : BasePage
     {
-        private Label leaveType, isLeaveType, isLeaveSummary, enaableEdit;
+        private Label leaveType, isLeaveType, isLeaveSummary, enableEdit;
         private ListView CodesList, DetailsListView;
 
         /// <summary>
@@ -31,9 +31,9 @@ namespace ZalbeVex.Shared.Views
             isLeaveSummary.SetBinding(Label.TextProperty, "IsLeaveSummary");
             layout.Children.Add(isLeaveSummary);
 
-            enaableEdit = new Label { IsVisible = false };
-            enaableEdit.SetBinding(Label.TextProperty, "IsLeaveSummary");
-            layout.Children.Add(enaableEdit);
+            enableEdit = new Label { IsVisible = false };
+            enableEdit.SetBinding(Label.TextProperty, "IsLeaveSummary");
+            layout.Children.Add(enableEdit);
 
             CodesList = new ListView { IsVisible = false };
             CodesList.SetBinding(ListView.ItemsSourceProperty, "Codes");

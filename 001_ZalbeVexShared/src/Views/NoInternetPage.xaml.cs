@@ -48,7 +48,7 @@ namespace ZalbeVex.Shared.Views
             {
                 CredentialsService = new CredentialsService();
 
-                HomePageHelper ss = new HomePageHelper();
+                HomePageHelper homeHelper = new HomePageHelper();
                 if (App.IsUserLoggedIn)
                 {
                     App.Current.MainPage = new MainPage(new HomePage());
@@ -58,7 +58,7 @@ namespace ZalbeVex.Shared.Views
                     // User data must load before the home page is built, so both awaits precede
                     // the page swap.
                     App.UserId = (await _userService.GetByEmailAsync(CredentialsService.UserName)).EmployeeId;
-                    await ss.LoadUserData(App.UserId);
+                    await homeHelper.LoadUserData(App.UserId);
 
                     App.Current.MainPage = new MainPage(new HomePage());
                 }

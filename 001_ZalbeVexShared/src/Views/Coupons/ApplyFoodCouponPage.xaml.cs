@@ -45,7 +45,7 @@ namespace ZalbeVex.Shared.Views.Coupons
 
                 // The month is matched by its full name in the current culture, e.g. "March",
                 // together with the numeric year.
-                var coupenCriteria = await _foodCouponManager.GetCouponCriteriaByMonthAndYear(App.CurrentDateTime.ToString("MMMM"), App.CurrentDateTime.Year);
+                var couponCriteria = await _foodCouponManager.GetCouponCriteriaByMonthAndYear(App.CurrentDateTime.ToString("MMMM"), App.CurrentDateTime.Year);
                 // This local shadows the coupon field. It holds every existing request for the
                 // user, and the field stays the one being filled in for submission.
                 var coupon = await _foodCouponManager.GetCouponByEmpId(App.UserId);
@@ -53,11 +53,11 @@ namespace ZalbeVex.Shared.Views.Coupons
                 bool value = false;
                 // With no criteria for the month this stays zero, so the picker gets an empty list
                 // and the page shows the blocked text.
-                int Maxlimt = 0;
-                if (coupenCriteria != null)
+                int maxLimit = 0;
+                if (couponCriteria != null)
                 {
-                    Maxlimt = coupenCriteria.MaximumAllowed;
-                    if (App.CurrentDateTime <= coupenCriteria.CouponCloseDate && App.CurrentDateTime >= coupenCriteria.CouponOpenDate)
+                    maxLimit = couponCriteria.MaximumAllowed;
+                    if (App.CurrentDateTime <= couponCriteria.CouponCloseDate && App.CurrentDateTime >= couponCriteria.CouponOpenDate)
                     {
                         // Only a request for this exact month and year counts as a repeat. The
                         // window check above is inclusive at both ends, so the open and close
@@ -68,7 +68,7 @@ namespace ZalbeVex.Shared.Views.Coupons
                 }
 
                 ObservableCollection<int> NoOFCoupons = new ObservableCollection<int>();
-                for (var i = 1; i <= Maxlimt; i++)
+                for (var i = 1; i <= maxLimit; i++)
                 {
                     NoOFCoupons.Add(i);
                 }

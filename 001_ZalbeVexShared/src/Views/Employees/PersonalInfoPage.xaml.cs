@@ -74,10 +74,9 @@ namespace ZalbeVex.Shared.Views.Employees
             var isValid = await IsValid();
             if (isValid)
             {
-                var isbusy = MarkPageBusy();
                 // MarkPageBusy returning false means another operation holds the page, so this tap
                 // does nothing.
-                if (isbusy)
+                if (MarkPageBusy())
                 {
                     try
                     {
@@ -91,14 +90,14 @@ namespace ZalbeVex.Shared.Views.Employees
                         // pickers are not bound to BaseEmployee; text fields and the date already
                         // write through their bindings. IsValid guarantees none of these casts is
                         // null.
-                        Code g = GenderPicker.SelectedItem as Code;
-                        employee.Gender = g.CodeId;
-                        Code m = MaritalStatusPicker.SelectedItem as Code;
-                        employee.MaritalStatus = m.CodeId;
-                        Code n = NationalityPicker.SelectedItem as Code;
-                        employee.Nationality = n.CodeId;
-                        Code b = BloodGroupPicker.SelectedItem as Code;
-                        employee.BloodGroup = b.CodeId;
+                        Code gender = GenderPicker.SelectedItem as Code;
+                        employee.Gender = gender.CodeId;
+                        Code maritalStatus = MaritalStatusPicker.SelectedItem as Code;
+                        employee.MaritalStatus = maritalStatus.CodeId;
+                        Code nationality = NationalityPicker.SelectedItem as Code;
+                        employee.Nationality = nationality.CodeId;
+                        Code bloodGroup = BloodGroupPicker.SelectedItem as Code;
+                        employee.BloodGroup = bloodGroup.CodeId;
 
                         // The stored copy is fetched before saving so the change log compares the
                         // old record with the edited one; fetching it after the save would yield

@@ -476,7 +476,7 @@ namespace ZalbeVex.Shared.Views.LMS
         private async System.Threading.Tasks.Task<bool> ApplyLeave()
         {
             bool success = true;
-            SingleCommandResponse pR;
+            SingleCommandResponse response;
             // Guid.Empty here means the type or duration picker was never set by the user.
             if (leave.LeaveType != Guid.Empty && leave.Duration != Guid.Empty && startDateValidated && endDateValidated)
             {
@@ -514,8 +514,8 @@ namespace ZalbeVex.Shared.Views.LMS
                         leave.ModifiedBy = App.UserId.ToString();
                         leave.Approved = pendingCodeId;
                         leave.ApprovedBy = 0;
-                        pR = await _registerManager.SaveLeave(leave);
-                        if (!pR.Success)
+                        response = await _registerManager.SaveLeave(leave);
+                        if (!response.Success)
                         {
                             await DisplayAlert("Unable to Apply Leave", "Please Try Again. If the Problem Continues, Contact Administrator.", "Ok");
                             success = false;
@@ -533,8 +533,8 @@ namespace ZalbeVex.Shared.Views.LMS
                         leave.Modified = App.CurrentDateTime;
                         leave.ModifiedBy = App.UserId.ToString();
                         leave.Approved = pendingCodeId;
-                        pR = await _registerManager.AddLeave(leave);
-                        if (!pR.Success)
+                        response = await _registerManager.AddLeave(leave);
+                        if (!response.Success)
                         {
                             await DisplayAlert("Unable to Apply Leave", "Please Try Again. If the Problem Continues, Contact Administrator.", "Ok");
                             success = false;
@@ -574,7 +574,7 @@ namespace ZalbeVex.Shared.Views.LMS
                 if (status.Success)
                 {
                     var ccMaildIds = _msSettings.GetValue<string>("CCEMailId");
-                    var pR = new SingleCommandResponse();
+                    var response = new SingleCommandResponse();
                     // Here Pending is looked up within ApprovalStatus only, fetched fresh rather
                     // than from the cached codes.
                     Guid pendingCodeId = (await _codesManager.GetByCategory("ApprovalStatus")).Where(x => x.Title == "Pending").Select(x => x.CodeId).FirstOrDefault();
@@ -588,8 +588,8 @@ namespace ZalbeVex.Shared.Views.LMS
                     {
                         compoff.ApprovedBy = 0;
                         compoff.ObjectState = Portal.Shared.Core.Enums.ObjectState.Modified;
-                        pR = await _registerManager.SaveCompOff(compoff);
-                        if (!pR.Success)
+                        response = await _registerManager.SaveCompOff(compoff);
+                        if (!response.Success)
                         {
                             await DisplayAlert("Unable to Apply CompOff", "Please Try Again. If the Problem Continues, Contact Administrator.", "Ok");
                             success = false;
@@ -605,8 +605,8 @@ namespace ZalbeVex.Shared.Views.LMS
                         compoff.CreatedBy = App.UserId.ToString();
                         compoff.ObjectState = Portal.Shared.Core.Enums.ObjectState.Added;
 
-                        pR = await _registerManager.AddCompOff(compoff);
-                        if (!pR.Success)
+                        response = await _registerManager.AddCompOff(compoff);
+                        if (!response.Success)
                         {
                             await DisplayAlert("Unable to Apply CompOff", "Please Try Again. If the Problem Continues, Contact Administrator.", "Ok");
                             success = false;

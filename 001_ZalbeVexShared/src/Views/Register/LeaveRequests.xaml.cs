@@ -85,7 +85,7 @@ namespace ZalbeVex.Shared.Views.Register
 
                     if ((e.Item as CompOff).CompOffId == vm.CompOffs[vm.CompOffs.Count - 1].CompOffId)
                     {
-                        await LoadMorePendngCompOffs(leaveType.Text);
+                        await LoadMorePendingCompOffs(leaveType.Text);
                     }
                 };
             }
@@ -122,7 +122,7 @@ namespace ZalbeVex.Shared.Views.Register
             }
         }
 
-        private async Task LoadMorePendngCompOffs(string leaveType)
+        private async Task LoadMorePendingCompOffs(string leaveType)
         {
             if (vm.HasNext)
             {
@@ -347,8 +347,8 @@ namespace ZalbeVex.Shared.Views.Register
 
             // The full list is fetched and searched by id. If no row matches, FirstOrDefault
             // yields null.
-            var leave1 = await _registerManager.GetAllLeave();
-            var leave = leave1.Where(x => x.LeavesId == leaveId).FirstOrDefault();
+            var leaves = await _registerManager.GetAllLeave();
+            var leave = leaves.Where(x => x.LeavesId == leaveId).FirstOrDefault();
             if (!approve)
                 leave.ApprovalRemarks = ReasonText;
 
@@ -385,8 +385,8 @@ namespace ZalbeVex.Shared.Views.Register
         {
             MarkPageBusy();
 
-            var leave1 = await _registerManager.GetAllCompOff();
-            var leave = leave1.Where(x => x.CompOffId == leaveId).FirstOrDefault();
+            var compOffs = await _registerManager.GetAllCompOff();
+            var leave = compOffs.Where(x => x.CompOffId == leaveId).FirstOrDefault();
             if (!approve)
                 leave.Remarks = ReasonText;
 

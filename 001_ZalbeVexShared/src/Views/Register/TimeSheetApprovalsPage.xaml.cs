@@ -91,9 +91,9 @@ namespace ZalbeVex.Shared.Views.Register
             ts.EmployeeName = employee.FirstName + " " + employee.LastName;
             ts.Status = codesList.Where(c => c.CodeId == t.Approved).Select(s => s.Title).FirstOrDefault();
             var profileImageCodeId = codesList.Where(c => c.Category == "ProfileImage").Select(s => s.CodeId).FirstOrDefault();
-            var emPro = employee.EmployeesMedia.Where(x => x.TypeCodeId == profileImageCodeId && x.EmployeeId == employee.EmployeeId).Select(m => m.Url).FirstOrDefault();
+            var profileImageUrl = employee.EmployeesMedia.Where(x => x.TypeCodeId == profileImageCodeId && x.EmployeeId == employee.EmployeeId).Select(m => m.Url).FirstOrDefault();
             // A null or empty media URL falls back to a bundled image chosen by App.Gender.
-            ts.ProfileImage = (emPro == null || emPro == "") ? ((App.Gender == "Male") ? "img_Male.jpg" : "img_FeMale.jpg") : emPro;
+            ts.ProfileImage = (profileImageUrl == null || profileImageUrl == "") ? ((App.Gender == "Male") ? "img_Male.jpg" : "img_FeMale.jpg") : profileImageUrl;
             ts.Project = codesList.Where(c => c.CodeId == t.ProjectCode).Select(s => s.Data).FirstOrDefault();
             // The month name follows the current culture, e.g. month 3 gives "March" under an
             // English culture.
