@@ -54,6 +54,16 @@ namespace Portal.Tests
             return JsonConvert.DeserializeObject<List<ChangeLog>>(mail.Body);
         }
 
+        /// <summary>
+        /// Opens a section of My Profile: its page comes once the employee's details have come from
+        /// the gateway.
+        /// </summary>
+        private static void OpenSection(AppHost host, int section)
+        {
+            Do(host, "menu My Profile", "row " + section);
+            Assert.True(host.RunUntil(() => !(host.ShownPage is MyProfile)), "shown: " + host.ShownPage?.GetType().Name);
+        }
+
         [Fact]
         public void AManagerSeesTheReporteesAndOpensAMembersProfile()
         {
@@ -137,13 +147,15 @@ namespace Portal.Tests
             using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
                 var mails = Store.Mails.Count;
-                Do(host, "menu My Profile", "row 0", "click " + Edit, "pick MaritalStatusPicker Married", "click " + Save);
+                OpenSection(host, 0);
+                Do(host, "click " + Edit, "pick MaritalStatusPicker Married", "click " + Save);
 
                 Assert.Equal("Success", Alert(host));
                 var change = Assert.Single(Mail(host, mails, "EmailUpdates?employeeId=4&view=Profile&isEdited=True"));
                 Assert.Equal(("MaritalStatus", "Single", "Married"), (change.PropertyName, change.OldValue, change.NewValue));
 
-                Do(host, "answer Ok", "menu My Profile", "row 0");
+                Do(host, "answer Ok");
+                OpenSection(host, 0);
                 var picker = host.ShownPage.FindByName<Picker>("MaritalStatusPicker");
                 Assert.Equal("Married", picker.Items[picker.SelectedIndex]);
             }
@@ -162,7 +174,8 @@ namespace Portal.Tests
                 var rows = (IList)typeof(BaseEmployee).GetProperty(property).GetValue(Store.Employee(3));
                 var count = rows.Count;
                 var mails = Store.Mails.Count;
-                var open = section == 7 ? new[] { "menu My Profile", "row 7", "tab 1" } : new[] { "menu My Profile", "row " + section };
+                var open = section == 7 ? new[] { "tab 1" } : new string[0];
+                OpenSection(host, section);
                 Do(host, open);
                 Do(host, fill.Prepend("click AddButton").Append("click " + Save).Append("answer Ok").ToArray());
 
@@ -176,6 +189,7 @@ namespace Portal.Tests
                 Do(host, "tap " + Edit + last, "enter " + edited + " Edited", "click " + Save, "answer Ok");
                 Assert.Equal("Edited", Assert.Single(Mail(host, mails, "view=" + view + "&isEdited=True")).NewValue);
 
+                OpenSection(host, section);
                 Do(host, open);
                 Assert.Contains("\"Edited\"", JsonConvert.SerializeObject(Visible<ListView>(host).First().ItemsSource));
                 Do(host, "tap " + Delete + last, "answer Yes", "answer Ok");
@@ -191,7 +205,8 @@ namespace Portal.Tests
             using (var host = SignedIn("ravi@example.com", "Ravi#1"))
             {
                 var mails = Store.Mails.Count;
-                Do(host, "menu My Profile", "row 7", "click " + Add, "answer Passport");
+                OpenSection(host, 7);
+                Do(host, "click " + Add, "answer Passport");
                 Do(host, "enter #0 P7654321", "pick #1 2020-01-01", "pick #2 2030-01-01", "click " + Save, "answer Ok", "click " + Add, "answer Visa");
                 Do(host, "pick #0 P7654321", "pick #1 United States", "pick #2 Work Visa", "pick #3 2024-01-01", "pick #4 2026-12-31", "click " + Save, "answer Ok");
 
@@ -223,7 +238,8 @@ namespace Portal.Tests
             using (var host = SignedIn("ravi@example.com", "Ravi#1"))
             {
                 var mails = Store.Mails.Count;
-                Do(host, new[] { "menu My Profile", "row " + section }.Concat(open).Append("click " + Save).ToArray());
+                OpenSection(host, section);
+                Do(host, open.Append("click " + Save).ToArray());
 
                 Assert.True(Visible<CustomEntry>(host)[0].IsBorderErrorVisible);
                 Assert.Empty(host.Alerts);
