@@ -241,7 +241,7 @@ namespace Portal.Tests
                 OpenSection(host, section);
                 Do(host, open.Append("click " + Save).ToArray());
 
-                Assert.True(Visible<CustomEntry>(host)[0].IsBorderErrorVisible);
+                Assert.True(host.RunUntil(() => Visible<CustomEntry>(host)[0].IsBorderErrorVisible));
                 Assert.Empty(host.Alerts);
                 Assert.Equal(mails, Store.Mails.Count);
             }

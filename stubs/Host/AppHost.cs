@@ -3,6 +3,7 @@
 // action sheets and prompts the app shows, for whoever drives it to answer.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics.Metrics;
 using System.Linq;
 using System.Threading;
 using Xamarin.Forms;
@@ -13,6 +14,22 @@ namespace ZalbeVex.Host
     public class AppHost : IDisposable
     {
         private readonly SynchronizationContext _previous = SynchronizationContext.Current;
+        private static long _requests;
+        private static readonly MeterListener Requests = new MeterListener
+        {
+            InstrumentPublished = (instrument, listener) =>
+            {
+                if (instrument.Meter.Name == "System.Net.Http" && instrument.Name == "http.client.active_requests")
+                    listener.EnableMeasurementEvents(instrument);
+            }
+        };
+
+        static AppHost()
+        {
+            // The HTTP requests under way, which System.Net.Http counts up and down as they start and end.
+            Requests.SetMeasurementEventCallback<long>((instrument, change, tags, state) => Interlocked.Add(ref _requests, change));
+            Requests.Start();
+        }
 
         public AppHost()
         {
@@ -66,12 +83,13 @@ namespace ZalbeVex.Host
         }
 
         /// <summary>
-        /// Runs the main thread until nothing has been queued for quietMs (at most timeoutMs).
+        /// Runs the main thread until nothing has been queued for quietMs and no HTTP request is
+        /// under way, as the app waits for the gateway's answer (at most timeoutMs).
         /// </summary>
         public void RunUntilIdle(int quietMs = 300, int timeoutMs = 10000)
         {
             var end = DateTime.UtcNow.AddMilliseconds(timeoutMs);
-            while (DateTime.UtcNow < end && MainThread.RunOne(TimeSpan.FromMilliseconds(quietMs)))
+            while (DateTime.UtcNow < end && (MainThread.RunOne(TimeSpan.FromMilliseconds(quietMs)) || Interlocked.Read(ref _requests) > 0))
                 Track();
             Track();
         }
