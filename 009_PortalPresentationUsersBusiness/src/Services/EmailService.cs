@@ -36,7 +36,7 @@ namespace Portal.Presentation.Users.Business.Services
                 // The response is awaited so the call completes in order. Its content is not
                 // inspected; a failed request or non-success status raises an exception.
                 var response = (RestResponse)await taskCompletion.Task;
-                if (response.ErrorException != null || (int)response.StatusCode < 200 || (int)response.StatusCode > 299)
+                if (!response.IsSuccessful)
                 {
                     throw new Exception("E-mail request failed with status " + response.StatusCode, response.ErrorException);
                 }

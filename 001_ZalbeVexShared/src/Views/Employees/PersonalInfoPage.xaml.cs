@@ -74,8 +74,8 @@ namespace ZalbeVex.Shared.Views.Employees
             var isValid = await IsValid();
             if (isValid)
             {
-                // MarkPageBusy returning false means another operation holds the page, so this tap
-                // does nothing.
+                // MarkPageBusy returns false while the device is offline, so this tap does nothing
+                // then.
                 if (MarkPageBusy())
                 {
                     try
