@@ -31,8 +31,8 @@ namespace Portal.Presentation.Users.Business.Services
             try
             {
                 var req = new RestRequest(_restClient.GetPath("users") + "Accounts/AddRoleToUser", Method.POST);
-                req.AddParameter("application/json", JsonConvert.SerializeObject(user), ParameterType.RequestBody);
-                req.AddParameter("application/json", JsonConvert.SerializeObject(role), ParameterType.RequestBody);
+                // A request carries one body, so the user and the role go in it together.
+                req.AddParameter("application/json", JsonConvert.SerializeObject(new { user, role }), ParameterType.RequestBody);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
@@ -78,8 +78,8 @@ namespace Portal.Presentation.Users.Business.Services
             try
             {
                 var req = new RestRequest(_restClient.GetPath("users") + "Accounts/AddUserWithPassword", Method.POST);
-                req.AddParameter("application/json", JsonConvert.SerializeObject(user), ParameterType.RequestBody);
-                req.AddParameter("password", password, ParameterType.QueryString);
+                // The password goes in the body with the user, never in the URL.
+                req.AddParameter("application/json", JsonConvert.SerializeObject(new { user, password }), ParameterType.RequestBody);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
@@ -462,9 +462,9 @@ namespace Portal.Presentation.Users.Business.Services
         {
             try
             {
-                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/GetUserSignInWithPassword", Method.GET);
-                req.AddParameter("application/json", JsonConvert.SerializeObject(user), ParameterType.RequestBody);
-                req.AddParameter("password", password);
+                // A GET sends no body, so the user and the password are posted together.
+                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/GetUserSignInWithPassword", Method.POST);
+                req.AddParameter("application/json", JsonConvert.SerializeObject(new { user, password }), ParameterType.RequestBody);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
@@ -478,7 +478,8 @@ namespace Portal.Presentation.Users.Business.Services
         {
             try
             {
-                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/GetUserSignInWithUserIdPassword", Method.GET);
+                // Posted, so the credentials travel in the form body rather than the URL.
+                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/GetUserSignInWithUserIdPassword", Method.POST);
                 req.AddParameter("userName", userName);
                 req.AddParameter("password", password);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
@@ -494,7 +495,8 @@ namespace Portal.Presentation.Users.Business.Services
         {
             try
             {
-                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/CheckUserWithUserIdPassword", Method.GET);
+                // Posted, so the credentials travel in the form body rather than the URL.
+                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/CheckUserWithUserIdPassword", Method.POST);
                 req.AddParameter("userName", userName);
                 req.AddParameter("password", password);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
@@ -523,9 +525,9 @@ namespace Portal.Presentation.Users.Business.Services
         {
             try
             {
-                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/AddPassword", Method.GET);
-                req.AddParameter("application/json", JsonConvert.SerializeObject(user), ParameterType.RequestBody);
-                req.AddParameter("password", password);
+                // A GET sends no body, so the user and the password are posted together.
+                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/AddPassword", Method.POST);
+                req.AddParameter("application/json", JsonConvert.SerializeObject(new { user, password }), ParameterType.RequestBody);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;
@@ -587,7 +589,8 @@ namespace Portal.Presentation.Users.Business.Services
         {
             try
             {
-                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/GetPermissionsByUser", Method.GET);
+                // A GET sends no body, so the user is posted.
+                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/GetPermissionsByUser", Method.POST);
                 req.AddParameter("application/json", JsonConvert.SerializeObject(user), ParameterType.RequestBody);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
@@ -604,10 +607,12 @@ namespace Portal.Presentation.Users.Business.Services
 
             try
             {
-                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/ResetPassword", Method.GET);
-                req.AddParameter("userId", userId, ParameterType.QueryString);
-                req.AddParameter("code", code, ParameterType.QueryString);
-                req.AddParameter("newPassword", newPassword, ParameterType.QueryString);
+                // Posted, so the reset code and the new password travel in the form body rather
+                // than the URL.
+                var req = new RestRequest(_restClient.GetPath("users") + "Accounts/ResetPassword", Method.POST);
+                req.AddParameter("userId", userId);
+                req.AddParameter("code", code);
+                req.AddParameter("newPassword", newPassword);
                 var taskCompletion = new TaskCompletionSource<IRestResponse>();
                 var handle = _restClient.ExecuteAsync(req, r => taskCompletion.SetResult(r));
                 var response = (RestResponse)await taskCompletion.Task;

@@ -21,7 +21,8 @@ namespace Portal.Presentation.Users.Business.Services
         {
             try
             {
-                var req = new RestRequest(_restClient.GetPath("users")+ "OAuth/LDAPAuthentication", Method.GET);
+                // Posted, so the domain password travels in the form body rather than the URL.
+                var req = new RestRequest(_restClient.GetPath("users")+ "OAuth/LDAPAuthentication", Method.POST);
                 req.AddParameter("domain", domain);
                 req.AddParameter("userName", userName);
                 req.AddParameter("password", password);

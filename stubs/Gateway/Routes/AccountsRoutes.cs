@@ -14,11 +14,16 @@ namespace Gateway.Routes
     {
         public static void Map(IEndpointRouteBuilder routes, Store store)
         {
-            // A bare true/false: whether a user of that user name (or e-mail) has that password.
-            routes.MapGet("Accounts/CheckUserWithUserIdPassword", (HttpRequest request) => store.Reply(() =>
-                store.Users.Exists(u => (string.Equals(u.User.UserName, request.Text("userName"), StringComparison.OrdinalIgnoreCase)
-                        || string.Equals(u.User.Email, request.Text("userName"), StringComparison.OrdinalIgnoreCase))
-                    && u.Password == request.Text("password"))));
+            // ⟨form: userName, password⟩ A bare true/false: whether a user of that user name (or
+            // e-mail) has that password.
+            routes.MapPost("Accounts/CheckUserWithUserIdPassword", async (HttpRequest request) =>
+            {
+                var form = await request.ReadFormAsync();
+                return store.Reply(() =>
+                    store.Users.Exists(u => (string.Equals(u.User.UserName, form["userName"], StringComparison.OrdinalIgnoreCase)
+                            || string.Equals(u.User.Email, form["userName"], StringComparison.OrdinalIgnoreCase))
+                        && u.Password == form["password"]));
+            });
         }
     }
 }
