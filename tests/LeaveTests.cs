@@ -66,6 +66,49 @@ namespace Portal.Tests
         }
 
         [Fact]
+        public void AFilterClearedOnALeaveListShowsItsOwnRowsAgain()
+        {
+            using (var host = SignedIn("priya@example.com", "Priya#1"))
+            {
+                Dashboard(host);
+                Do(host, "tap Work From Home");
+                Shows<LeaveDetailsPage>(host);
+
+                Do(host, "click Filter", "pick Select Status Pending", "click Apply Filter", "click Filter", "click Clear Filter");
+
+                Assert.Equal(Store.Leaves.Count(l => l.EmployeeId == Priya && Store.CodeTitle(l.LeaveType) == "Work From Home"), Rows(host).OfType<Leaves>().Count());
+            }
+        }
+
+        /// <summary>
+        /// Comp-offs past the second page (added ones, cancelled, a year back) are loaded too.
+        /// </summary>
+        [Fact]
+        public void TheCompOffListLoadsPageAfterPage()
+        {
+            var added = Enumerable.Range(0, 21).Select(i => Add(Store.CompOffs, new CompOff { CompOffId = Gateway.Store.NextId(Store.CompOffs, c => c.CompOffId), EmployeeId = Priya, ReportingManager = 2,
+                FromDate = new DateTime(DateTime.Today.Year - 1, 1, 1).AddDays(i), ToDate = new DateTime(DateTime.Today.Year - 1, 1, 1).AddDays(i), Days = 1, Approved = Store.Status("Cancelled") })).ToList();
+            try
+            {
+                using (var host = SignedIn("priya@example.com", "Priya#1"))
+                {
+                    Dashboard(host);
+                    Do(host, "tap Comp Off");
+                    Shows<LeaveDetailsPage>(host);
+
+                    Do(host, "scroll", "scroll");
+
+                    Assert.Equal(Store.CompOffs.Count(c => c.EmployeeId == Priya), Rows(host).Count);
+                }
+            }
+            finally
+            {
+                lock (Store.Lock)
+                    Store.CompOffs.RemoveAll(added.Contains);
+            }
+        }
+
+        [Fact]
         public void CancellingLeavesCancelsAPendingOneAndAsksToCancelAnApprovedOne()
         {
             using (var host = SignedIn("priya@example.com", "Priya#1"))
@@ -111,12 +154,22 @@ namespace Portal.Tests
             }
         }
 
-        [Fact]
-        public void EditingALeaveMovesItToTheNewDays()
+        /// <summary>
+        /// A pending leave, or a pending regional holiday (its date not picked again), moved with
+        /// the date pickers.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void EditingALeaveMovesItToTheNewDays(bool regionalHoliday)
         {
             using (var host = SignedIn("priya@example.com", "Priya#1"))
             {
-                var id = Store.Leaves.First(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Pending").LeavesId;
+                var holiday = Store.HolidaysAt("India").First(h => h.Type == "Regional Holiday" && h.Date.Year == DateTime.Today.Year).Date;
+                var id = regionalHoliday
+                    ? Add(Store.Leaves, new Leaves { LeavesId = Gateway.Store.NextId(Store.Leaves, l => l.LeavesId), EmployeeId = Priya, ReportingManager = 2, FromDate = holiday, ToDate = holiday, Days = 1, Reason = "Festival",
+                        LeaveType = Store.CodeId("Leave Type", "Regional Holiday"), Duration = Store.CodeId("Duration", "Full Day"), Approved = Store.Status("Pending") }).LeavesId
+                    : Store.Leaves.First(l => l.EmployeeId == Priya && Store.CodeTitle(l.Approved) == "Pending").LeavesId;
                 var day = FreeDays(DayOfWeek.Monday, 0);
                 Dashboard(host);
                 Do(host, "tap Pending");
@@ -241,6 +294,12 @@ namespace Portal.Tests
                     : day == "Monday" ? FreeDays(DayOfWeek.Monday, 0)
                     : Enumerable.Range(1, 300).Select(i => new DateTime(today.Year, 1, 1).AddDays(i)).First(d => d != today && !Store.Shifts.Any(s => s.EmployeeId == 3 && s.Date.Date == d));
                 ApplyNow(host, type);
+                if (day == "next year")
+                {
+                    // First a valid request, which enables Apply.
+                    Dates(host, FreeDays(DayOfWeek.Monday, 0), FreeDays(DayOfWeek.Monday, 0));
+                    Do(host, "enter ReasonText Family function");
+                }
                 host.ShownPage.FindByName<DatePicker>("startDatePicker").Date = date;
                 host.RunUntilIdle(100);
 

@@ -193,7 +193,10 @@ namespace ZalbeVex.Shared.Views
             this.HideFilterPopup();
             await base.ClearFilterTapped(sender, args);
             this.MarkPageBusy();
-            vm = new DashboardDetailViewModel();
+            // As in ApplyFilterTapped, only the collections are replaced: the view model keeps
+            // the list's kind, its codes and the edit flags.
+            vm.Leaves = new System.Collections.ObjectModel.ObservableCollection<Leaves>();
+            vm.CompOffs = new System.Collections.ObjectModel.ObservableCollection<CompOff>();
             vm.PageNumber = vm.PageNumber = 1;
             if (leaveType.Text == "LeaveSummary")
             {
@@ -251,12 +254,13 @@ namespace ZalbeVex.Shared.Views
                 vm.CompOffs = vm.CompOffs == null ? new System.Collections.ObjectModel.ObservableCollection<Portal.Microservices.Register.Core.Models.CompOff>() : vm.CompOffs;
                 Result.CompOffs.ToList().ForEach(a => { vm.CompOffs.Add(a); });
             }
-            if (Result.Leaves.HasNextPage)
+            // The paging figures are those of the list shown, leaves or comp-offs.
+            if (vm.IsLeaveType ? Result.Leaves.HasNextPage : Result.CompOffs.HasNextPage)
                 vm.HasNext = true;
             else
                 vm.HasNext = false;
 
-            if (Result.Leaves.HasPreviousPage)
+            if (vm.IsLeaveType ? Result.Leaves.HasPreviousPage : Result.CompOffs.HasPreviousPage)
                 vm.HasPrevious = true;
             else
                 vm.HasPrevious = false;

@@ -278,11 +278,13 @@ namespace ZalbeVex.Shared.Views.LMS
         private async System.Threading.Tasks.Task OnStartDateSelected()
         {
             // Holidays are loaded for the current year only. A date outside it shows the error,
-            // but the validated flags and the Apply button keep their previous state.
+            // and the start no longer counts as validated, so Apply is disabled.
             if (startDatePicker.Date.Year != App.CurrentDateTime.Year)
             {
                 FromDateError.Text = "Date Range Should be within the current Year";
                 FromDateError.IsVisible = true;
+                startDateValidated = false;
+                enableApply();
             }
             else
             {
@@ -480,9 +482,10 @@ namespace ZalbeVex.Shared.Views.LMS
             // Guid.Empty here means the type or duration picker was never set by the user.
             if (leave.LeaveType != Guid.Empty && leave.Duration != Guid.Empty && startDateValidated && endDateValidated)
             {
-                // For a regional holiday, the date is read from RHDatePicker rather than the date
-                // pickers. From and To are the same single day.
-                if ((string)LeaveTypePicker.SelectedItem == "Regional Holiday")
+                // For a regional holiday picked on this form, the date is read from RHDatePicker
+                // rather than the date pickers. From and To are the same single day. An edited
+                // regional holiday whose date was not picked again keeps the dates it shows.
+                if ((string)LeaveTypePicker.SelectedItem == "Regional Holiday" && RHDatePicker.SelectedItem != null)
                 {
                     leave.FromDate = DateTime.ParseExact(RHDatePicker.SelectedItem.ToString(), "dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
                     leave.ToDate = DateTime.ParseExact(RHDatePicker.SelectedItem.ToString(), "dd-MMM-yyyy", System.Globalization.CultureInfo.InvariantCulture);
@@ -626,6 +629,7 @@ namespace ZalbeVex.Shared.Views.LMS
             else
             {
                 await DisplayAlert("Unable to Apply CompOff", "Please verify the Dates", "Ok");
+                success = false;
             }
             return success;
         }
