@@ -217,7 +217,13 @@ namespace Portal.Tests
                 var change = Assert.Single(Mail(host, mails, "EmailUpdates?employeeId=3&view=Visa&isEdited=True"));
                 Assert.Equal(("Work Visa", "Business Visa"), (change.OldValue, change.NewValue));
 
-                Do(host, "tap " + Delete + " in row 0.0", "answer Yes", "answer Ok");
+                // With a second visa, the one left after a delete is edited from the fresh data.
+                Do(host, "click " + Add, "answer Visa", "pick #0 P7654321", "pick #1 United States", "pick #2 Work Visa", "pick #3 2024-01-01", "pick #4 2026-12-31", "click " + Save, "answer Ok");
+                Do(host, "tap " + Delete + " in row 0.0", "answer Yes", "answer Ok", "tap " + Edit + " in row 0.0");
+                Assert.Equal(3, Visible<Picker>(host).Count(picker => picker.SelectedIndex != -1));
+                Do(host, "click " + Save);
+                Assert.Equal("Success", Alert(host));
+                Do(host, "answer Ok", "tap " + Delete + " in row 0.0", "answer Yes", "answer Ok");
                 Assert.Empty(((ITemplatedItemsView<Cell>)Visible<ListView>(host).First()).TemplatedItems.GetGroup(0));
                 Do(host, "tap " + Delete + " in row 0", "answer Yes", "answer Ok");
 

@@ -187,8 +187,8 @@ namespace ZalbeVex.Shared.Views.Employees
                             DataStack.IsVisible = true;
                             EditVisaStack.IsVisible = false;
                             AddPassportVisaButton.IsVisible = true;
-                            // After a delete, the pickers, BindingContext and list are reloaded,
-                            // but vm is not replaced.
+                            // After a delete, the pickers, vm, BindingContext and list are
+                            // reloaded, so later edits and deletes look records up in fresh data.
                             EmployeesViewModel personDetails = await _employeesManager.GetEmployeesDetails(App.ReportingManager, App.UserId);
                             PersonViewModel viewModel = new PersonViewModel();
                             viewModel.BaseEmployee = personDetails.Employee;
@@ -202,7 +202,7 @@ namespace ZalbeVex.Shared.Views.Employees
 
                             PassportPicker.ItemsSource = viewModel.BaseEmployee.EmployeesPassport.ToList();
 
-                            this.BindingContext = viewModel;
+                            this.BindingContext = vm = viewModel;
                             PassportListView.ItemsSource = GetGroupedAssignation(viewModel.BaseEmployee);
                             await DisplayAlert("Success", "Deleted the Record Successfully", "Ok");
                         }

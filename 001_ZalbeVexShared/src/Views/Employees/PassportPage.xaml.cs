@@ -281,7 +281,7 @@ namespace ZalbeVex.Shared.Views.Employees
 						var visa = Enumerable.ToList(Enumerable.Where(v.Codes, (Portal.Shared.Core.Models.Code c) => c.Category == "Visa"));
 						TypePicker.ItemsSource = visa;
 						PassportPicker.ItemsSource = Enumerable.ToList(v.BaseEmployee.EmployeesPassport);
-						this.BindingContext = v;
+						this.BindingContext = vm = v;
 						PassportListView.ItemsSource = GetGroupedAssignation(v.BaseEmployee);
 						await DisplayAlert("Success", "Deleted the Record Successfully", "Ok");
 					}
