@@ -368,8 +368,8 @@ namespace ZalbeVex.Shared.Views.Register
 
         private async Task<bool> ApplyTimeSheet(bool submit)
         {
-            // The result is always true; the success message depends on the manager call not
-            // throwing.
+            // The result is true only when the gateway answers with the week's rows; an answer
+            // without them, or a call that throws, counts as a failure.
             var success = true;
             var userId = App.UserId;
             var geoLocation = App.GeoLocation;
@@ -378,7 +378,14 @@ namespace ZalbeVex.Shared.Views.Register
             // Reads the copy address from the LeaveConfiguration section, using
             // "LeaveConfiguration" as the default value when the key is absent.
             var cc = _msSettings.GetValue<string>("CCEMailId", "LeaveConfiguration");
-            await _registerManager.ApplyTimeSheet(timeSheets, projectCode, submit, geoLocation, userId, pageSize, WeekendDate, sendMail, cc);
+            try
+            {
+                success = await _registerManager.ApplyTimeSheet(timeSheets, projectCode, submit, geoLocation, userId, pageSize, WeekendDate, sendMail, cc) != null;
+            }
+            catch (Exception)
+            {
+                success = false;
+            }
 
             return success;
         }
