@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using Portal.Microservices.Employees.Core.Models;
+using Portal.Microservices.FoodCoupon.Core.Models;
 using Portal.Shared.Core.Enums;
 using Portal.Shared.Core.Helpers;
+using Portal.Shared.Core.Models;
 using Xunit;
 
 namespace Portal.Tests
@@ -38,6 +40,38 @@ namespace Portal.Tests
 
             Assert.Equal((ObjectState.Modified, null, "hr"), (known.ObjectState, known.CreatedBy, known.ModifiedBy));
             Assert.Equal((ObjectState.Deleted, null), (deleted.ObjectState, deleted.ModifiedBy));
+        }
+
+        [Fact]
+        public void ANewCouponOfAKnownEmployeeIsAddedWithItsNewTypeCode()
+        {
+            var typeCode = new Code();
+            var coupon = new Coupon { EmployeeId = 4, TypeCode = typeCode };
+
+            coupon.SetObjectState("hr");
+
+            Assert.Equal((ObjectState.Added, 4), (coupon.ObjectState, coupon.EmployeeId));
+            Assert.Equal((ObjectState.Added, "hr"), (typeCode.ObjectState, typeCode.CreatedBy));
+        }
+
+        [Fact]
+        public void AChildPointingBackToItsParentEndsTheWalk()
+        {
+            var parent = new Node();
+            var child = new Node { Parent = parent };
+            parent.Child = child;
+
+            parent.SetObjectState("hr");
+
+            Assert.Equal((ObjectState.Added, ObjectState.Added, "hr"), (parent.ObjectState, child.ObjectState, child.CreatedBy));
+        }
+
+        private class Node : BaseEntity
+        {
+            public int NodeId { get; set; }
+            public Node Parent { get; set; }
+            public Node Child { get; set; }
+            protected override int _EntityId { get => NodeId; set => NodeId = value; }
         }
     }
 }

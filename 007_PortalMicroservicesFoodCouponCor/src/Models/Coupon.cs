@@ -31,12 +31,11 @@ namespace Portal.Microservices.FoodCoupon.Core.Models{
         public int EmployeeId { get; set; }
         
         /// <summary>
-        /// The base entity id reads and writes EmployeeId here, not CouponId, so assigning it
-        /// changes the owning employee.
+        /// The base entity id is the coupon's own key, as CouponCriteria's is.
         /// </summary>
         protected override int _EntityId { 
-            get=> EmployeeId; 
-            set=> EmployeeId=value;
+            get=> CouponId; 
+            set=> CouponId=value;
         }
         #endregion
 

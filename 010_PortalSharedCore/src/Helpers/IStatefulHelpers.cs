@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Portal.Shared.Core.Enums;
@@ -13,6 +14,13 @@ namespace Portal.Shared.Core.Helpers
     /// </summary>
     public static class IStatefulHelpers
     {
+        /// <summary>
+        /// The entities whose graph is being walked on this thread, so a child's navigation back
+        /// to its parent does not walk the parent again.
+        /// </summary>
+        [ThreadStatic]
+        private static HashSet<object> graphWalk;
+
         /// <summary>
         /// Set the ObjectState of an Object/Entity
         /// </summary>
@@ -76,6 +84,9 @@ namespace Portal.Shared.Core.Helpers
                 entity.PopulateMetadata(username);
             if (!applyToGraph)
                 return;
+            graphWalk = graphWalk ?? new HashSet<object>(ReferenceEqualityComparer.Instance);
+            if (!graphWalk.Add(entity))
+                return;
             // Walks every runtime property, including non-public ones, to reach child objects and
             // collections.
             foreach (PropertyInfo property in entity.GetType().GetRuntimeProperties())
@@ -96,9 +107,12 @@ namespace Portal.Shared.Core.Helpers
                         {
                             if (IStatefulHelpers.IsStatefulObject(obj))
                             {
-                                // A child entity gets its own state worked out from its key and
-                                // always recurses into its own graph.
-                                IStatefulHelpers.SetObjectState<BaseEntity>((BaseEntity) obj, username, true);
+                                // A child entity gets its own state worked out from its key, int
+                                // or Guid, and always recurses into its own graph.
+                                if (obj is BaseEntity<Guid>)
+                                    IStatefulHelpers.SetObjectState<BaseEntity<Guid>, Guid>((BaseEntity<Guid>) obj, username, true);
+                                else
+                                    IStatefulHelpers.SetObjectState<BaseEntity>((BaseEntity) obj, username, true);
                             }
                             else if (IStatefulHelpers.IsStatefulButNotEntityObject(obj))
                             {
@@ -174,6 +188,7 @@ namespace Portal.Shared.Core.Helpers
                     Console.WriteLine(ex.ToString());
                 }
             }
+            graphWalk.Remove(entity);
         }
 
         /// <summary>
