@@ -174,8 +174,11 @@ namespace Portal.Tests
                 Dashboard(host);
                 Do(host, "tap Pending");
                 Shows<LeaveDetailsPage>(host);
+                Func<int> row = () => Rows(host).FindIndex(i => ((Leaves)i).LeavesId == id);
+                for (var page = 0; row() < 0 && page < 5; page++)
+                    Do(host, "scroll");
 
-                Do(host, "click " + EditGlyph + " in row " + Rows(host).FindIndex(i => ((Leaves)i).LeavesId == id));
+                Do(host, "click " + EditGlyph + " in row " + row());
                 Loaded(host);
                 Dates(host, day, day);
                 Do(host, "click ButtonApply");
